@@ -1,0 +1,6 @@
+public enum RoadPatternType
+{
+	PatternRoad,
+	ConnectRoad,
+	SpecialRoad,
+}

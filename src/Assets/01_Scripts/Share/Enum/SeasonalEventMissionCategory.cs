@@ -1,0 +1,5 @@
+public enum SeasonalEventMissionCategory
+{
+	MISSION,
+	ALL_MISSION_CLEAR,
+}

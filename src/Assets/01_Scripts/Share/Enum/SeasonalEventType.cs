@@ -1,0 +1,5 @@
+public enum SeasonalEventType
+{
+	HALLOWEEN_EVENT,
+	CHRISTMAS_EVENT,
+}

@@ -1,0 +1,5 @@
+public enum SnapDirection
+{
+    Horizontal,
+    Vertical
+}

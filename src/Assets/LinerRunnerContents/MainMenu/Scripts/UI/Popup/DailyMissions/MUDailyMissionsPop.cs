@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MUDailyMissionsPop : UEPopup
+{
+	[SerializeField]
+	private UEListContainer listContainer;
+
+	private List<LRQuest> questList;
+
+	public static UEPopup ShowPop()
+	{
+		var pop = LRUIManager.GetInstantiateComponent<MUDailyMissionsPop>(UIComponents.MENU_DAILY_MISSION_POP);
+		pop.Show();
+
+		return pop;
+	}
+
+	protected override void OnCompleteShow(object[] onCompleteParms)
+	{
+		base.OnCompleteShow( onCompleteParms );
+
+		SetList();
+	}
+
+	public void OnClickClose()
+	{
+		Hide(DEFAULT_TWEEN_DURATION, true);
+	}
+
+	public void SetReceived(int questId)
+	{
+		for (int i = 0; i < questList.Count; i++)
+		{
+			if (questList[i].questId == questId)
+			{
+				questList[i].receive = true;
+				break;
+			}
+		}
+		listContainer.RefreshAll();
+	}
+
+	public void Show()
+	{
+		LRServerAPI.GetDailyQuestList(resp =>
+		{
+			questList = resp.questList;
+			base.Show(DEFAULT_TWEEN_DURATION, true);
+		});
+	}
+
+	private void SetList()
+	{
+		questList.Sort(QuestCompare);
+		listContainer.InitListData(questList.Count, (int index, GameObject item) =>
+		{
+			item.GetComponent<MUChallengePopItem>().Quest = questList[index];
+		});
+	}
+
+	private static int QuestCompare(LRQuest a, LRQuest b)
+	{
+		if(b.receive && !a.receive)
+		{
+			return -1;
+		}
+
+		if(!b.receive && a.receive)
+		{
+			return 1;
+		}
+
+		return b.GetPercent().CompareTo(a.GetPercent());
+	}
+}

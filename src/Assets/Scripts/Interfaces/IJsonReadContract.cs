@@ -1,0 +1,4 @@
+public interface IJsonReadContract
+{
+    string ReadJson();
+}

@@ -1,0 +1,7 @@
+namespace LunarConsolePluginInternal
+{
+    interface ISingletonMonoBehaviour
+    {
+        bool isSingletonObject { get; }
+    }
+}

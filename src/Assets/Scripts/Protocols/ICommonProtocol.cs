@@ -1,0 +1,7 @@
+public interface ICommonProtocol : IBinaryWriteContract, IBinaryReadContract, ICommonBinaryContract
+{
+	ushort Id
+	{
+		get;
+	}
+}

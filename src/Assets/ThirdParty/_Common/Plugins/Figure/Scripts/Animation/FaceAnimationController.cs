@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FaceAnimationController : GameObjectSingleton<FaceAnimationController> {
+	public Material[] ConvertSkinnedMeshToMaterial(SkinnedMeshRenderer skinnedMesh) {
+		return FaceAnimationBase.SetSkinnedMaterials(skinnedMesh);
+	}
+}

@@ -1,0 +1,36 @@
+public enum SkillType
+{
+	None = -1,
+	MagnetSkill,
+	DoubleCherrySkill,
+	ShieldSkill,
+	CharShieldSkill,	//캐릭터쉴드(패시브)
+	GiantSkill,
+	FeverModeSkill,
+	SpawnTiltShip,
+	MaxNum,
+	StartDashSkill,
+	ComboUpSkill,
+	ExpUpSkill,
+	ChangeBlueBerry,
+	ObstaclePass,
+	ScoreUpSkill,
+	ItemTimePlus,
+	BossAttackUpSkill,
+	CoinPlusSkill,
+	RadiusObstacleSkill,
+	BigJumpSkill,
+	RandomBoost,
+	GuardBarrier,
+	ObstacleDestroy,
+	BossPreemptiveSkill,
+	HealingSkill,
+	HealingUpSkill,
+	KeepStaminaSkill,
+	ReadySkill,
+	MissionSupport,	// 미션지원
+	TimeAdd,	// 타임연장
+	IncreaseScoreUp,
+	UnlimitiedShield,
+	BeginnerShield,
+}

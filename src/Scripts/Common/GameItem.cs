@@ -1,0 +1,9 @@
+public enum ItemCategory
+{
+	CHARACTER,
+	CURRENCY,
+	EFFECT,
+	TICKET,
+	MATERIAL,
+	EXP
+}

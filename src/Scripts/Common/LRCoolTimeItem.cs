@@ -1,0 +1,8 @@
+public enum LRCoolTimeItemType
+{
+	HEART,
+	PARTY_TICKET,
+	KEY,
+	UNLIMITED_HEART,
+	UNLIMITED_KEY
+}

@@ -1,0 +1,9 @@
+public enum ITEM_ID_CHAR
+{
+	ALL,
+	BROWN = 40000,
+	CONY = 41000,
+	MOON = 42000,
+	JAMES = 43000,
+	SALLY = 44000
+}

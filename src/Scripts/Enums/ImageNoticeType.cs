@@ -1,0 +1,5 @@
+public enum ImageNoticeType
+{
+	NONE,
+	GACHA
+}

@@ -1,0 +1,5 @@
+public enum InGameConditionType
+{
+	None = -1,
+	Skill
+}

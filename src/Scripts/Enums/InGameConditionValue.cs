@@ -1,0 +1,5 @@
+public enum InGameConditionValue
+{
+	On,
+	Off
+}

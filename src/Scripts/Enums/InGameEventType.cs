@@ -1,0 +1,5 @@
+public enum InGameEventType
+{
+	EXP,
+	COIN
+}

@@ -1,0 +1,5 @@
+public enum LGBoardCategory
+{
+	notice,
+	help
+}

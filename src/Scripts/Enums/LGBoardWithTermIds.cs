@@ -1,0 +1,5 @@
+public enum LGBoardWithTermIds
+{
+	LGAPP_ebiz_rules,
+	LGRUSH_PaymentAct
+}

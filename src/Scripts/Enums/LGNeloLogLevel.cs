@@ -1,0 +1,8 @@
+public enum LGNeloLogLevel
+{
+	infomation,
+	warning,
+	debug,
+	error,
+	fatal
+}

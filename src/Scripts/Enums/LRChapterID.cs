@@ -1,0 +1,8 @@
+public enum LRChapterID
+{
+	NONE = -1,
+	GARDEN_1001 = 1001,
+	SPACE_1002,
+	WEST_1003,
+	FOREST_1004
+}

@@ -1,0 +1,5 @@
+public enum LRChapterType
+{
+	THEME,
+	EVENT
+}

@@ -1,0 +1,5 @@
+public enum LRChapterUnlockCategory
+{
+	TROPHY,
+	LEVEL
+}

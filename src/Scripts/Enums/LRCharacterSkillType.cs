@@ -1,0 +1,5 @@
+public enum LRCharacterSkillType
+{
+	PASSIVE,
+	ACTIVE
+}

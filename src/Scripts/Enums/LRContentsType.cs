@@ -1,0 +1,6 @@
+public enum LRContentsType
+{
+	LOBBY_CHARECTER = 11,
+	LOBBY_GACHA,
+	LOBBY_PARTY_TIME
+}

@@ -1,0 +1,10 @@
+public enum LRCurrencyType
+{
+	RUBY = 110001,
+	GAME_COIN,
+	HEART,
+	GIFT_POINT,
+	KEY,
+	PARTY_TICKET,
+	TROPHY = 112000
+}

@@ -1,0 +1,11 @@
+public enum LRGEventName
+{
+	MONEY,
+	SOCIAL,
+	ITEM,
+	PLAYEND,
+	ACHIEVEMENT,
+	CODEINFO,
+	USERINFO,
+	ITEMINFO
+}

@@ -1,0 +1,5 @@
+public enum LRG_ACHIEVEMENT_ARLT
+{
+	SUCCESS,
+	FAIL
+}

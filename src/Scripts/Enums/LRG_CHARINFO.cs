@@ -1,0 +1,7 @@
+public enum LRG_CHARINFO_CAT
+{
+	CONY,
+	BROWN,
+	JASSICA,
+	LEONARD
+}

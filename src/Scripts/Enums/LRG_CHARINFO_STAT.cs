@@ -1,0 +1,6 @@
+public enum LRG_CHARINFO_STAT
+{
+	OWN,
+	EQUIP,
+	DELETE
+}

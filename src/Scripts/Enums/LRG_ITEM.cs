@@ -1,0 +1,5 @@
+public enum LRG_ITEM_ICAT
+{
+	MATERIAL,
+	CONSUMPTION
+}

@@ -1,0 +1,7 @@
+public enum LRG_ITEM_TAG
+{
+	CHANGE,
+	EVOLUTION,
+	REINFORCE,
+	SYNTHESIS
+}

@@ -1,0 +1,9 @@
+public enum LRG_MONEY_TAG
+{
+	FC,
+	SC,
+	FP,
+	AP1,
+	AP2,
+	TROPHY
+}

@@ -1,0 +1,4 @@
+public enum LRG_PLAYEND_TAG
+{
+	PLAYEND
+}

@@ -1,0 +1,7 @@
+public enum LRG_PLAYEND_GMOD
+{
+	TUTORIAL,
+	STAGE,
+	EPISODE,
+	PARTY
+}

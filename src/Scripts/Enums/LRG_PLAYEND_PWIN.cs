@@ -1,0 +1,5 @@
+public enum LRG_PLAYEND_PWIN
+{
+	WIN,
+	LOSE
+}

@@ -1,0 +1,4 @@
+public enum LRG_SOCIAL_TAG
+{
+	SOCIAL
+}

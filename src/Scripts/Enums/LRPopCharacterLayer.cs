@@ -1,0 +1,8 @@
+public enum LRPopCharacterLayer
+{
+	NONE = -1,
+	POP_CHA_READY_LAYER,
+	POP_CHA_INFO_LAYER,
+	POP_CHA_GACHA_LAYER,
+	POP_CHA_RESULT_LAYER
+}

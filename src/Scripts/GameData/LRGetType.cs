@@ -1,0 +1,8 @@
+public enum LRGetType
+{
+	NONE = -1,
+	THEME,
+	GACHA_CHARACTER,
+	GACHA_TREASURE,
+	PARTY_TIME
+}

@@ -1,0 +1,4 @@
+public interface ITypewriterObserver
+{
+	void OnTypewriterTrigger_Encountered(string trigger);
+}

@@ -1,0 +1,4 @@
+public class ReqCurrency : ReqBase
+{
+	public string productId;
+}

@@ -1,0 +1,6 @@
+public class ReqGameStart : ReqBase
+{
+    public int gameId;
+
+    public System.Collections.Generic.List<int> itemIds;
+}

@@ -1,0 +1,4 @@
+public class ReqOpenChapter : ReqBase
+{
+    public int chapterId;
+}

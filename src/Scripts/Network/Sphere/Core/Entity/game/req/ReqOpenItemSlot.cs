@@ -1,0 +1,4 @@
+public class ReqOpenItemSlot : RubyRequestBean
+{
+	public int seq;
+}

@@ -1,0 +1,4 @@
+public class ReqOpenTheme : ReqBase
+{
+	public int gameId;
+}

@@ -1,0 +1,4 @@
+public class ReqSendHeart : ReqBase
+{
+    public string receiver;
+}

@@ -1,0 +1,4 @@
+public class ReqSendRequestHeart : ReqBase
+{
+    public string receiver;
+}

@@ -1,0 +1,4 @@
+public class ReqSetTheme : ReqBase
+{
+    public int themeId;
+}

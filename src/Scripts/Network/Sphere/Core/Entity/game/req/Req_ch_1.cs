@@ -1,0 +1,4 @@
+public class ReqCharacterLevelUp : RubyRequestBean
+{
+	public int itemId = 200004;
+}

@@ -1,0 +1,4 @@
+public class ReqRunGacha : ReqBase
+{
+    public GachaType gachaType;
+}

@@ -1,0 +1,4 @@
+public class ResOpenChapter : ResBase
+{
+    public LRChapter chap;
+}

@@ -1,0 +1,7 @@
+public class ResOpenItemSlot : ResBase
+{
+	public int runner;
+	public int second;
+	public int third;
+	public LRCurrency currency;
+}

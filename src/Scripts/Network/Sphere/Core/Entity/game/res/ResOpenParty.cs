@@ -1,0 +1,4 @@
+public class ResOpenParty : ResBase
+{
+	public long partyClose;
+}

@@ -1,0 +1,4 @@
+public class ResOpenTheme : ResBase
+{
+	public LRTheme theme;
+}

@@ -1,0 +1,5 @@
+public class ResSellMaterials : ResBase
+{	    
+    public LRCurrency currency;
+    public LRMaterial material;
+}

@@ -1,0 +1,7 @@
+public class ResSendRequestHeart : ResBase
+{
+    public long requestTime;
+
+    private int requestCooltime;
+
+}

@@ -1,0 +1,5 @@
+public class ResAbilityLevelUp : ResBase
+{
+    public LRCurrency currency;
+    public LRUserEffect ability;
+}

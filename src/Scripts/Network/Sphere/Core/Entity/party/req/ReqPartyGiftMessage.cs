@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqPartyGiftMessage : ReqBase
+{
+	public List<string> members;
+}

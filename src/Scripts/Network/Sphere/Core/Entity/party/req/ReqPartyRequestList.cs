@@ -1,0 +1,4 @@
+public class ReqPartyRequestList : ReqBase
+{
+    public string partyKey;
+}

@@ -1,0 +1,4 @@
+public class ReqPartyReward : ReqBase
+{
+	public string partyKey;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResPartyGiftMessage : ResBase
+{
+	public List<string> mids;
+}

@@ -1,0 +1,5 @@
+public class ResPartyReward : ResBase
+{
+	public LRCapsuleReward reward;
+	public LRReward rw;
+}

@@ -1,0 +1,5 @@
+public class ReqPurchaseByRuby : ReqBase
+{
+    public string productNo;
+    public string location;
+}

@@ -1,0 +1,4 @@
+public class ResPurchaseByRuby : ResBase
+{
+    public LRCurrency currency;
+}

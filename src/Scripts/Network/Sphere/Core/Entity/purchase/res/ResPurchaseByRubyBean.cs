@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResPurchaseByRubyBean : ResPurchaseByRuby
+{
+    public List<LRCooltime> cools;
+}

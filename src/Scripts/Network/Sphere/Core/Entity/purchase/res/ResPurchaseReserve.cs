@@ -1,0 +1,4 @@
+public class ResPurchaseReserve : ResBase
+{
+    public string orderId;
+}

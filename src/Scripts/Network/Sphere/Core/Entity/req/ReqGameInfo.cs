@@ -1,0 +1,4 @@
+public class ReqGameInfo : ReqBase
+{
+	public bool firstLoginToday;
+}

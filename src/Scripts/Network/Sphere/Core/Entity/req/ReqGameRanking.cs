@@ -1,0 +1,5 @@
+public class ReqGameRanking : ReqBase
+{
+	public int themeId;
+	public bool needUpdate;
+}

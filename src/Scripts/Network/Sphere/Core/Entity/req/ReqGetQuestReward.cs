@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqGetQuestReward : ReqBase
+{
+    public List<int> completeQuestIds;
+}

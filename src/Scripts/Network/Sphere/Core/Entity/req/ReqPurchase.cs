@@ -1,0 +1,5 @@
+public class ReqPurchase : ReqBase
+{
+	public int itemId;
+	public PayType payType;
+}

@@ -1,0 +1,4 @@
+public class ReqReceiveMessage : ReqBase
+{
+    public string messageKey;
+}

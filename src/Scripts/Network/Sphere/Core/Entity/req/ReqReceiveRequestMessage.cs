@@ -1,0 +1,4 @@
+public class ReqReceiveRequestMessage : ReqBase
+{
+    public string messageKey;
+}

@@ -1,0 +1,5 @@
+public class ReqSellMaterials : ReqBase
+{
+    public int itemId;
+    public int amount;
+}

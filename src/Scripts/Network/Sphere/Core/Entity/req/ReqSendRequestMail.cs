@@ -1,0 +1,5 @@
+public class ReqSendRequestMail : ReqBase
+{
+    public string partyKey;
+    public string friendNo;
+}

@@ -1,0 +1,6 @@
+public class ResGetGiftBox : ResBase
+{
+    public LRServerAccount account;
+
+    public LRReward reward;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResGetMessageList : ResBase
+{
+    public List<LRMessage> messageList;
+}

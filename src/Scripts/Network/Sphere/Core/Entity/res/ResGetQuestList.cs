@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResGetQuestList : ResBase
+{
+    public List<LRQuest> questList;
+}

@@ -1,0 +1,6 @@
+public class ResGetQuestReward : ResBase
+{
+    public LRCurrency currency;
+
+    public LRExp exp;
+}

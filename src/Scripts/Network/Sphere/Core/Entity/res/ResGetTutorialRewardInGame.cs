@@ -1,0 +1,4 @@
+public class ResGetTutorialRewardInGame : ResBase
+{
+    public LRServerAccount account;
+}

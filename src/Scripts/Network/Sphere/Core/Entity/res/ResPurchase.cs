@@ -1,0 +1,4 @@
+public class ResPurchase : ResBase
+{
+    public LRCurrency currency;
+}

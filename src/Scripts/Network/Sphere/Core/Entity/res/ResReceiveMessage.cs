@@ -1,0 +1,4 @@
+public class ResReceiveMessage : ResBase
+{
+    public LRServerAccount account;
+}

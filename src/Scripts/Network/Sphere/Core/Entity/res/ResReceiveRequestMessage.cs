@@ -1,0 +1,4 @@
+public class ResReceiveRequestMessage : ResBase
+{
+    public int messageCount;
+}

@@ -1,0 +1,4 @@
+public class ResSendLineMessage : ResBase
+{
+    public int point;
+}

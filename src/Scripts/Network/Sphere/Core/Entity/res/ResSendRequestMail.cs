@@ -1,0 +1,4 @@
+public class ResSendRequestMail : ResBase
+{
+    public int point;
+}

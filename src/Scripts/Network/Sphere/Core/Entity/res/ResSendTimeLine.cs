@@ -1,0 +1,4 @@
+public class ResSendTimeLine : ResBase
+{
+	public int point;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResThemeInfo : ResBase
+{
+    public List<LRTheme> lrThemes;
+}

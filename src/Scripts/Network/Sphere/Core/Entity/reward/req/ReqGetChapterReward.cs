@@ -1,0 +1,4 @@
+public class ReqGetChapterReward : ReqBase
+{
+    public int chapterId;
+}

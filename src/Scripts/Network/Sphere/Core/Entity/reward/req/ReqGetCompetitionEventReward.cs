@@ -1,0 +1,6 @@
+public class ReqGetCompetitionEventReward : ReqBase
+{
+	public string eventId;
+
+	public int seq;
+}

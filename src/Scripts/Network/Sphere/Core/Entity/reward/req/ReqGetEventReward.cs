@@ -1,0 +1,4 @@
+public class ReqGetEventReward : ReqBase
+{
+	public string eventId;
+}

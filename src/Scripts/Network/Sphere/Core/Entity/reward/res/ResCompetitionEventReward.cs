@@ -1,0 +1,6 @@
+public class ResGetCompetitionEventReward : ResBase
+{
+	public LRCompetitionEvent evt;
+
+	public LRReward reward;
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+public class ResGetEventReward : ResBase
+{
+    public List<LRReward> rewards;
+
+    public LRActionEvent evt;
+}

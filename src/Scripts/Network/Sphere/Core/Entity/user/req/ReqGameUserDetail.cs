@@ -1,0 +1,4 @@
+public class ReqGameUserDetail : ReqBase
+{
+	public string friendMemberNo;
+}

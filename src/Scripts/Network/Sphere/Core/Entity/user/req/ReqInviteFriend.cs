@@ -1,0 +1,4 @@
+public class ReqInviteFriend : ReqBase
+{
+    public string friendMid;
+}

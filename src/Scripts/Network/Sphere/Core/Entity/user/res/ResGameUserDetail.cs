@@ -1,0 +1,4 @@
+public class ResGameUserDetail : ResBase
+{
+	public LRUserDetail userDetail;
+}

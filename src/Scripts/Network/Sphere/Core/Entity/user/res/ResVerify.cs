@@ -1,0 +1,4 @@
+public class ResVerify : ResBase
+{
+    public long serverTime;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class IUResultReward
+{
+	public CapsuleType type;
+	public LRCapsuleReward reward;
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+using JsonFx.Json;
+using DG.Tweening;
