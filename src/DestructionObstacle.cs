@@ -34,7 +34,7 @@ public class DestructionObstacle : ObstacleBase
 		// destroy sound
 		if(brokenSound != null)
 		{	
-			if(brokenSound.category != SoundCategory.None)
+			if(brokenSound.category != eSoundCategory.NONE)
 			{
 				GameObjectSingleton<SoundManager>.Instance.Play(brokenSound.itemName);
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using ZNETWORK;
 
 public class GameInfoManager : GameObjectSingleton<GameInfoManager>
 {
@@ -789,10 +788,10 @@ public class GameInfoManager : GameObjectSingleton<GameInfoManager>
 
     public static int RevivePrice {
         get {
-            LRShopProductType type = LRShopProductType.REVIVE_PACK;
+            LRShopProductType type = LRShopProductType.REVIVE_TICKET_RUBY;
             if (GetGameEvent(GameEventCategory.REVIVE_SALE) != null)
             {
-                type = LRShopProductType.REVIVE_PACK_SALE;
+                type = LRShopProductType.REVIVE_TICKET_RUBY_SALE;
             }
             LRShopInfo info = GetShopInfoByType(type);
             if (info != null)
@@ -1478,7 +1477,7 @@ public class GameInfoManager : GameObjectSingleton<GameInfoManager>
             int max = (int)LRTutorialType.MAX;
             for (int i = 0; i < max; i++)
             {
-                tutorials.Add((int)LRTutorialState.NONE);
+                tutorials.Add((int)LRTutorialState.READY);
             }            
             tutoialUpdate = false;
         }

@@ -212,22 +212,22 @@ public class PlayerSkillController : MonoBehaviour
 				case LRBoosterType.EASY_START:
 					EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.ShopEasyStart, 3.0f); //3.0s
 					InGameParameters.checkStagemissionFinished();
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)StageRelay.CMD_TYPE.USE_EASYSTART, 0.0f, (float)InGameParameters.StageInfoCurPoint);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)LRBoosterType.EASY_START, 0.0f, (float)InGameParameters.StageInfoCurPoint);
 					break;
 				case LRBoosterType.TIME_PLUS:
 					EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.ShopTimePlus, 10.0f); //10.0s
                     if (InGameParameters.StageInfo != null)
                     {
-                        EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)StageRelay.CMD_TYPE.USE_TIMEPLUS, (float)InGameParameters.StageInfo.maxPoint, (InGameParameters.StageInfo.maxPoint + TimePlusSkill.GetTimeAddTime()));
+                        EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)LRBoosterType.TIME_PLUS, (float)InGameParameters.StageInfo.maxPoint, (InGameParameters.StageInfo.maxPoint + TimePlusSkill.GetTimeAddTime()));
                     }
 					break;
 				case LRBoosterType.INCREASE_SCORE:
 					EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.ShopScoreUp, 0.25f);
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)StageRelay.CMD_TYPE.USE_SCOREUP, 0.0f, 0.25f);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)LRBoosterType.INCREASE_SCORE, 0.0f, 0.25f);
 					break;
 				case LRBoosterType.SCORE_PLUS:
 					EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.ShopAbilityUp, 3.0f);//3.0s
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)StageRelay.CMD_TYPE.USE_ABILITYUP, 0.0f, 3.0f);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.StagemissionStartItem, (int)LRBoosterType.SCORE_PLUS, 0.0f, 3.0f);
 					break;
 				default:
 					break;

@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataTable;
 
 // ReSharper disable once CheckNamespace
 
@@ -104,7 +103,7 @@ public static class CommonUtil
         return null;
     }
 
-    public static T GetFirstComponent<T>( Transform node ) where T : Component
+    public static T GetFirstComponent<T>( this Transform node ) where T : Component
     {
         T component     = node.GetComponent<T>();
         if ( component != null )

@@ -154,7 +154,7 @@ public class SimplePoolManager : GameObjectSingleton<SimplePoolManager>
         return false;
     }
 
-    public static bool Despawn(string poolName, Transform xform, float delay)
+    public static bool Despawn(string poolName, Transform xform, float delay = 0f)
     {
         if (!_inst.spawnPools[poolName].Despawn(xform, delay))
         {

@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum MUPartyTimeTabType
-{
-	MY,
-	FRIENDS
-}
-
 public class MUPartyTimePop : UEPopup
 {
 	[SerializeField]

@@ -6,7 +6,6 @@ using UnityEngine;
 using LitJson;
 
 using JsonFx.Json;
-using DG.Tweening;
 
 
 

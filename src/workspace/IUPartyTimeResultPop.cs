@@ -265,7 +265,7 @@ public class IUPartyTimeResultPop : UEPopup
 			.Coin((int)InGameParameters.CalcTotalGoldAmount(true, true, true))
 			.Characters(InGameParameters.RunnerList)
 			.Items(InGameParameters.BoostItemList)
-			.ModeDetail(InGameParameters.PartyInfo.myParty ? LRG_PLAYEND_STR1.MY_PARTY : LRG_PLAYEND_STR1.OTHER_PARTY)
+			.ModeDetail(InGameParameters.PartyInfo.myParty ? LRG_PLAYEND_STR1.MYPARTY : LRG_PLAYEND_STR1.FRIEND_PARTY)
 			.PartyId(InGameParameters.PartyInfo.partyKey);
 
 		if(InGameParameters.RebirthCondition.distanceIGP > 0f)

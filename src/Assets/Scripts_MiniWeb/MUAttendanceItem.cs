@@ -85,7 +85,7 @@ public class MUAttendanceItem : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		this.stamp.GetComponentInChildren<Animator>().Play("Play");
-		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundUI.ui_stamp), false);
+		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundUI.ui_stamp));
 		yield break;
 	}
 }

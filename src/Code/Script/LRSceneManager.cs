@@ -214,7 +214,7 @@ public class LRSceneManager : GameObjectSingleton<LRSceneManager> {
 			return;
 		}
 
-		if (Application.loadedLevel == (int)LRSceneType.TITLE) {
+		if (Application.loadedLevel == (int)LRSceneType.MAIN) {
 			string msg = LRLocalize.GetText (LRLanguage.TextType.MSG_QUIT_GAME);
 			MUCommonPopup.ShowPop (msg, () => {
 				LRSceneManager.LoadLevelAsync (LRSceneType.EXIT);

@@ -111,7 +111,7 @@ public class CtrlBoss4 : CtrlBossBase
     {
         base.AppearStart(false);
 
-        GameObjectSingleton<SoundManager>.Instance.Play (ContainerDataSoundString.GetSoundString ((eSoundEffectBossBattle)((int)eSoundEffectBossBattle.Bossbattle_B_boss_appear + GamePlayData.SubBossNo))); 
+        GameObjectSingleton<SoundManager>.Instance.Play (ContainerDataSoundString.GetSoundString ((eSoundEffectBossBattle)((int)eSoundEffectBossBattle.boss_B_ani1_start + GamePlayData.SubBossNo))); 
 
         StartCoroutine (AppearPlay ());        
     }

@@ -14,11 +14,11 @@ public static class CharacterFaceKeyConvStr
 	{			
 		m_CharacterFaceKey = new DictEnumKeyGenericVal<string>();
 		
-		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Common_00 , "CH_Look_Common_00");
-		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Common_01 , "CH_Look_Common_01");
-		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Common_02 , "CH_Look_Common_02");
-		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Common_03 , "CH_Look_Common_03");
-		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Common_04 , "CH_Look_Common_04");
+		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Look_Common_00 , "CH_Look_Common_00");
+		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Look_Common_01 , "CH_Look_Common_01");
+		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Look_Common_02 , "CH_Look_Common_02");
+		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Look_Common_03 , "CH_Look_Common_03");
+		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Look_Common_04 , "CH_Look_Common_04");
 		
 		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Item_Giant_Start_00, "CH_Item_Giant_Start_00");
 		m_CharacterFaceKey.Add((int)eCharacterFaceKey.CH_Item_Giant_End_00, "CH_Item_Giant_End_00");

@@ -14,31 +14,31 @@ public static class MultipleFaceKeyConvStr
 	{			
 		m_MultipleFaceKey = new DictEnumKeyGenericVal<string>();
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Common_00, "NP_MO_Common_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Common_00, "NP_MO_Common_00");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Die_00, "NP_MO_Die_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Die_01, "NP_MO_Die_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Die_00, "NP_MO_Die_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Die_01, "NP_MO_Die_01");
 
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Escape_00, "NP_MO_Escape_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Escape_01, "NP_MO_Escape_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Escape_00, "NP_MO_Escape_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Escape_01, "NP_MO_Escape_01");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Idle_00, "NP_MO_Idle_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Idle_01, "NP_MO_Idle_01");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Idle_02, "NP_MO_Idle_02");	
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Idle_00, "NP_MO_Idle_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Idle_01, "NP_MO_Idle_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Idle_02, "NP_MO_Idle_02");	
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Run_00, "NP_MO_Run_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Run_01, "NP_MO_Run_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Run_00, "NP_MO_Run_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Run_01, "NP_MO_Run_01");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Scare_00, "NP_MO_Scare_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Scare_00, "NP_MO_Scare_00");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Scratch_00, "NP_MO_Scratch_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Scratch_00, "NP_MO_Scratch_00");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Sit_00, "NP_MO_Sit_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Sit_01, "NP_MO_Sit_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Sit_00, "NP_MO_Sit_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Sit_01, "NP_MO_Sit_01");
 		
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Wayside_00, "NP_MO_Wayside_00");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Wayside_01, "NP_MO_Wayside_01");
-		m_MultipleFaceKey.Add((int)eMultipleFaceKey.MO_Wayside_02, "NP_MO_Wayside_02");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Wayside_00, "NP_MO_Wayside_00");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Wayside_01, "NP_MO_Wayside_01");
+		m_MultipleFaceKey.Add((int)eMultipleFaceKey.NP_MO_Wayside_02, "NP_MO_Wayside_02");
 	}
 	
 	//-----------------------------------------------------------

@@ -8,9 +8,9 @@ public static class MultipleRunStateConvStr
 	{			
 		m_MultipleRunState = new DictEnumKeyGenericVal<string>();
 		
-		m_MultipleRunState.Add((int)eMultipleAnimState.RUN_00, "Run_01");
-		m_MultipleRunState.Add((int)eMultipleAnimState.RUN_01, "Run_02");
-		m_MultipleRunState.Add((int)eMultipleAnimState.RUN_02, "Run_03");
+		m_MultipleRunState.Add((int)eMultipleRunState.Run_01, "Run_01");
+		m_MultipleRunState.Add((int)eMultipleRunState.Run_02, "Run_02");
+		m_MultipleRunState.Add((int)eMultipleRunState.Run_03, "Run_03");
 	}
 	
 	//-----------------------------------------------------------

@@ -184,7 +184,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 			else if(null != shield && shield.IsSkillRunning)
 			{
 				ShieldSkill s = shield as ShieldSkill;
-				s.BreakShield();
+				s.BreakShield(null);
 				PlayerController.Skill.Invincible(2f, true);
 				if (PlayerController.RunCtrl.CurrentLane == eLineType.Center)
 				{
@@ -195,7 +195,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 			else if(null != isShield && isShield.IsSkillRunning)
 			{
 				CharShieldSkill s = isShield as CharShieldSkill;
-				s.BreakShield();
+				s.BreakShield(null);
 				PlayerController.Skill.Invincible(2f, true);
 				if (PlayerController.RunCtrl.CurrentLane == eLineType.Center)
 				{
@@ -206,7 +206,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 			else if(null != unlim && unlim.IsSkillRunning)
 			{
 				UnlimitedShieldSkill s = unlim as UnlimitedShieldSkill;
-				s.BreakShield();
+				s.BreakShield(null);
 				PlayerController.Skill.Invincible(2f, true);
 				if (PlayerController.RunCtrl.CurrentLane == eLineType.Center)
 				{
@@ -217,7 +217,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 			else if(null != bdShield && bdShield.IsSkillRunning)
 			{
 				BeginnerShieldSkill s = bdShield as BeginnerShieldSkill;
-				s.BreakShield();
+				s.BreakShield(null);
 				PlayerController.Skill.Invincible(2f, true);
 				if (PlayerController.RunCtrl.CurrentLane == eLineType.Center)
 				{
@@ -258,7 +258,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 					EventManager.InvokeEvent(EventManager.EVENTTYPE.CrashObstacle, null);
 				}
 				// 캐릭터가 게임오버로 들어가는 동작 이벤트 발행
-				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousDeath,(int)(VARIOUS_DEATH_TYPE.DEATH_LINEDANGER));
+				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousDeath,(int)(VARIOUS_DEATH_TYPE.CLASH_DIE));
 			}
 			return false;
 		}
@@ -267,10 +267,10 @@ public class TwoSideRoadInfo : RoadInfoBase
 		{
 		// My speical achivement check.
 		case eLineType.Left:
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)(VARIOUS_ACTION_TYPE.VARIOUS_ACTION_OVERLOOKING_TRACK_LEFT));
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)(VARIOUS_ACTION_TYPE.TWOWAYLEFT));
 			break;
 		case eLineType.Right:
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)(VARIOUS_ACTION_TYPE.VARIOUS_ACTION_OVERLOOKING_TRACK_RIGHT));
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)(VARIOUS_ACTION_TYPE.TWOWAYRIGHT));
 			break;
 		}
 		

@@ -87,7 +87,7 @@ public class PlayerTiltType1 : MonoBehaviour, PlayerTiltController {
 					controlBase = null;
 				}
 				if(PlayerController.JumpCtrl.IsOnGround) {
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerTilt, (EventParam)0, (EventParam)(int)UpdateLater.AnimState.Grounded);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerTilt, (EventParam)0, (EventParam)(int)TiltRoadTrigger.EventType.Exit);
 					state = TiltState.None;
 					PlayerController.Ground.CollisionSet(true);
 				}

@@ -39,7 +39,7 @@ public class KeepStaminaSkill : SkillBase
     {
         base.SkillEnable(time);
 
-        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerAnimControl.PlayerAnimType.RunningItem);
+        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.HealHp);
     }
 
 

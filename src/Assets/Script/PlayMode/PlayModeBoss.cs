@@ -138,7 +138,7 @@ public class PlayModeBoss : PlayMode
 			PlayerController.Input.ReverseSwipe = true;
 		}
 
-		EventManager.InvokeEvent( EventManager.EVENTTYPE.PlayerAnim, ( int )ePLAYER_ANIMATION.ePAnim_Idle_3 );
+		EventManager.InvokeEvent( EventManager.EVENTTYPE.PlayerAnim, ( int )PlayerController.ANIMEVENT.Run );
 
 		GlowFadeOut( OnOpenMode );
 

@@ -90,12 +90,12 @@ public class ObjectPoolManager : GameObjectSingleton<ObjectPoolManager>
 		return newObj;
 	}
 	
-	public static void Despawn(SpawnPoolType type, Transform xform, float delay)
+	public static void Despawn(SpawnPoolType type, Transform xform, float delay = 0f)
 	{
 		SimplePoolManager.Despawn(type.ToString(), xform, delay);
 	}
 	
-	public static void Despawn(Transform xform, float delay)
+	public static void Despawn(Transform xform, float delay = 0f)
 	{
 		SimplePoolManager.Despawn(xform, delay);
 	}

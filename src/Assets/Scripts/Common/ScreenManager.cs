@@ -44,14 +44,14 @@ public class ScreenManager : GameObjectSingleton<ScreenManager>
 	public delegate void DefCallbackDelegate();
 
     //IN 관련.
-    public static void FadeIn(FADINGSTYLE style, Color fadeColor, DefCallbackDelegate OnCompleteDelegate, bool immediateFlag, float time = 1.0f)
+    public static void FadeIn(FADINGSTYLE style, Color fadeColor, DefCallbackDelegate OnCompleteDelegate = null, bool immediateFlag = false, float time = 1.0f)
     {
         OnCompleteDelegate_ = OnCompleteDelegate;
         EventManager.InvokeEvent(EventManager.EVENTTYPE.FadeRequest, (EventParam)true, (EventParam)time, (EventParam)immediateFlag);
     }
 
     //OUT
-    public static void FadeOut(FADINGSTYLE style, Color fadeColor, DefCallbackDelegate OnCompleteDelegate, bool immadiateFlag, float time = 1.0f)
+    public static void FadeOut(FADINGSTYLE style, Color fadeColor, DefCallbackDelegate OnCompleteDelegate = null, bool immadiateFlag = false, float time = 1.0f)
     {
         OnCompleteDelegate_ = OnCompleteDelegate;
         EventManager.InvokeEvent(EventManager.EVENTTYPE.FadeRequest, (EventParam)false, (EventParam)time, (EventParam)immadiateFlag);

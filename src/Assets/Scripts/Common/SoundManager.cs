@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Dxx.Util;
 using System.Reflection;
 
 public class SoundPrefabPath : Attribute

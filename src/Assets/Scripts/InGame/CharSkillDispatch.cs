@@ -192,7 +192,7 @@ public class CharSkillDispatch : MonoBehaviour
 		}
 		if( !m_isPassive && m_isSkillReadyMotion )
 		{
-			EventManager.InvokeEvent( EventManager.EVENTTYPE.PlayerAnim, (int)PlayerAnimation.ANIMSTATE.Skill_Ready, (float)InGameParameters.Runner.itemId );
+			EventManager.InvokeEvent( EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.SkillReady, (float)InGameParameters.Runner.itemId );
 			InGameManager.Invincible = true;
 			PlayerController.Input.LockUpDownSwipe = true;
 		}
@@ -439,8 +439,8 @@ public class CharSkillDispatch : MonoBehaviour
 		{
 			case EventManager.EVENTTYPE.ChangePlayMode:
 			{
-				if( pars[0].ival == (int)InGameManager.PLAYSTATE.Play && 
-					pars[1].ival == (int)InGameManager.PLAYSTATE.PlayForBoss )
+				if( pars[0].ival == (int)PlayMode.Mode.Main && 
+					pars[1].ival == (int)PlayMode.Mode.Boss )
 				{
 					if( checkSkillContinueForBoss( this.m_skillEventType ) )
 					{
@@ -463,7 +463,7 @@ public class CharSkillDispatch : MonoBehaviour
 						EventManager.InvokeEvent( EventManager.EVENTTYPE.DpRateChange, true );
 					}
 				}
-				else if( pars[0].ival == (int)InGameManager.PLAYSTATE.PlayForBoss )
+				else if( pars[0].ival == (int)PlayMode.Mode.Boss )
 				{
 					this.stopCheckCondition = true;
 					StopCharSkill(true);
@@ -666,7 +666,7 @@ public class CharSkillDispatch : MonoBehaviour
 		InGameConditionValue conditionValue = (InGameConditionValue)pars[2].ival;
 
 		// 일시 정지 관련 조건인 경우,
-		if( conditionType == InGameConditionType.ForScript )
+		if( conditionType == InGameConditionType.Skill )
 		{
 			if( conditionValue == InGameConditionValue.On )
 			{
@@ -714,7 +714,7 @@ public class CharSkillDispatch : MonoBehaviour
 						case SkillEventManager.SkillEventType.CharFrozenCorpseJessica:
 						case SkillEventManager.SkillEventType.CharBallerinaLeonard:	// 발레리나 레너드
 						{
-							if( jumpState == PlayerJumpController.JUMPSTATE.TakeOffDelay && !PlayerController.Tilt.Tilting ) 
+							if( jumpState == PlayerJumpController.JUMPSTATE.Up && !PlayerController.Tilt.Tilting ) 
 							{
 								isSkillUiDisable = true;
 								EventManager.InvokeEvent( EventManager.EVENTTYPE.SkillButtonEnable, false );
@@ -1047,7 +1047,7 @@ public class CharSkillDispatch : MonoBehaviour
 		Coin.CoinState state = (Coin.CoinState)pars[0].ival;
 		int count = pars[1].ival;
 
-		if( state == Coin.CoinState.TAKEBYPLAYER )
+		if( state == Coin.CoinState.Cherry )
 		{
 			conditionValue += count;
 			return true;
@@ -1127,7 +1127,7 @@ public class CharSkillDispatch : MonoBehaviour
 
 		int count = pars[1].ival;
 		Coin.CoinState state = (Coin.CoinState)pars[0].ival;
-		if( state == Coin.CoinState.TAKEBYPLAYER )
+		if( state == Coin.CoinState.Cherry )
 		{
 			conditionValue += count;
 			return true;

@@ -139,6 +139,7 @@ public class SkillEventManager : EventManager<SkillEventManager.SkillEventType>
 		TestChangeSkill,
 		TestDestroySkill2,
 		TestDestroySkill3,
+		ItemClearBuff,
 	}
 }
 

@@ -478,7 +478,7 @@ public class MagnetSkill : SkillBase
         ColliderEventType eventType = data.eventType;
         switch(eventType)
         {
-            case ColliderEventType.ColliderEnter:
+            case ColliderEventType.TriggerEnter:
                 if(data.collider.CompareTag("Coin") || data.collider.CompareTag("IngameItem"))
                 {
                     MapObjectBase mapObject = data.collider.gameObject.GetComponent<MapObjectBase>();
@@ -503,7 +503,7 @@ public class MagnetSkill : SkillBase
         ColliderEventType eventType = data.eventType;
         switch(eventType)
         {
-            case ColliderEventType.ColliderEnter:
+            case ColliderEventType.TriggerEnter:
                 if(data.collider.CompareTag("Coin") || data.collider.CompareTag("IngameItem"))
                 {
                     MapObjectBase mapObject = data.collider.GetComponent<MapObjectBase>();

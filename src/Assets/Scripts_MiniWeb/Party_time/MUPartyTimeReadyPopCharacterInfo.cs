@@ -89,7 +89,7 @@ public class MUPartyTimeReadyPopCharacterInfo : MonoBehaviour
 		this.SetData();
 		this.selectEffect.Play(true);
 		this.selectAnimator.Play("Select");
-		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundUI.ui_ready_character_equip), false);
+		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundUI.ui_ready_character_equip));
 		UIEventManager.InvokeEvent(UIEventManager.EVENTTYPE.UpdateCharacterState, new EventParam[0]);
 	}
 

@@ -81,7 +81,7 @@ public class MUPartyTimeRequestPop : UEPopup
 				LRReward lRReward = new LRReward();
 				lRReward.category = ItemCategory.CURRENCY;
 				lRReward.itemId = 110004;
-				lRReward.amount = (double)resp.point;
+				lRReward.amount = resp.point;
 				MUCommonPopup.ShowPop(LRLocalize.GetText(LRLanguage.TextType.PT_MSG_DONE_REQUEST_GET_GIFT_POINT), lRReward, false, null, null);
 				LRGrowthyManager.SendLog(new LRSocialLogData(LRG_SOCIAL_TAG.SOCIAL, LRG_SOCIAL_RSN.ASK_HELP).FriendMid(requestInfo.mid));
 				if (resp.result != 10004)

@@ -1,13 +1,11 @@
 using UnityEngine;
 using System;
-using Boomlagoon.JSON;
 using System.Collections;
 using System.Collections.Generic;
 
 #pragma warning disable 618
 
 #if !DISABLE_SPAWNPOOL
-using PathologicalGames;
 #endif
 
 

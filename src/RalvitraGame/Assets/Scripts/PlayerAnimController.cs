@@ -414,7 +414,7 @@ public class PlayerAnimController : MonoBehaviour {
         
         SetState(MoveState.Side_Clash, eCharacterAnimParams.Direction, (int)dir);
 
-        animEvent.PlayAction(CharActionType.SideClash, dir == OFFSETDIR.Left ? eFXNodeKey.LEFT_CLASH : eFXNodeKey.RIGHT_CLASH);
+        animEvent.PlayAction(CharActionType.SideClash, dir == OFFSETDIR.Left ? eFXNodeKey.D_Left : eFXNodeKey.D_Right);
     }
     public void Slide()
     {

@@ -715,6 +715,10 @@ public enum LRSceneType
 	INGAME,
 	TUTORIAL,
 	EXIT,
+	RACE,
+	ACHIEVEMENT,
+	GALLERY,
+	MYPAGE,
 };
 #endregion
 #region REBIRTH_REQUEST_TYPE

@@ -131,7 +131,7 @@ public class FeverRunSkill : SkillBase
         PlayerController.Die.EnableFallDie = false;
         PlayerController.NearCombo = false;
 
-        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerAnimState.STATE.IDLE);
+        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.FeverStart);
 
         PlayerController.RunCtrl.SetSpeed(speedType, maxSpeed, speedDuration);
 
@@ -148,7 +148,7 @@ public class FeverRunSkill : SkillBase
 
         stopSkillDurSound();
 
-        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerAnimState.STATE.STAND_UP);
+        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.Run);
 
         if(m_skillEventType == SkillEventManager.SkillEventType.CharRollerCony)
         {
@@ -171,7 +171,7 @@ public class FeverRunSkill : SkillBase
 
         if (InGameManager.PlayState != InGameManager.PLAYSTATE.GameOver)
         {
-            PlayerController.Skill.Invincible(2f);
+            PlayerController.Skill.Invincible(2f, true);
         }
 
         //수정: new 스킬효과.

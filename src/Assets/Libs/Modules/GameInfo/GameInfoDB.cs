@@ -1026,7 +1026,7 @@ public class GameInfoDB : MonoBehaviour
 			}
 			else
 			{
-				stage.state = (chapter.seq > stage.stageSeq) ? LRStageState.REPLAY : (chapter.seq == stage.stageSeq) ? LRStageState.PLAYING : LRStageState.LOCK;
+				stage.state = (chapter.seq > stage.stageSeq) ? LRStageState.CLEARED : (chapter.seq == stage.stageSeq) ? LRStageState.IDLE : LRStageState.LOCKED;
 			}
 
 			retList.Add(stage);

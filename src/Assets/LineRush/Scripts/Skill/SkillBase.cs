@@ -29,6 +29,10 @@ public abstract class SkillBase : MonoBehaviour
 
 	static protected float skillMaxTime = -1;
 
+	// Kinds sent with the SkillDisable event to switch other character skills off (-1: all of them).
+	public enum SkillDisableType { Character }
+	public enum Char2SkillType { None = -1 }
+
 	protected virtual void Awake()
 	{
 
@@ -359,7 +363,7 @@ public abstract class SkillBase : MonoBehaviour
 		return effect;
 	}
 
-	protected void HideEffect(Transform effect, float delay)
+	protected void HideEffect(Transform effect, float delay = 0f)
 	{
 		ObjectPoolManager.Despawn(SpawnPoolType.FXPool, effect, delay);
 	}

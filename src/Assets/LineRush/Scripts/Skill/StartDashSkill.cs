@@ -76,7 +76,7 @@ public class StartDashSkill : SkillBase {
 	{
 		base.SkillEnable(time);
 
-		EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)CharAction.Dash);
+		EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.FeverStart);
 
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.SkillButtonEnable, false);
 
@@ -119,7 +119,7 @@ public class StartDashSkill : SkillBase {
 	{
 		base.SkillDisable();
 
-		EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)CharAction.DashEnd);
+		EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.Run);
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.SkillButtonEnable, true);
 
 		PlayerController.RunCtrl.ClearSpeed(PlayerSpeedController.SpeedType.FeverItem, 0.75f);

@@ -400,7 +400,7 @@ public class ObstacleBossSpawn : ObstacleBase
         {
             objectBody.SetActive(false);
 
-            if (disappearSound != null && disappearSound.category != eSoundCategory.kNoSound)
+            if (disappearSound != null && disappearSound.category != eSoundCategory.NONE)
             {
                 GameObjectSingleton<SoundManager>.Instance.Play(disappearSound.itemName, m_CachedTransform);
             }
@@ -466,7 +466,7 @@ public class ObstacleBossSpawn : ObstacleBase
     {
         yield return new WaitForSeconds(0.3f);
 
-        if (surpriseSound !=null && surpriseSound.category != eSoundCategory.kNoSound && disappearSound.category != eSoundCategory.kNoSound)
+        if (surpriseSound !=null && surpriseSound.category != eSoundCategory.NONE && disappearSound.category != eSoundCategory.NONE)
         {
             GameObjectSingleton<SoundManager>.Instance.Play(disappearSound.itemName, m_CachedTransform);
         }

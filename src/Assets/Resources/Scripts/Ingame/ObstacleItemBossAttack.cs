@@ -132,7 +132,7 @@ public class ObstacleItemBossAttack : ObstacleBase
 
     public virtual void PlayDieSound()
     {
-        if (dieSound != null && dieSound.category != eSoundCategory.kNoSound)
+        if (dieSound != null && dieSound.category != eSoundCategory.NONE)
         {
             if (m_AudioObject != null)
             {

@@ -139,7 +139,7 @@ public class PlayerTiltType3 : MonoBehaviour, PlayerTiltController
         }
         if(PlayerController.JumpCtrl.IsOnGround)
         {
-          EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerTilt, (EventParam)TiltRoadTrigger.TiltStyle.Type3, (EventParam)TiltRoadTrigger.TransitionalState.Exit);
+          EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerTilt, (int)TiltRoadTrigger.TiltStyle.Type3, (int)TiltRoadTrigger.EventType.Exit);
           state = TiltState.None;
         }
         break;

@@ -472,7 +472,7 @@ public class RadiusObstacleSkill : SkillBase
 		yield return new WaitForSeconds(0.3f);
 		colliderRadiusCheck.enabled = false;
 		yield return new WaitForSeconds(1.1f);
-		EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, SkillState.Stop, (float)InGameParameters.Runner.itemId);
+		EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)CharSkillState.SkillStop, (float)InGameParameters.Runner.itemId);
 	}
 	
 	IEnumerator StartBombSkillOn(float zSize)
@@ -775,11 +775,11 @@ public class RadiusObstacleSkill : SkillBase
 						case SkillEventManager.SkillEventType.CharBatgirlCony:
 						case SkillEventManager.SkillEventType.CharFighterLeonard:
 							SkillDisable();
-							EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, SkillState.Stop, 0.0f);
+							EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)CharSkillState.SkillStop, 0.0f);
 							break;
             default:
                 SkillDisable();
-                EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, SkillState.Ready, 0.0f);
+                EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)CharSkillState.ConditionStart, 0.0f);
                 break;
         }
     }
@@ -802,7 +802,7 @@ public class RadiusObstacleSkill : SkillBase
     {
         switch (data.eventType)
         {
-            case ColliderEventType.OnTriggerEnter:
+            case ColliderEventType.TriggerEnter:
                 ObstacleBase controller = GetObstacle(data.collider.gameObject);
                 if ( controller != null )
                 {
@@ -839,19 +839,19 @@ public class RadiusObstacleSkill : SkillBase
 
                                     if(angle > 5f)
                                     {
-                                        forceEffect = ShowEffect("E_Skill_01_Dracula_Left", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), forceParticleDestory: true);
+                                        forceEffect = ShowEffect("E_Skill_01_Dracula_Left", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom));
                                     }
                                     else if( angle < -5f)
                                     {
-                                        forceEffect = ShowEffect("E_Skill_01_Dracula_Right", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), forceParticleDestory: true);
+                                        forceEffect = ShowEffect("E_Skill_01_Dracula_Right", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom));
                                     }
                                     else 
                                     {
-                                        forceEffect = ShowEffect("E_Skill_01_Dracula_02", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), forceParticleDestory: true);
+                                        forceEffect = ShowEffect("E_Skill_01_Dracula_02", position, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom));
                                     }
                                     break;
                                 case SkillEventManager.SkillEventType.CharFighterLeonard:
-                                    forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, forceParticleDestory: false);
+                                    forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, null);
                                     break;
 																case SkillEventManager.SkillEventType.TestDestroySkill:
 																case SkillEventManager.SkillEventType.TestDestroySkill2:
@@ -872,14 +872,14 @@ public class RadiusObstacleSkill : SkillBase
 																				
 																				case SkillEventManager.SkillEventType.CharFiremanCony:
 
-																						forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, forceParticleDestory: false);
+																						forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, null);
 																						EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchGold, 2.0f);
 																						EventManager.InvokeEvent(EventManager.EVENTTYPE.UpdateCoinCount);
 
 																						break;
 																				
 																				default:
-                                    forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, forceParticleDestory: false);
+                                    forceEffect = ShowEffect(obstacleEffectName, position, Quaternion.identity, null);
                                     break;
                             }
                             if (forceEffect != null)

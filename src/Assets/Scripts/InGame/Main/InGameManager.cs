@@ -73,7 +73,7 @@ public class InGameManager : GameObjectSingleton<InGameManager>
     /// <returns></returns>
     IEnumerator Start()
     {
-		    if (!InGameParameters.Loaded || !GlobalAudioListener.Loaded || !RoadPatternMgr.Loaded || 
+		    while (!InGameParameters.Loaded || !GlobalAudioListener.Loaded || !RoadPatternMgr.Loaded || 
 					!ObjectPoolManager.Loaded || !FaceAnimationController.Loaded || !EventManager.Loaded || 
 					!RoadPatternSpawner.Loaded)
         {
@@ -193,7 +193,7 @@ public class InGameManager : GameObjectSingleton<InGameManager>
 		PlayerController.RunCtrl.Play();
 		CameraSelector.ResumeCamera();
 		if (PlayerController.Tilt.Tilting == false && InGameParameters.lastDieType != VARIOUS_DEATH_ADDITIONAL_TYPE.FALL_DIE) {
-			PlayerController.RunCtrl.Run();
+			PlayerController.RunCtrl.Run(eRunType.Normal, true, true);
 		}
 		PlayerController.Skill.Invincible(10, true);
 
@@ -259,7 +259,7 @@ public class InGameManager : GameObjectSingleton<InGameManager>
 		PlayerController.RunCtrl.Play();
 		if (tilt == false) {
 			
-			PlayerController.RunCtrl.Run();
+			PlayerController.RunCtrl.Run(eRunType.Normal, true, true);
 			PlayerController.Skill.Invincible(2, true, false, true);
 		}
 		PlayState = PLAYSTATE.Playing;
@@ -576,7 +576,7 @@ public class InGameManager : GameObjectSingleton<InGameManager>
 			GameObjectSingleton<SoundManager>.Instance.StopBGM();
             GameObjectSingleton<SoundManager>.Instance.StopAll();
 
-            GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((waitTimeShort == false) ? (eSoundBGM.bgm_gameOver) : (eSoundBGM.bgm_gameOver_short)));
+            GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((waitTimeShort == false) ? (eSoundBGM.bgm_end_jingle) : (eSoundBGM.game_end_jingle_hp)));
 
             if (_inst.curPlayMode != null)
             {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CommentAttribute : PropertyAttribute
 {
-    public CommentAttribute(string text, float height, float expandHeight = 0.0f)
+    public CommentAttribute(string text, float height = 20.0f, float expandHeight = 0.0f)
     {
         this.text = text;
         this.height = height;

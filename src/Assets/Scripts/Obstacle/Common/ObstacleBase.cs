@@ -227,7 +227,7 @@ public class ObstacleBase : MapObjectBase
 		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundEffectObstacle.game_o_crash));
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, hitDamage, false);
 
-        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)ePlayerAni.Hit);
+        EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.ObstacleCrash);
         EventManager.InvokeEvent(EventManager.EVENTTYPE.StopNearCombo);
 
 	}
@@ -564,7 +564,7 @@ public class ObstacleBase : MapObjectBase
 
         if (isInvincibleCondition)
         {
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)SPAWN_TEXT_TYPE.INVINCIBILITY);
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)VARIOUS_ACTION_TYPE.OBJECTPASS);
 
             return true;
         }
@@ -624,7 +624,7 @@ public class ObstacleBase : MapObjectBase
 
 	public virtual void PlayMoveSound()
 	{
-		if (moveSound != null && moveSound.category != eSoundCategory.Nothing)
+		if (moveSound != null && moveSound.category != eSoundCategory.NONE)
 		{
 			if (m_AudioMoveObject != null && m_AudioMoveObject.IsPlaying())
 			{
@@ -632,7 +632,7 @@ public class ObstacleBase : MapObjectBase
 			}
 			
 			m_AudioMoveObject = GameObjectSingleton<SoundManager>.Instance.Play(moveSound.itemName, m_CachedTransform);
-			if (m_AudioMoveObject != null && m_AudioMoveObject.audioItem.Loop == false )
+			if (m_AudioMoveObject != null && m_AudioMoveObject.audioItem.Loop == AudioItem.LoopMode.DoNotLoop )
 				m_AudioMoveObject = null;
 		}
 	}

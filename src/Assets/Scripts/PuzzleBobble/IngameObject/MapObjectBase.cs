@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Common;
-using Core;
 using JsonFx.Json;
 
 public abstract class MapObjectBase : MonoBehaviour, IAccountMsgParam
@@ -226,7 +224,7 @@ public abstract class MapObjectBase : MonoBehaviour, IAccountMsgParam
 
     public virtual void PlayUsualSound()
     {
-        if ((usualSound != null) && (usualSound.category != eSoundCategory.None))
+        if ((usualSound != null) && (usualSound.category != eSoundCategory.NONE))
         {
             if ((m_AudioObject != null) && (m_AudioObject.IsPlaying()))
             {

@@ -1,5 +1,4 @@
 using System;
-using Core;
 using UnityEngine;
 
 public class IngameMissionBase : MapObjectBase 
@@ -45,7 +44,7 @@ public class IngameMissionBase : MapObjectBase
         InGameParameters.checkOldMissionFinished(true);
         InGameParameters.checkTrophyFinished(false);
 
-        if (m_EffectItem != eSoundEffectItem.None)
+        if (m_EffectItem != eSoundEffectItem.NONE)
         {
             GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(m_EffectItem));
         }

@@ -210,7 +210,7 @@ public class DoubleCherrySkill : SkillBase
 		        if (data.collider.CompareTag("Coin"))
 		        {
 		            Coin coin = data.collider.gameObject.GetComponent<Coin>();
-		            if (coin.coinState == Coin.COINSTATE.NORMAL)
+		            if (coin.coinState == Coin.CoinState.Cherry)
 		            {
 		                coin.ChangeDoubleCherry(m_changeEffectName);
 		            }

@@ -521,7 +521,7 @@ public class LineManager : GameObjectSingleton<LineManager>
         Dictionary<string, object> param = new Dictionary<string, object>();
         param.Add("category", "terms");
         param.Add("termId", id.ToString());
-        param.Add("title", id == LGBoardWithTermIds.TERM_CGTU ? "特定商取引法の表示" : "資金決済法に基づく表示");
+        param.Add("title", id == LGBoardWithTermIds.LGAPP_ebiz_rules ? "特定商取引法の表示" : "資金決済法に基づく表示");
 
         ZaldaTraRequestDataModel requestModel = new ZaldaTraRequestDataModel();
         requestModel.serviceId = "showBoardWithTermId";

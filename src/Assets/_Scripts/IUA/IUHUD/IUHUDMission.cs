@@ -1,4 +1,3 @@
-using LOC;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using GameCommonData;
-using GameDataEnum;
-using GameResource;
 
 public class BossStageRoadPatternInfo : RoadPatternInfo
 {

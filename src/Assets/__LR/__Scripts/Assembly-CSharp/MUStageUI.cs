@@ -145,7 +145,7 @@ public class MUStageUI : MonoBehaviour
     {
         switch (popType)
         {
-            case MUStagePrePopType.MYSTORY:
+            case MUStagePrePopType.LIST:
                 MUStageModeSelectPop.ShowPop();
                 break;
         }

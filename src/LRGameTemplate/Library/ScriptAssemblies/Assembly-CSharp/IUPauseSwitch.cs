@@ -62,7 +62,7 @@ public class IUPauseSwitch : MonoBehaviour
 		Animate();
 		HandleData();
 
-		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((on ? eSoundUI.ui_ingame_switch_on : eSoundUI.ui_ingame_switch_off)));
+		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((on ? eSoundUI.ui_button_tg_on : eSoundUI.ui_button_tg_off)));
 	}
 	
 	private void SetData()

@@ -229,7 +229,7 @@ public class IUStageResultPop : UEPopup
 			#endregion
 		} else if (!isClear && InGameParameters.CurrentEnergy == 0f) {
 			#region # 에너지가 0인상태에서 Game over.
-			if (InGameParameters.StageInfo.missionType == LRStageMissionType.INF) {
+			if (InGameParameters.StageInfo.missionType == LRStageMissionType.NORMAL) {
 				// 에너지가 0인 상태에서 Game over.
 				missionStateText.text = LRLocalize.GetText(LRLanguage.TextType.INGAME_MSG_RESULT_STAGE_NORMAL_FAIL);
 			} else if (InGameParameters.StageInfo.missionType == LRStageMissionType.BOSS) {
@@ -446,7 +446,7 @@ public class IUStageResultPop : UEPopup
 		{
 			LRGrowthyManager.SendLog(new LRAchievementLogData(LRG_ACHIEVEMENT_TAG.ST_MISSION,
 				string.Format("{0}_{1}", InGameParameters.StageInfo.chapterId, InGameParameters.StageInfo.stageSeq), 
-				IsClearStage() ? LRG_ACHIEVEMENT_ARLT.ALL_CLEAR : LRG_ACHIEVEMENT_ARLT.FAILED ));
+				IsClearStage() ? LRG_ACHIEVEMENT_ARLT.SUCCESS : LRG_ACHIEVEMENT_ARLT.FAIL ));
 		}
 		
 		

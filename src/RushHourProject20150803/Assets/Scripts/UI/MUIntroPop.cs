@@ -49,7 +49,7 @@ public class MUIntroPop : UEPopup
 		popBody.transform.localScale = Vector3.one;
 		
 		alphaTweener.Reset(DEFAULT_TWEEN_DURATION, new EasingObject.EasingPosition(EasingObject.CircEasingOut), OnCompleteShow);
-		alphaTweenValue = alphaTweener.CreateTween(0, 1);
+		alphaTweenValue = alphaTweener.CreateTween(0f, 1f);
 
 		skipButton.SetActive(false);
 	}

@@ -60,7 +60,7 @@ public class CtrlBoss6 : CtrlBossBase
 		
 		switch( _eType )
 		{
-		case eSpawnPatternSpecialType.TYPE_TORNADO:
+		case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 			SpecialAttackStart(_eType);
 			break;
 		}
@@ -218,7 +218,7 @@ public class CtrlBoss6 : CtrlBossBase
 		
 		switch( _eType )
 		{
-		case eSpawnPatternSpecialType.TYPE_TORNADO:
+		case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 			StopCoroutine("SpecialAttackPlay");
 			StartCoroutine("SpecialAttackPlay");
 			break;

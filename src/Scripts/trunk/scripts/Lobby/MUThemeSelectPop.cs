@@ -141,7 +141,7 @@ public class MUThemeSelectPop : UEPopup
 			{
 				foreach ( LRGetInfo info in m.getInfos )
 				{
-					if ( (int)info.getType == (int)GetInfoType.THEME && info.id == this.theme.themeNo )
+					if ( (int)info.getType == (int)LRGetType.THEME && info.id == this.theme.themeNo )
 					{
 						this.theme.treasureIds.Add( m.itemId );
 						break;

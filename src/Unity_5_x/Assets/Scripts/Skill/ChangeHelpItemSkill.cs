@@ -198,7 +198,7 @@ public class ChangeHelpItemSkill : SkillBase
     {
         switch (data.eventType)
         {
-            case ColliderEventType.Enter:
+            case ColliderEventType.TriggerEnter:
                 if (data.collider.CompareTag("Coin") == true)
                 {
                     Coin coin = data.collider.GetComponent<Coin>();

@@ -95,11 +95,11 @@ public class BigJumpPedal : MapObjectBase
 			//	빅점프 사운드
 			if ((int)pedalType == (int)PEDAL_TYPE.Button)
 			{
-				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, new EventParam[] { EventParam.Param((int)ACTION_TYPE.BIGJUMP_BUTTON) });
+				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, new EventParam[] { (int)VARIOUS_ACTION_TYPE.SJUMP });
 			}
 			else
 			{
-				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, new EventParam[] { EventParam.Param((int)ACTION_TYPE.BIGJUMP_LEAF) });
+				EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, new EventParam[] { (int)VARIOUS_ACTION_TYPE.SLEAF });
 			}
 
 

@@ -339,7 +339,7 @@ public class IUResultPop : UEPopup {
         levelBonusValueText.text = string.Format("{0}%", levelBonus);
         
         totalScore = InGameParameters.CalcTotalScoreAmount(true);
-        bestScoreText.text = Mathf.Max(InGameParameters.ThemeBestScore, totalScore).ToString("n0");
+        bestScoreText.text = Mathf.Max((float)InGameParameters.ThemeBestScore, totalScore).ToString("n0");
         distanceValueText.text = string.Format("{0:#,##00} M", InGameParameters.GetTotalPlayValuef(CONDITION_FLOAT.distanceIGP));
         
 
@@ -769,7 +769,7 @@ public class IUResultPop : UEPopup {
     private void SendGrowthyPlayEnd(ResGameDataUpdate resp) {
         bool discoveryPlay = !(LRTutorialManager.IsDoneTutorial(LRTutorialType.MENU_LOBBY_UNLOCK_EP_MISSION));
 
-        LRPlayEndLogData logData = new LRPlayEndLogData(LRG_PLAYEND_TAG.PLAYEND, (discoveryPlay)?LRG_PLAYEND_GMOD.INITIAL:LRG_PLAYEND_GMOD.EPISODE, LRG_PLAYEND_PWIN.WIN
+        LRPlayEndLogData logData = new LRPlayEndLogData(LRG_PLAYEND_TAG.PLAYEND, (discoveryPlay)?LRG_PLAYEND_GMOD.TUTORIAL:LRG_PLAYEND_GMOD.EPISODE, LRG_PLAYEND_PWIN.WIN
             , string.Format("{0}", InGameParameters.ThemeId)
             , System.Convert.ToInt64(InGameParameters.CalcTotalScoreAmount(true))
             , System.Convert.ToInt64(InGameParameters.GetTotalPlayValuef(CONDITION_FLOAT.pTimeIGP))

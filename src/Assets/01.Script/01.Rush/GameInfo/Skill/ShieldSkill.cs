@@ -404,7 +404,7 @@ public class ShieldSkill : SkillBase
             case SkillEventManager.SkillEventType.CharSleepingLeonard:
                 {
                     m_CrashEffectForSleepingLeonardFx.Play(1.2f);
-                    EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)SkillBase.CharSkillStateMessage.Shield, PlayerController.Skill.Dispatch.CharType);
+                    EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)CharSkillState.SkillOff, PlayerController.Skill.Dispatch.CharType);
                 }
                 break;
             case SkillEventManager.SkillEventType.CharElfJessica:
@@ -420,7 +420,7 @@ public class ShieldSkill : SkillBase
             case SkillEventManager.SkillEventType.CharArabianJessica:
                 {
                     ShowEffect("E_Skill_03_Shield_Spark_03", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), 1.2f);
-                    EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)SkillBase.CharSkillStateMessage.Shield, PlayerController.Skill.Dispatch.CharType);
+                    EventManager.InvokeEvent(EventManager.EVENTTYPE.CharSkillState, (int)CharSkillState.SkillOff, PlayerController.Skill.Dispatch.CharType);
                 }
                 break;
         }

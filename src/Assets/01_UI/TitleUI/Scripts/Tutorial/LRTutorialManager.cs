@@ -77,7 +77,7 @@ public class LRTutorialManager : MonoBehaviour {
     }
 
     private static bool IsTutorial(LRTutorialType type) {
-        return GameInfoManager.GetTutorials()[(int)type] == (int)LRTutorialState.NONE;
+        return GameInfoManager.GetTutorials()[(int)type] == (int)LRTutorialState.READY;
     }
 
     private static bool CheckCondition(LRTutorialType type) {

@@ -170,10 +170,10 @@ public class MultiplierHelperItem : ObstacleBase {
 
 	private void OnCharCheckTriggerEvent(ColliderEventData data) {
 		switch(data.eventType) {
-		case ColliderEventType.TRIGGER_ENTER:
+		case ColliderEventType.TriggerEnter:
 			if( CheckCollisionFromPlayer( data.collider.tag ) ) {
 				switch( moveType ) {
-					case eMultipleMoveType.Door: {
+					case eMultipleMoveType.Run: {
 						if (!isMoving ){
 							isMoving = true;
 							anim.SetInteger(MultipleAnimparamConvStr.Get( eMultipleAnimParam.AnimState ), 7);
@@ -181,7 +181,7 @@ public class MultiplierHelperItem : ObstacleBase {
 							int type = UnityEngine.Random.Range(0, 2);
 							anim.SetFloat(MultipleAnimparamConvStr.Get( eMultipleAnimParam.DetailType ), type);
 							ChangeFace(AnimationFaceKey_String.NPC_Run[(int)type]);
-							if (ScareSound != null && ScareSound.category != SC_PlayDefines.eSoundCategory.None) {
+							if (ScareSound != null && ScareSound.category != eSoundCategory.NONE) {
 								StopUsualSound();
 								PlayScareSound();
 							}
@@ -214,7 +214,7 @@ public class MultiplierHelperItem : ObstacleBase {
 	}
 
     public virtual void PlayScareSound() {
-        if (ScareSound != null && ScareSound.category != SC_PlayDefines.eSoundCategory.None) {
+        if (ScareSound != null && ScareSound.category != eSoundCategory.NONE) {
             if ((m_AudioMoveObject != null) && m_AudioMoveObject.IsPlaying()) {
                 m_AudioMoveObject.Stop();
             }
@@ -307,7 +307,7 @@ public class MultiplierHelperItem : ObstacleBase {
 	public override void OnDespawnEnable() {
 		base.OnDespawnEnable();
 
-		if( moveType == eMultipleMoveType.Door ) { // Stop Door Sound When Level Restart Or Level Finish
+		if( moveType == eMultipleMoveType.Run ) { // Stop Door Sound When Level Restart Or Level Finish
 			MapObjectMultiplierPrefabData kMPD = this.parentController as MapObjectMultiplierPrefabData;
 
 			if( null != kMPD ) {
@@ -347,7 +347,7 @@ public class MultiplierHelperItem : ObstacleBase {
 		multiplier.localPosition = Vector3.zero;
 		multiplier.localEulerAngles = Vector3.zero;
 		int type = 0;
-		if (moveType == eMultipleMoveType.Door){
+		if (moveType == eMultipleMoveType.Run){
 			float fAvatorDistance = Vector3.Distance(cachedTransform.position, PlayerController.CharTransform.position);
 			float fColliderEventDistance = Vector3.Distance(cachedTransform.position, colliderEvent.transform.position);
 			if (fAvatorDistance <= fColliderEventDistance){
@@ -421,11 +421,11 @@ public class MultiplierHelperItem : ObstacleBase {
                 }
 
                 StopCoroutine("CheckNPCScareAnimFinish");
-                if (moveType == eMultipleMoveType.Door) { // Stop Door Sound
+                if (moveType == eMultipleMoveType.Run) { // Stop Door Sound
                     MapObjectMultiplierPrefabData kMPD = this.parentController as MapObjectMultiplierPrefabData;
                     if (null != kMPD) {
                         kMPD.Stop();
-                        if( moveType == eMultipleMoveType.Door ) {
+                        if( moveType == eMultipleMoveType.Run ) {
                             moveType = eMultipleMoveType.Idle;
                             int type = UnityEngine.Random.Range(2, 5); // disableBackMotion
                             anim.SetFloat(MultipleAnimparamConvStr.Get( eMultipleAnimParam.DetailType ), type);
@@ -475,11 +475,11 @@ public class MultiplierHelperItem : ObstacleBase {
                 }
 
                 StopCoroutine("CheckNPCScareAnimFinish");
-                if (moveType == eMultipleMoveType.Door) { // Stop Door Sound
+                if (moveType == eMultipleMoveType.Run) { // Stop Door Sound
                     MapObjectMultiplierPrefabData kMPD = this.parentController as MapObjectMultiplierPrefabData;
                     if (null != kMPD) {
                         kMPD.Stop();
-                        if( moveType == eMultipleMoveType.Door ) {
+                        if( moveType == eMultipleMoveType.Run ) {
                             moveType = eMultipleMoveType.Idle;
                             int type = UnityEngine.Random.Range(2, 5); // disableBackMotion
                             anim.SetFloat(MultipleAnimparamConvStr.Get( eMultipleAnimParam.DetailType ), type);
@@ -526,11 +526,11 @@ public class MultiplierHelperItem : ObstacleBase {
                 }
 
                 StopCoroutine("CheckNPCScareAnimFinish");
-                if (moveType == eMultipleMoveType.Door) { // Stop Door Sound
+                if (moveType == eMultipleMoveType.Run) { // Stop Door Sound
                     MapObjectMultiplierPrefabData kMPD = this.parentController as MapObjectMultiplierPrefabData;
                     if (null != kMPD) {
                         kMPD.Stop();
-				        if (moveType == eMultipleMoveType.Door ) {
+				        if (moveType == eMultipleMoveType.Run ) {
 					        moveType = eMultipleMoveType.Idle;
 					        int type = UnityEngine.Random.Range(2, 5); // disableBackMotion
 					        anim.SetFloat(MultipleAnimparamConvStr.Get( eMultipleAnimParam.DetailType ), type);
@@ -550,7 +550,7 @@ public class MultiplierHelperItem : ObstacleBase {
 		if( !isFlyDying ) {
 			isFlyDying = true;
 			StopCoroutine("CheckNPCScareAnimFinish");
-			if (moveType == eMultipleMoveType.Door ) { // Stop Door Sound
+			if (moveType == eMultipleMoveType.Run ) { // Stop Door Sound
 				MapObjectMultiplierPrefabData kMPD = this.parentController as MapObjectMultiplierPrefabData;
 				
 				if( null != kMPD ) {

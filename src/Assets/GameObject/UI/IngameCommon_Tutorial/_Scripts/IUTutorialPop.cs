@@ -810,7 +810,7 @@ public class IUTutorialPop : UEPopup
                 PlayerController.RunCtrl.Slide();
                 break;
             case TutorialEnum.SWIPEGUIDE.Up:
-                PlayerController.JumpCtrl.Jump();
+                PlayerController.JumpCtrl.Jump(false);
                 break;
             case TutorialEnum.SWIPEGUIDE.Right:
                 PlayerController.RunCtrl.ChangeLaneRelative(1, PlayerRunController.LaneChangeType.AnimToPos);

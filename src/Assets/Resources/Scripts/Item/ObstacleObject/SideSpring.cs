@@ -20,13 +20,13 @@ public class SideSpring : AnimationObstacle
 			{
 			case eLineType.Left:
 				PlayerController.RunCtrl.ChangeLaneRelative(2, PlayerRunController.LaneChangeType.AnimToPos);
-				EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (EventParam)CharacterAnimation.AnimParam.STATE_ID, (EventParam)CharacterAnimation.eMoveLine.CENTER_TO_RIGHT); // 0 to 2
+				EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.SideCrash, (int)PlayerAnimController.OFFSETDIR.Right); // 0 to 2
 				PlayAnimation();
 				break;
 
 			case eLineType.Right:
 				PlayerController.RunCtrl.ChangeLaneRelative(-2, PlayerRunController.LaneChangeType.AnimToPos);
-				EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (EventParam)CharacterAnimation.AnimParam.STATE_ID, (EventParam)CharacterAnimation.eMoveLine.RIGHT_TO_CENTER); // 2 to 0
+				EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.SideCrash, (int)PlayerAnimController.OFFSETDIR.Left); // 2 to 0
 				PlayAnimation();
 				break;
 

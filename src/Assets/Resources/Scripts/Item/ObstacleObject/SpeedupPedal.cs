@@ -85,7 +85,7 @@ public class SpeedupPedal : MapObjectBase
 		if( CheckCollisionFromPlayer(kCollider.tag) == true)
 		{
 			// Send event to CharacterManager
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (EventParam)VariousEventArgs.ACTIONEVENTTYPE.ACTION_PEDAL);
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)VARIOUS_ACTION_TYPE.SPADDLE);
 			if(exitSpeedPedal == true)
 				return false;
 

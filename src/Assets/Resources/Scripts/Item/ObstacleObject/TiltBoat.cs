@@ -49,8 +49,8 @@ public class TiltBoat : MapObjectBase
 
 				// Send Tilt_Start event
 				EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerTilt,
-									(EventParam)TiltController.TiltType.Start,
-									(EventParam)TiltController.TiltTargetType.Boat,
+									(int)TiltRoadTrigger.TiltStyle.Type3,
+									(int)TiltRoadTrigger.EventType.Tilt3Start,
 									new EventParam(this));
 			}
 		}
@@ -70,7 +70,7 @@ public class TiltBoat : MapObjectBase
 
 		if (null != m_Animator)
 		{
-			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)eTiltState.TILT_START);
+			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)MoveState.Tilt3_Enter);
 			Invoke("ChangeTiltBoatIdleAnimation", m_StartIdleAnimTime);
 		}
 	}
@@ -78,7 +78,7 @@ public class TiltBoat : MapObjectBase
 	void ChangeTiltBoatIdleAnimation()
 	{
 		if(null != m_Animator)
-			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)eTiltState.TILT_TILTING);		
+			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)MoveState.Tilt3_Idle);		
 	}
 
 	public void SetTiltBoatIdleAnimation(float tiltValue)
@@ -91,7 +91,7 @@ public class TiltBoat : MapObjectBase
 	{
 		if (null != m_Animator)
 		{
-			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)eTiltState.TILT_FINISH);
+			m_Animator.SetInteger(CharAnimParamConvStr.Get(eCharacterAnimParams.MoveState), (int)MoveState.Tilt3_End);
 		}
 
 		// detach from boat

@@ -59,7 +59,7 @@ public class TriggerObject : MapObjectBase
 			}
 
 			// Send event
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (EventParam)VariousEventArgs.ACTIONEVENTTYPE.ACTION_TRAP);
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousAction, (int)VARIOUS_ACTION_TYPE.STRIGGER);
 			// Play animation
 			if (null != m_CachedAnimation && m_CachedAnimation.GetClip("Crash"))
 			{

@@ -1,6 +1,4 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 
-using ContainerStringenum;
 
 using UnityEngine;
 

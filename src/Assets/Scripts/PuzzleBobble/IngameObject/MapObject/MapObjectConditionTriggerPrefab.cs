@@ -1,7 +1,5 @@
-using JsonFx.Json.Debug;
 using UnityEngine;
 using System.Collections.Generic;
-using Common;
 
 public class MapObjectConditionTriggerPrefab : MapObjectPrefab
 {

@@ -127,7 +127,7 @@ public class ObstacleItemBossCoin : ObstacleBase
 
 			GameObjectSingleton<SoundManager>.Instance.PlayPitch(ContainerDataSoundString.GetSoundString(eSoundEffectItem.game_item_coin));
 
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)GameCommonData.CoinType.ORIGINAL, 1, true});
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)Coin.CoinState.Cherry, 1, true});
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.UpdateCoinCount, new EventParam[]{});
 
 			// 일반 코인 획득
@@ -137,14 +137,14 @@ public class ObstacleItemBossCoin : ObstacleBase
 
 			GameObjectSingleton<SoundManager>.Instance.PlayPitch(ContainerDataSoundString.GetSoundString(eSoundEffectItem.game_item_coin_m));
 
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)GameCommonData.CoinType.RAINBOW, 1, true});
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)Coin.CoinState.RainBowCoin, 1, true});
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.UpdateCoinCount, new EventParam[]{});
 			break;
 		case BossCoinType.GoldBullion:
 
 			GameObjectSingleton<SoundManager>.Instance.PlayPitch(ContainerDataSoundString.GetSoundString(eSoundEffectItem.game_item_coin_l));
 
-			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)GameCommonData.CoinType.GOLD, 1, true});
+			EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, new EventParam[]{(int)Coin.CoinState.GoldBullion, 1, true});
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.UpdateCoinCount, new EventParam[]{});
 			break;
 		case BossCoinType.BigPotion:

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using GameCommonData;
-using GameDataEnum;
 
 public class ObstacleItemBossTutorial : ObstacleBase
 {

@@ -1,5 +1,3 @@
-using GameCommonData;
-using GameDataEnum;
 using System.Collections;
 using UnityEngine;
 public class StagemissionObstacle : AnimationObstacle
@@ -75,7 +73,7 @@ public class StagemissionObstacle : AnimationObstacle
 			case LRStageMissionCategory.RUN_TIME:
 				InGameParameters.SkipTimeAdded = true;
 				break;
-			case LRStageMissionCategory.GET_COIN:
+			case LRStageMissionCategory.CHERRY_NORMAL:
 				break;
 			}
 			

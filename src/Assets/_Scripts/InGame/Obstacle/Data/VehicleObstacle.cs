@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameCommonData;
-using GameDataEnum;
 
 public class VehicleObstacle : ObstacleBase
 {
@@ -66,7 +64,7 @@ public class VehicleObstacle : ObstacleBase
 
 		// 이벤트 발행
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, new EventParam[] {finalDamage, true});
-		EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousDeath, new EventParam[] {(int)VARIOUS_DEATH_TYPE.OFFICE});
+		EventManager.InvokeEvent(EventManager.EVENTTYPE.VariousDeath, new EventParam[] {(int)VARIOUS_DEATH_TYPE.CLASH_DIE});
 		
 		// 차량 후면 부딪혔을 때, Crash 모션
 		if ( null != m_CachedAnimation && false != m_CachedAnimation.GetClip("Crash"))

@@ -35,7 +35,7 @@ public class GiantModeSkill : SkillBase
 	protected override void Awake()
 	{
 		base.Awake();
-		this.skillType = GiantModeSkill.SkillType.GiantSkill;
+		this.skillType = SkillType.GiantSkill;
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharBallerinaLeonard);
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharWrestlingLeonard);
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.InGameGiant);
@@ -94,10 +94,10 @@ public class GiantModeSkill : SkillBase
 			{
 				this.m_giantBiggerTweener.Reset(0.8f, new EasingObject.EasingPosition(EasingObject.ElasticEasginOut), 0.05f, this.m_scaleBounceValue, new SimpleTweener.EasingComplete(this.readyGaintMode), new object[0]);
 				this.m_giantBiggerTweenValue = this.m_giantBiggerTweener.CreateTween(this.charScaleTrans.localScale, GiantModeSkill.giantScale);
-				((RadiusObstacleSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.RadiusObstacleSkill)).ResetDynamicRadius(0.5f);
-				((ChangeHelpItemSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.ChangeBlueBerry)).ResetDynamicRadius(0.5f);
-				((DoubleCherrySkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.DoubleCherrySkill)).ResetDynamicRadius(0.5f);
-				((MagnetSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.MagnetSkill)).ResetDynamicRadius(0.5f);
+				((RadiusObstacleSkill)PlayerController.Skill.FindSkill(SkillType.RadiusObstacleSkill)).ResetDynamicRadius(0.5f);
+				((ChangeHelpItemSkill)PlayerController.Skill.FindSkill(SkillType.ChangeBlueBerry)).ResetDynamicRadius(0.5f);
+				((DoubleCherrySkill)PlayerController.Skill.FindSkill(SkillType.DoubleCherrySkill)).ResetDynamicRadius(0.5f);
+				((MagnetSkill)PlayerController.Skill.FindSkill(SkillType.MagnetSkill)).ResetDynamicRadius(0.5f);
 				this.giantBiggerRun = true;
 			}
 		}
@@ -146,10 +146,10 @@ public class GiantModeSkill : SkillBase
 		}
 		this.m_giantSmallerTweener.Reset(0.6f, SimpleTweener.EasingType.BackEasginOut, new SimpleTweener.EasingComplete(this.finishGaintMode), new object[0]);
 		this.m_giantSmallerTweenValue = this.m_giantSmallerTweener.CreateTween(this.charScaleTrans.localScale, Vector3.one);
-		((RadiusObstacleSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.RadiusObstacleSkill)).ResetDynamicRadius(1f);
-		((ChangeHelpItemSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.ChangeBlueBerry)).ResetDynamicRadius(1f);
-		((DoubleCherrySkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.DoubleCherrySkill)).ResetDynamicRadius(1f);
-		((MagnetSkill)PlayerController.Skill.FindSkill(SkillBase.SkillType.MagnetSkill)).ResetDynamicRadius(1f);
+		((RadiusObstacleSkill)PlayerController.Skill.FindSkill(SkillType.RadiusObstacleSkill)).ResetDynamicRadius(1f);
+		((ChangeHelpItemSkill)PlayerController.Skill.FindSkill(SkillType.ChangeBlueBerry)).ResetDynamicRadius(1f);
+		((DoubleCherrySkill)PlayerController.Skill.FindSkill(SkillType.DoubleCherrySkill)).ResetDynamicRadius(1f);
+		((MagnetSkill)PlayerController.Skill.FindSkill(SkillType.MagnetSkill)).ResetDynamicRadius(1f);
 		PlayerController.Input.LockLeftRightSwipe = false;
 		if (InGameManager.PlayState != InGameManager.PLAYSTATE.GameOver)
 		{
@@ -220,7 +220,7 @@ public class GiantModeSkill : SkillBase
 			this.SkillEnable(num);
 			if (this.m_ballerinaLeonardEffectTr == null)
 			{
-				this.m_ballerinaLeonardEffectTr = base.ShowEffect("E_Skill_04_Spin", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, false);
+				this.m_ballerinaLeonardEffectTr = base.ShowEffect("E_Skill_04_Spin", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, false);
 			}
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.DpRateChange, new EventParam[]
 			{
@@ -232,7 +232,7 @@ public class GiantModeSkill : SkillBase
 			this.SkillEnable(num);
 			if (this.m_frankenLeonardEffectTr == null)
 			{
-				this.m_frankenLeonardEffectTr = base.ShowEffect("E_Skill_04_Franken_01", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, false);
+				this.m_frankenLeonardEffectTr = base.ShowEffect("E_Skill_04_Franken_01", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, false);
 			}
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.DpRateChange, new EventParam[]
 			{
@@ -244,7 +244,7 @@ public class GiantModeSkill : SkillBase
 			this.SkillEnable(num);
 			if (this.m_giantSmokeEffectTr == null)
 			{
-				this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, false);
+				this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, false);
 				if (this.m_giantSmokeEffectTr != null)
 				{
 					this.m_giantSmokeEffectTr.localScale = new Vector3(0.5f, 0.5f, 0.5f);
@@ -261,7 +261,7 @@ public class GiantModeSkill : SkillBase
 			this.SkillEnable(num);
 			if (this.m_giantSmokeEffectTr == null && this.CheckShowGiantEffect())
 			{
-				this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, false);
+				this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, false);
 				if (this.m_giantSmokeEffectTr != null)
 				{
 					this.m_giantSmokeEffectTr.localScale = new Vector3(0.5f, 0.5f, 0.5f);
@@ -270,13 +270,13 @@ public class GiantModeSkill : SkillBase
 			switch ((LRCharacterIDs)InGameParameters.Runner.itemId)
 			{
 			case LRCharacterIDs.CONY_XZ:
-				if (PlayerController.Skill.FindSkill(SkillBase.SkillType.FeverModeSkill).IsSkillRunning && PlayerController.Skill.FindSkill(SkillBase.SkillType.FeverModeSkill).SkillEventType == SkillEventManager.SkillEventType.CharXZCony)
+				if (PlayerController.Skill.FindSkill(SkillType.FeverModeSkill).IsSkillRunning && PlayerController.Skill.FindSkill(SkillType.FeverModeSkill).SkillEventType == SkillEventManager.SkillEventType.CharXZCony)
 				{
 					CameraSelector.LerpFocus(new Vector3(0f, 2f, 0f));
 				}
 				break;
 			case LRCharacterIDs.JESSICA_WITCH:
-				if (PlayerController.Skill.FindSkill(SkillBase.SkillType.FeverModeSkill).IsSkillRunning && PlayerController.Skill.FindSkill(SkillBase.SkillType.FeverModeSkill).SkillEventType == SkillEventManager.SkillEventType.CharWitchJessica)
+				if (PlayerController.Skill.FindSkill(SkillType.FeverModeSkill).IsSkillRunning && PlayerController.Skill.FindSkill(SkillType.FeverModeSkill).SkillEventType == SkillEventManager.SkillEventType.CharWitchJessica)
 				{
 					CameraSelector.LerpFocus(new Vector3(0f, 2f, 0f));
 				}
@@ -308,7 +308,7 @@ public class GiantModeSkill : SkillBase
 		base.OnSkillDisable(this.SkillEventType);
 		if (this.m_skill && this.m_skillEventType == SkillEventManager.SkillEventType.InGameGiant && this.m_giantSmokeEffectTr == null)
 		{
-			this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, false);
+			this.m_giantSmokeEffectTr = base.ShowEffect("E_BigRun_Smoke", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, false);
 			if (this.m_giantSmokeEffectTr != null)
 			{
 				this.m_giantSmokeEffectTr.localScale = new Vector3(0.5f, 0.5f, 0.5f);
@@ -347,7 +347,7 @@ public class GiantModeSkill : SkillBase
 				true,
 				false
 			});
-			base.ShowEffect("E_Invincible_04", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Front), 0.5f, false);
+			base.ShowEffect("E_Invincible_04", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front), 0.5f, false);
 			break;
 		case SkillEventManager.SkillEventType.CharFrankenLeonard:
 			EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyRecovered, new EventParam[]
@@ -364,10 +364,10 @@ public class GiantModeSkill : SkillBase
 			});
 			break;
 		case SkillEventManager.SkillEventType.CharWrestlingLeonard:
-			base.ShowEffect("E_Invincible_02", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Front), 0.5f, false);
+			base.ShowEffect("E_Invincible_02", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front), 0.5f, false);
 			break;
 		default:
-			base.ShowEffect("E_Invincible_05", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Front), 0.5f, false);
+			base.ShowEffect("E_Invincible_05", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front), 0.5f, false);
 			break;
 		}
 		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(this.m_eCrashSound));

@@ -12,7 +12,7 @@ public class GuardBarrierSkill : SkillBase
 	protected override void Awake()
 	{
 		base.Awake();
-		this.skillType = GuardBarrierSkill.SkillType.GuardBarrier;
+		this.skillType = SkillType.GuardBarrier;
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharKnightBrown);
 	}
 	public override void Update()
@@ -60,7 +60,7 @@ public class GuardBarrierSkill : SkillBase
 		float num = pars[0].fval;
 		num = base.AddBonusTime(num);
 		this.SkillEnable(num);
-		this.m_guardBarrier = base.ShowEffect("E_Skill_01_Big_Shield", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Front), -1f, false);
+		this.m_guardBarrier = base.ShowEffect("E_Skill_01_Big_Shield", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front), -1f, false);
 		this.m_guardBarrier.GetComponent<ColliderEvent>().AddColliderEvent(new OnColliderEvent(this.OnCharCheckTriggerEvent));
 		this.m_effectNode = CommonUtil.FindChildGameObject(this.m_guardBarrier.gameObject, "D_Effect", true).transform;
 		this.m_effectNode.gameObject.SetActive(true);
@@ -104,7 +104,7 @@ public class GuardBarrierSkill : SkillBase
 	private void OnCharCheckTriggerEvent(ColliderEventData data)
 	{
 		ColliderEventType eventType = data.eventType;
-		if (eventType == ColliderEventType.TRIGGER_ENTER)
+		if (eventType == ColliderEventType.TriggerEnter)
 		{
 			ObstacleBase component = data.collider.gameObject.GetComponent<ObstacleBase>();
 			if (component == null)

@@ -13,7 +13,7 @@ public class HpHealingSkill : SkillBase
 	protected override void Awake()
 	{
 		base.Awake();
-		this.skillType = HpHealingSkill.SkillType.HealingSkill;
+		this.skillType = SkillType.HealingSkill;
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharSalaryBrown);
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharMexicanLeonard);
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.InGameHealing);
@@ -65,7 +65,7 @@ public class HpHealingSkill : SkillBase
 			base.StartCoroutine("StartHealTime");
 			if (this.m_healEffect == null)
 			{
-				this.m_healEffect = base.ShowEffect("E_Skill_04_Mexican_Music", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(ControllerPrefab.eFXNodeKey.D_Bottom), -1f, true);
+				this.m_healEffect = base.ShowEffect("E_Skill_04_Mexican_Music", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Bottom), -1f, true);
 			}
 			break;
 		}

@@ -4,7 +4,7 @@ public class HpHealingUpSkill : SkillBase
 	protected override void Awake()
 	{
 		base.Awake();
-		this.skillType = HpHealingUpSkill.SkillType.HealingUpSkill;
+		this.skillType = SkillType.HealingUpSkill;
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.CharSleepingLeonard);
 	}
 	public override void Initialize()

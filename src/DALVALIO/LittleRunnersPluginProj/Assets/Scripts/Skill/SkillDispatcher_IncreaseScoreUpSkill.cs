@@ -5,7 +5,7 @@ public class IncreaseScoreUpSkill : SkillBase
 	protected override void Awake()
 	{
 		base.Awake();
-		this.skillType = IncreaseScoreUpSkill.SkillType.IncreaseScoreUp;
+		this.skillType = SkillType.IncreaseScoreUp;
 		this.listItemEventType.Add(SkillEventManager.SkillEventType.ShopScoreUp);
 		IncreaseScoreUpSkill.ScoreUpScoreForBoost = 0f;
 		IncreaseScoreUpSkill.ScoreUpScoreForChar = 0f;

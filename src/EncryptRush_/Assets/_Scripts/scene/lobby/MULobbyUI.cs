@@ -289,21 +289,21 @@ public class MULobbyUI : MonoBehaviour
                 LRNoticeTag.LOBBY.ToString()
             };
 
-        GameInfoManager.GetImageNotice().Sort((a, b) => a.seq.CompareTo(b.seq));
-        foreach (LRImageNotice notice in GameInfoManager.GetImageNotice())
+        GameInfoManager.ImageNotics.Sort((a, b) => a.seq.CompareTo(b.seq));
+        foreach (LRImageNotice notice in GameInfoManager.ImageNotics)
         {
             string tag = notice.tag.ToString();
             if (targetTags.Contains(tag) && !notice.shown && GameInfoManager.OnTime(notice.startAt, notice.endAt))
             {
-                bool isConnectionEvent = GameInfoManager.GetEventIdsForCategory(ActionEventCategory.CONNECTION).Exists(x => x.Equals(notice.eventId.ToString()));
+                bool isConnectionEvent = GameInfoManager.GetActionEvents(ActionEventCategory.CONNECTION).Exists(x => x.eventId.Equals(notice.eventId.ToString()));
                 if (!isConnectionEvent || isConnectionEvent && GameInfoManager.OnTime(notice.eventStartAt, notice.eventEndAt))
                 {
                     bool flag = true;
-                    MUCommonPopup.ShowImagePopup(true, notice.title, notice.subTitle, notice.image, () =>
+                    MUCommonNoticsImagePop.ShowPop(notice).SetOnCompleteHide(() =>
                     {
                         flag = false;
                         notice.shown = true;
-                    }, null, null);
+                    });
                     while (flag == true)
                     {
                         yield return null;
@@ -312,21 +312,21 @@ public class MULobbyUI : MonoBehaviour
             }
         }
 
-        GameInfoManager.GetTextNotice().Sort((a, b) => a.seq.CompareTo(b.seq));
-        foreach (LRTextNotice notice in GameInfoManager.GetTextNotice())
+        GameInfoManager.TextNotics.Sort((a, b) => a.seq.CompareTo(b.seq));
+        foreach (LRTextNotice notice in GameInfoManager.TextNotics)
         {
             string tag = notice.tag.ToString();
             if (targetTags.Contains(tag) && !notice.shown && GameInfoManager.OnTime(notice.startAt, notice.endAt))
             {
-                bool isConnectionEvent = GameInfoManager.GetEventIdsForCategory(ActionEventCategory.CONNECTION).Exists(x => x.Equals(notice.eventId.ToString()));
+                bool isConnectionEvent = GameInfoManager.GetActionEvents(ActionEventCategory.CONNECTION).Exists(x => x.eventId.Equals(notice.eventId.ToString()));
                 if (!isConnectionEvent || isConnectionEvent && GameInfoManager.OnTime(notice.eventStartAt, notice.eventEndAt))
                 {
                     bool flag = true;
-                    MUCommonPopup.ShowPopup(notice.title, notice.content, notice.linkUrl, () =>
+                    MUCommonNoticsTextPop.ShowPop(notice).SetOnCompleteHide(() =>
                     {
                         flag = false;
                         notice.shown = true;
-                    }, null);
+                    });
                     while (flag == true)
                     {
                         yield return null;
@@ -496,7 +496,7 @@ public class MULobbyUI : MonoBehaviour
         }
         else if (InGameParameters.InGameMode == LRInGameMode.INGAME_MODE_PARTYTIME && InGameParameters.PartyInfo != null)
         {
-            MUPartyTimePop.ShowPop(InGameParameters.PartyInfo.myParty ? MUPartyTimeTabType.BOX : MUPartyTimeTabType.RANKING);
+            MUPartyTimePop.ShowPop(InGameParameters.PartyInfo.myParty ? MUPartyTimeTabType.MY : MUPartyTimeTabType.FRIENDS);
             EpisodeMissionAutoPoped = true;
             InGameParameters.ResetMode();
         }

@@ -107,7 +107,7 @@ public class ScoreUpSkill : SkillBase
 					float score = pars[0].fval;
 
 					EventManager.InvokeEvent(EventManager.EVENTTYPE.AddScore
-						, score, true, true, Color.white, 1007);
+						, score, true, true, new EventParam(Color.white), 1007);
 
 					StartCoroutine("ShowEffectAbilityUp");
 				}
@@ -122,7 +122,7 @@ public class ScoreUpSkill : SkillBase
 					float score = pars[0].fval;
 
 					EventManager.InvokeEvent(EventManager.EVENTTYPE.AddScore
-						, score, true, true, Color.white, 1007);
+						, score, true, true, new EventParam(Color.white), 1007);
 				}
 				break;
 		}

@@ -33,4 +33,7 @@ public enum SkillType
 	IncreaseScoreUp,
 	UnlimitiedShield,
 	BeginnerShield,
+	CharacterPointSkill,
+	IntoTheSlideSkill,
+	InvincibleSkill,
 }

@@ -512,7 +512,7 @@ public class MUGachaCharacterPop : UEPopup
         this.resultImage.GetComponent<CanvasGroup>().alpha = 1f;
         this.lastIndex = 0;
         this.imageChangerTween.Reset(TWEEN_DURATION, SimpleTweener.EasingType.LinearEasing, OnCompleteImageChanging);
-        this.imageChangerValue = this.imageChangerTween.CreateTween(0, 50);
+        this.imageChangerValue = this.imageChangerTween.CreateTween(0f, 50f);
 
         List<int> tempList = new List<int>();
         foreach (var charactor in GameInfoManager.GetAccount().characters)

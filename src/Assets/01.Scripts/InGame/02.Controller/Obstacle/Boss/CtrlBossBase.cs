@@ -211,7 +211,7 @@ public abstract class CtrlBossBase : ObstacleBase
         return false;
     }
 
-    protected void ChangeActionState(int _iAnimatorID, ACTION_STATE _eState, float _fStep)
+    protected void ChangeActionState(int _iAnimatorID, ACTION_STATE _eState, float _fStep = 0f)
     {
         AnimatorInfo modelerInfo = GetAnimatorInfo(_iAnimatorID);
         if (modelerInfo == null)
@@ -509,7 +509,7 @@ public abstract class CtrlBossBase : ObstacleBase
         if (InGameParameters.FindAndCheckSkill(SkillType.BossPreemptiveSkill))
         {
             yield return new WaitForSeconds(0.5f);
-            EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.PLAYER_ANIM_STATE.Ready);
+            EventManager.InvokeEvent(EventManager.EVENTTYPE.PlayerAnim, (int)PlayerController.ANIMEVENT.AttackBoss);
             var preemptiveSkill = (BossPreemptiveSkill) PlayerController.FindSkill(SkillType.BossPreemptiveSkill);
             if (preemptiveSkill)
             {
@@ -787,7 +787,7 @@ public abstract class CtrlBossBase : ObstacleBase
         return m_dicFXNodePoint[_eNodeKey];
     }
 
-    protected void PlayEffect(string _strEft, BossFXNodeKey _fxNodeKey , float _fDespawnTime, bool positionFlag = false)
+    protected void PlayEffect(string _strEft, BossFXNodeKey _fxNodeKey , float _fDespawnTime = 0f, bool positionFlag = false)
     {
         Transform trans;
 

@@ -29,7 +29,7 @@ public class MUCharacterPopGetInfo : MonoBehaviour
 	{
 		if(getInfo != null)
 		{
-			MUGachaUI.gachaGuideType = getInfo.id == 0 ? MUGachaGuideType.NORMAL : MUGachaGuideType.MEDAL;
+			MUGachaUI.gachaGuideType = getInfo.id == 0 ? MUGachaGuideType.NORMAL : MUGachaGuideType.PREMIUM;
 			MUMenuLoading.ShowLoading(LRSceneType.GACHA);
 		}
 	}

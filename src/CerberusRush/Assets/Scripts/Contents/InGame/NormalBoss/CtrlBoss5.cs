@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using ContainerData;
 
 public class CtrlBoss5 : CtrlBossBase
 {

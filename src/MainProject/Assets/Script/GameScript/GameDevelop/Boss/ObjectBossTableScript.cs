@@ -30,7 +30,7 @@ public class CtrlBoss1 : CtrlBossBase
 
 		switch (_eType)
 		{
-			case eSpawnPatternSpecialType.TYPE_BOSS_ATTACK:
+			case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 				SpecialAttackStart(_eType);
 				break;
 		}
@@ -96,7 +96,7 @@ public class CtrlBoss1 : CtrlBossBase
 	public override void AppearStart(bool isReverse)
 	{
 		base.AppearStart(false);
-		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((eSoundEffectBossBattle.Bossbattle_A_boss_appear_1 + GamePlayData.SubBossNo)));
+		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((eSoundEffectBossBattle.boss_A_ani1_start + GamePlayData.SubBossNo)));
 
 		StartCoroutine(AppearPlay());
 	}
@@ -131,7 +131,7 @@ public class CtrlBoss1 : CtrlBossBase
 
 		switch (_eType)
 		{
-			case eSpawnPatternSpecialType.TYPE_BOSS_ATTACK:
+			case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 				StopCoroutine("SpecialAttackPlay");
 				StartCoroutine("SpecialAttackPlay");
 				break;

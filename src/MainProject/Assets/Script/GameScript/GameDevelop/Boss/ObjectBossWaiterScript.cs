@@ -44,7 +44,7 @@ public class CtrlBoss2 : CtrlBossBase
 
 		switch (_eType)
 		{
-			case eSpawnPatternSpecialType.TYPE_BOSS_ATTACK:
+			case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 				SpecialAttackStart(_eType);
 				break;
 		}
@@ -158,7 +158,7 @@ public class CtrlBoss2 : CtrlBossBase
 
 		switch (_eType)
 		{
-			case eSpawnPatternSpecialType.TYPE_BOSS_ATTACK:
+			case eSpawnPatternSpecialType.TYPE_ATTACK_0:
 				StopCoroutine("SpecialAttackPlay");
 				StartCoroutine("SpecialAttackPlay");
 				break;

@@ -79,7 +79,7 @@ public class MUPopSwitch : MonoBehaviour
 		HandleData();
 		
 		// 효과음
-		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((on ? eSoundUI.ui_setting_on : eSoundUI.ui_setting_off)));
+		GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString((on ? eSoundUI.ui_button_tg_on : eSoundUI.ui_button_tg_off)));
 	}
 	
 	private void SetData()
@@ -99,10 +99,10 @@ public class MUPopSwitch : MonoBehaviour
 		positionTweenValue = (on ? positionTween.CreateTween(offPosition, onPosition) : positionTween.CreateTween(onPosition, offPosition));
 		
 		onAlphaTween.Reset(tweenDuration, EasingObject.LinearEasing);
-		onAlphaTweenValue = (on ? onAlphaTween.CreateTween(0, 1) : onAlphaTween.CreateTween(1, 0));
+		onAlphaTweenValue = (on ? onAlphaTween.CreateTween(0f, 1f) : onAlphaTween.CreateTween(1f, 0f));
 		
 		offAlphaTween.Reset(tweenDuration, EasingObject.LinearEasing);
-		offAlphaTweenValue = (on ? offAlphaTween.CreateTween(1, 0) : offAlphaTween.CreateTween(0, 1));
+		offAlphaTweenValue = (on ? offAlphaTween.CreateTween(1f, 0f) : offAlphaTween.CreateTween(0f, 1f));
 	}
 	private void HandleData()
 	{

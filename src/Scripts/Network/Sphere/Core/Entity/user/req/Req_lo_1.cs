@@ -6,7 +6,7 @@ public class ReqLogin : ReqBase
     {
         base.CreateReqBase(userKey, sessionToken, string.Empty, 0, string.Empty, string.Empty, string.Empty);
         this.key = userKey;
-        this.loginType = GameInfoManager.IsGuestLogin ? LoginType.EMAIL : LoginType.LINE;
+        this.loginType = GameInfoManager.IsGuestLogin ? LoginType.GUEST_USER : LoginType.LINE_USER;
         this.osType = OsType.ANDROID;
         this.cointype = "FD";
         this.cpid = "RUSH_GG";
@@ -21,7 +21,7 @@ public class ReqLogin : ReqBase
         this.key = verifyToken;
         this.countryCode = countryCode;
         this.acceptLanguage = MUPreference.GetLanguage().ToString().ToLower();
-        this.loginType = GameInfoManager.IsGuestLogin ? LoginType.EMAIL : LoginType.LINE;
+        this.loginType = GameInfoManager.IsGuestLogin ? LoginType.GUEST_USER : LoginType.LINE_USER;
         this.osType = OsType.ANDROID;
         this.cointype = "FD";
         this.cpid = "RUSH_GG";

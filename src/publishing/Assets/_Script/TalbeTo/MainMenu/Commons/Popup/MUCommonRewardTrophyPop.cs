@@ -93,7 +93,7 @@ public class MUCommonRewardTrophyPop : UEPopup
         okayButton.SetActive(false);
 
         int myTrophies = (int)GameInfoManager.GetAccount().trophy;
-        LRTrophyUnlockInfo[] infoArray = GameInfoManager.GetTrophyUnlockInfos();
+        LRTrophyUnlockInfo[] infoArray = GameInfoManager.GetTrophyUnlockInfos().ToArray();
         foreach (LRTrophyUnlockInfo info in infoArray)
         {
             if (myTrophies > info.min && myTrophies <= info.max)
@@ -203,7 +203,7 @@ public class MUCommonRewardTrophyPop : UEPopup
             return GameInfoManager.GetTheme(info.contentId).name;
         else if (info.category == LRTrophyUnlockCategory.STAGE)
         {
-            LRChapter[] chapters = GameInfoManager.GetAccount().chaps;
+            LRChapter[] chapters = GameInfoManager.GetAccount().chaps.ToArray();
             foreach (LRChapter chapter in chapters)
             {
                 if (chapter.chapterId == info.contentId)
@@ -235,7 +235,7 @@ public class MUCommonRewardTrophyPop : UEPopup
         int myTrophies = (int)GameInfoManager.GetAccount().trophy;
         int themeId = 0;
         int chapterId = 0;
-        LRTrophyUnlockInfo[] infoArray = GameInfoManager.GetTrophyUnlockInfos();
+        LRTrophyUnlockInfo[] infoArray = GameInfoManager.GetTrophyUnlockInfos().ToArray();
         foreach (LRTrophyUnlockInfo info in infoArray)
         {
             if (info.max == myTrophies)

@@ -99,7 +99,7 @@ public class MUCommonShopHeartContent : MonoBehaviour
     private void InitData()
     {
         bool onBonus = (gameEvent != null && GameInfoManager.OnTime(gameEvent.pStart, gameEvent.pEnd));
-        itemType = (onBonus) ? LRShopProductType.APP_BUY_HEART_UP_RUBY_100 : LRShopProductType.APP_BUY_HEART_RUBY_50;
+        itemType = (onBonus) ? LRShopProductType.HEART_BY_RUBY_SALE : LRShopProductType.HEART_BY_RUBY;
         shopInfo = GameInfoManager.GetShopInfoByType(itemType);
 
         bonusImage.enabled = onBonus;

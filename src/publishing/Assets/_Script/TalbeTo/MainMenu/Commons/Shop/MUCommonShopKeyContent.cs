@@ -87,7 +87,7 @@ public class MUCommonShopKeyContent : MonoBehaviour
     {
         bool onBonus = (gameEvent != null && GameInfoManager.OnTime(gameEvent.pStart, gameEvent.pEnd));
 
-        rubyItemType = (onBonus) ? LRShopProductType.ITEM_5PLAY_BUY_RUBY_400 : LRShopProductType.ITEM_5PLAY_BUY_RUBY_300;
+        rubyItemType = (onBonus) ? LRShopProductType.KEY_RUBY_SALE : LRShopProductType.KEY_RUBY;
         rubyShopInfo = GameInfoManager.GetShopInfoByType(rubyItemType);
         rubyBonusImage.enabled = onBonus;
         rubyOldAmountObject.SetActive(onBonus);

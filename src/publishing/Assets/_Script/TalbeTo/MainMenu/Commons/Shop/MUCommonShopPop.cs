@@ -128,7 +128,7 @@ public class MUCommonShopPop : UEPopup
         if (currentType == MUShopTabType.HEART)
             return;
 
-        LRCoolTimeItem coolTime = GameInfoManager.GetCoolTime(LRCoolTimeItemType.UNLIMITED_HEART);
+        LRCooltime coolTime = GameInfoManager.GetCoolTime(LRCoolTimeItemType.UNLIMITED_HEART);
         
         // 쿨타임이냐~로 하면 안됨
         if (coolTime.date > 0)
@@ -161,7 +161,7 @@ public class MUCommonShopPop : UEPopup
         if (currentType == MUShopTabType.KEY)
             return;
 
-        LRCoolTimeItem coolTime = GameInfoManager.GetCoolTime(LRCoolTimeItemType.UNLIMITED_KEY);
+        LRCooltime coolTime = GameInfoManager.GetCoolTime(LRCoolTimeItemType.UNLIMITED_KEY);
         
         // 쿨타임이냐~로 하면 안됨
         if (coolTime.date > 0)

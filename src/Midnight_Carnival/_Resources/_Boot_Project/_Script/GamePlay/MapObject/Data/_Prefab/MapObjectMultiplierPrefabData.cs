@@ -48,7 +48,7 @@ public class MapObjectMultiplierPrefabData : MapObjectPrefabData
             this.m_MoveType = eMultipleMoveType.Idle;
         }
 
-        if (m_MoveType == eMultipleMoveType.Road)
+        if (m_MoveType == eMultipleMoveType.Run)
         {
             InitializeFromRoadWaypointInfo(this.parentRoadObjects.parentRoad);
         }

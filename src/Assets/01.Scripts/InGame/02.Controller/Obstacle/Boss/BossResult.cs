@@ -1,0 +1,5 @@
+public enum BossResult
+{
+	Clear,
+	Fail,
+}

@@ -1,0 +1,8 @@
+// What a ColliderEvent reports
+public enum ColliderEventType
+{
+	TriggerEnter,
+	TriggerExit,
+	CollisionEnter,
+	CollisionExit,
+}

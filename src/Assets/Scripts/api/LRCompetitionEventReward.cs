@@ -1,0 +1,6 @@
+// A competition reward step.
+public class LRCompetitionEventReward
+{
+	public int target;
+	public bool received;
+}

@@ -1,0 +1,5 @@
+// The drop rate (of 10000) of an in-game mission spot.
+public class LRDropMission
+{
+	public int rate;
+}

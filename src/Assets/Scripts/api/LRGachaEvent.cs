@@ -1,0 +1,7 @@
+// A timed gacha event.
+public class LRGachaEvent
+{
+	public GachaType category;
+	public long pStart;
+	public long pEnd;
+}

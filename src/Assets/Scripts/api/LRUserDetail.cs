@@ -1,0 +1,4 @@
+// Payload of /api/gameData/userDetail (nothing reads its fields).
+public class LRUserDetail
+{
+}

@@ -1,0 +1,28 @@
+// Character action with a sound/effect in ContainerDataCharActionTable; the die actions carry the DieType names.
+public enum CharActionType
+{
+	Run,
+	Walk,
+	Giant_Walk,
+	Move,
+	Jump,
+	JumpDown,
+	Landing,
+	Slide,
+	SideClash,
+	FrontClash,
+	AttackBoss,
+	BossClear,
+	BossPass,
+	TiltSlide_rotate1,
+	TiltSlide_rotate2,
+	TiltRail_Smile,
+	TiltRail_ShakeArm,
+	Run_Face,
+	Die_00_00,
+	Die_01_00,
+	Die_02_00,
+	Die_03_00,
+	Die_TiltSlip,
+	Die_HP_01_00,
+}

@@ -1,0 +1,4 @@
+// Marks the objects (map objects) that an AccountMsg may concern
+public interface IAccountMsgParam
+{
+}

@@ -1,0 +1,4 @@
+public class ReqCoolTimeItemInfo : ReqBase
+{
+	public int itemId;
+}

@@ -1,0 +1,4 @@
+public class ReqFreeEventGameStart : ReqBase
+{
+	public int gameId;
+}

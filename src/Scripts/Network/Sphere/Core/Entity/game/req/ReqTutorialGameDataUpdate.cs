@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqTutorialGameDataUpdate : ReqGameDataUpdate
+{
+	public List<int> ts;
+}

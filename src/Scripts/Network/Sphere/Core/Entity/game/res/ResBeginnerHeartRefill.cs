@@ -1,0 +1,4 @@
+public class ResBeginnerHeartRefill : ResBase
+{
+	public LRCurrency currency;
+}

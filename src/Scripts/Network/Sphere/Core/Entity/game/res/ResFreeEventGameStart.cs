@@ -1,0 +1,5 @@
+public class ResFreeEventGameStart : ResBase
+{
+	public string gameToken;
+	public string gametip;
+}

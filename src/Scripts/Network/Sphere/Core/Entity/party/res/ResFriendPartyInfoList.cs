@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResFriendPartyInfoList : ResBase
+{
+	public List<LRPartyBaseInfo> friend;
+}

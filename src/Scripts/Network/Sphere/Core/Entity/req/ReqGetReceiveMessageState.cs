@@ -1,0 +1,4 @@
+public class ReqGetReceiveMessageState : ReqBase
+{
+	public string target;
+}

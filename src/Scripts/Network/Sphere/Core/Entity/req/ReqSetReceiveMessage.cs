@@ -1,0 +1,4 @@
+public class ReqSetReceiveMessage : ReqBase
+{
+	public bool sendable;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqUpdateTutorialState : ReqBase
+{
+	public List<int> tutorialStates;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class ResFriendList : ResBase
+{
+	public List<LRGameRanking> friendList;
+	public int heartCooltime;
+}

@@ -1,0 +1,4 @@
+public class ResGetReceiveMessageState : ResBase
+{
+	public bool sendable;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResUpdateTutorialState : ResBase
+{
+	public List<int> tutorialStates;
+}

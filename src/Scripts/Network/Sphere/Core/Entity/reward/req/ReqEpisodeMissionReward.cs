@@ -1,0 +1,5 @@
+public class ReqEpisodeMissionReward : ReqBase
+{
+	public int themeId;
+	public int missionId;
+}

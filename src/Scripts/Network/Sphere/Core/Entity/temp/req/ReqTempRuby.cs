@@ -1,0 +1,4 @@
+public class ReqTempRuby : ReqBase
+{
+	public int count;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqTempTutorial : ReqBase
+{
+	public List<int> tutorials;
+}

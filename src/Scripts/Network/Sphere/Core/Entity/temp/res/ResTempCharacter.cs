@@ -1,0 +1,4 @@
+public class ResTempCharacter : ResBase
+{
+	public LRServerAccount account;
+}

@@ -1,0 +1,4 @@
+public class ResTempLevelUp : ResBase
+{
+	public LRServerAccount account;
+}

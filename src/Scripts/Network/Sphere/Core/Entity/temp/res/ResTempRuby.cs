@@ -1,0 +1,4 @@
+public class ResTempRuby : ResBase
+{
+	public LRServerAccount account;
+}

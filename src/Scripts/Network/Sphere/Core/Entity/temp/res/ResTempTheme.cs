@@ -1,0 +1,4 @@
+public class ResTempTheme : ResBase
+{
+	public LRServerAccount account;
+}

@@ -1,0 +1,4 @@
+public class ResTempTreasure : ResBase
+{
+	public LRServerAccount account;
+}

@@ -1,0 +1,4 @@
+public class ResTempTutorial : ResBase
+{
+	public LRServerAccount account;
+}

@@ -1,0 +1,709 @@
+// Stand-in for the game's server: the table of paths LRServerAPI posts to, each answering from the account.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static class Handlers
+	{
+		static readonly Random rnd = new Random();
+		const int GIFTBOX_POINT = 100, HEART_GIFT_POINT = 10;
+		// indexes in an end-of-game condition list, as InGameConditionParameters.GetEndCondition writes them
+		const int COND_SCORE = 0, COND_DISTANCE = 1, COND_CHERRY = 2;
+
+		public static readonly Dictionary<string, Func<Call, JsonObject>> Table = new Dictionary<string, Func<Call, JsonObject>>
+		{
+			["/api/login"] = Login,
+			["/api/user/verify"] = c => { Token(c); return c.Set("serverTime", Account.Now); },
+			["/api/user/set/character"] = c => { c.A.Runner = c.I("runner"); c.A.Second = c.I("second"); c.A.Third = c.I("third"); return c.Res; },
+			["/api/user/set/theme"] = c => { c.A.Theme = c.I("themeId"); return c.Res; },
+			["/api/user/message/set"] = c => { c.A.Sendable = c.B("sendable"); return c.Res; },
+			["/api/user/message/get"] = c => c.Set("sendable", Program.FindByMemberNo(c.S("target"))?.Sendable ?? false),
+			["/api/user/state"] = LobbyState,
+			["/api/game/gameinfo"] = GameInfo,
+			["/api/game/start"] = c => GameStart(c, true),
+			["/api/tutorial/game/start"] = c => GameStart(c, false),
+			["/api/game/gameDataUpdate"] = GameResult,
+			["/api/tutorial/game/update"] = c => { c.A.Tutorials = c.Ints(c.Req["ts"]); return GameResult(c); },
+			["/api/tutorial/updateState"] = c => { c.A.Tutorials = c.Ints(c.Req["tutorialStates"]); return c.Set("tutorialStates", Ints(c.A.Tutorials)); },
+			["/api/tutorial/InGame"] = c => c.Set("account", c.A.Json()),
+			["/api/item/ability/levelup"] = AbilityLevelUp,
+			["/api/item/character/levelup"] = CharacterLevelUp,
+			["/api/item/purchase"] = PurchaseItem,
+			["/api/item/openTheme"] = c => { int no = c.I("gameId"); Has(c.A.Themes.ContainsKey(no) && c.A.Trophy >= Master.Unlock("THEME", no)); c.A.Themes[no] = false; return c.Set("theme", c.A.ThemeJson(no)); },
+			["/api/item/purchase/openItemSlot"] = OpenItemSlot,
+			["/api/item/cooltimeItem"] = CoolTimeItem,
+			["/api/item/sell/materials"] = SellMaterials,
+			["/api/item/getCurrency"] = c => new JsonObject { ["result"] = 0, ["paidRuby"] = c.A.PRuby, ["freeRuby"] = c.A.FRuby, ["paidCoin"] = c.A.PCoin, ["freeCoin"] = c.A.FCoin, ["paidHeart"] = c.A.PHeart, ["freeHeart"] = c.A.FHeart, ["paidKey"] = c.A.PKey, ["freeKey"] = c.A.FKey },
+			["/api/gameData/getGameRanking"] = Ranking,
+			["/api/gameData/userDetail"] = UserDetail,
+			["/api/reward/prevWeekScore"] = c => { c.Set("rank", 0); c.Set("score", 0); c.Set("start", WeekStart() - 7 * 86400000L); c.Set("end", WeekStart()); return c.Set("currency", c.A.Currency()); },
+			["/api/reward/episode"] = EpisodeReward,
+			["/api/friend/getFriendList"] = c => { c.Set("heartCooltime", Master.Config("heart_cooltime", 3600)); return c.Set("friendList", Others(c.A, false)); },
+			["/api/friend/getInviteList"] = c => { c.Set("todayInvite", c.A.TodayInvite); c.Set("totalInvite", c.A.TotalInvite); return c.Set("notGameFriendList", new JsonArray()); },
+			["/api/friend/inviteFriend"] = InviteFriend,
+			["/api/message/sendHeart"] = SendHeart,
+			["/api/message/sendRequestHeart"] = c => { Program.FindByMemberNo(c.S("receiver"))?.Messages.Add(Message("HEART_REQUEST", c.A.Name, null, 0, 0)); return c.Set("requestTime", Account.Now); },
+			["/api/message/list"] = c => c.Set("messageList", new JsonArray(c.A.Messages.Select(m => m.DeepClone()).ToArray())),
+			["/api/message/receive"] = Receive,
+			["/api/message/receiveAll"] = Receive,
+			["/api/message/sendTimeline"] = c => c.Set("point", 0),
+			["/api/message/sendLineMessage"] = c => c.Set("point", 0),
+			["/api/gacha/point/run"] = GiftBox,
+			["/api/gacha/character/run"] = CharacterGacha,
+			["/api/gacha/material/run"] = MaterialGacha,
+			["/api/ruby/purchaseByRuby"] = PurchaseByRuby,
+			["/api/quest/daily/list"] = c => c.Set("questList", new JsonArray()),
+			["/api/quest/challenge/list"] = c => c.Set("questList", new JsonArray()),
+			// quests are not tracked here: the lists are empty and no quest is ever complete
+			["/api/quest/receiveReward"] = c => throw new Fail(Code.VALIDATE_FAIL),
+			["/api/party/open"] = c => { c.A.PartyClose = Account.Now + 3600000L; return c.Set("partyClose", c.A.PartyClose); },
+			["/api/party/request/list"] = c => { c.Set("count", 0); return c.Set("friends", new JsonArray()); },
+			["/api/party/request/send"] = c => c.Set("point", 0),
+			["/api/party/info"] = c => PartyInfo(c, false),
+			["/api/party/game/reset"] = c => PartyInfo(c, true),
+			["/api/party/friend"] = c => c.Set("friend", new JsonArray(Program.All.Where(o => o != c.A && o.PartyClose > Account.Now).Select(o => (JsonNode)Party(o)).ToArray())),
+			["/api/party/reward"] = PartyReward,
+			["/api/party/gift"] = c => c.Set("mids", c.Req["members"]?.DeepClone() ?? new JsonArray()),
+			["/api/party/game/start"] = PartyStart,
+			["/api/party/game/update"] = PartyResult,
+			["/api/stage/game/start"] = StageStart,
+			["/api/stage/game/update"] = StageResult,
+			["/api/stage/chapter/open"] = c => { int id = c.I("chapterId"); Has(c.A.Chaps.ContainsKey(id) && c.A.Trophy >= Master.Unlock("STAGE", id)); c.A.Chaps[id][0] = Math.Max(1, c.A.Chaps[id][0]); return c.Set("chap", c.A.Chap(id)); },
+			["/api/stage/chapter/reward"] = ChapterReward,
+			// no attendance event runs here (the daily login reward goes to the message box)
+			["/api/event/dailylogin"] = c => c.Set("events", null),
+			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, 100)); return c.Res; },
+			["/api/event/beginner/refill"] = c => { c.A.FHeart = Math.Max(c.A.FHeart, c.A.Heart.Max - c.A.PHeart); return c.Set("currency", c.A.Currency()); },
+			["/api/event/free/start"] = c => { c.A.GameToken = Guid.NewGuid().ToString("N"); c.Set("gametip", ""); return c.Set("gameToken", c.A.GameToken); },
+			["/api/event/free/update"] = c => { c.A.FCoin += Cond(c.Ints(c.Req["egc"]), COND_CHERRY); c.Set("free", new JsonArray()); return c.Set("currency", c.A.Currency()); },
+			["/api/event/action/reward"] = c => { c.Set("rewards", new JsonArray()); return c.Set("evt", null); },
+			["/api/event/competition/reward"] = c => { c.Set("evt", null); return c.Set("reward", null); },
+			["/api/purchase/reserve"] = c => { Has(Master.Str(Master.Shop(c.S("productId")), "pay_type") == "CASH"); return c.Set("orderId", "stand-in-" + Guid.NewGuid().ToString("N")); },
+			// no paid receipt ever reaches this stand-in: a real-money purchase is refused, nothing granted
+			["/api/purchase/currency"] = c => throw new Fail(Code.LINE_PLATFORM_PURCHASE_CONFIRM_ERROR),
+			// debug cheats (/api/temp/*) are not served
+			["/api/temp/bonusruby"] = Refuse, ["/api/temp/fillcharacter"] = Refuse, ["/api/temp/filltreasure"] = Refuse,
+			["/api/temp/levelUp"] = Refuse, ["/api/temp/openTheme"] = Refuse, ["/api/temp/tutorial"] = Refuse,
+		};
+
+		static JsonObject Refuse(Call c)
+		{
+			throw new Fail(Code.FAIL);
+		}
+
+		static void Has(bool ok)
+		{
+			if (!ok) throw new Fail(Code.VALIDATE_FAIL);
+		}
+
+		static JsonArray Ints(IEnumerable<int> list)
+		{
+			return new JsonArray(list.Select(i => (JsonNode)i).ToArray());
+		}
+
+		static int Cond(List<int> cond, int index)
+		{
+			return cond != null && cond.Count > index ? Math.Max(0, cond[index]) : 0;
+		}
+
+		static long WeekStart()
+		{
+			DateTime d = DateTime.UtcNow.Date;
+			d = d.AddDays(-(((int)d.DayOfWeek + 6) % 7));
+			return new DateTimeOffset(d).ToUnixTimeMilliseconds();
+		}
+
+		static string PayKind(Call c, string name)
+		{
+			string p = c.S(name) ?? "";
+			switch (p)
+			{
+				case "RUBY": case "1001": case "PAID_RUBY": case "110000": case "FREE_RUBY": case "110001": return "RUBY";
+				case "GIFT_POINT": case "110005": return "GIFT_POINT";
+				default: return "COIN";
+			}
+		}
+
+		static JsonObject RowReward(Dictionary<string, object> row, string category, string item, string amount)
+		{
+			return Reward(Master.Str(row, category) ?? "CURRENCY", Master.Int(row, item), Master.Int(row, amount));
+		}
+
+		static Dictionary<string, object> Gacha(string type)
+		{
+			return Master.First("select * from gacha_info where gacha_type = '" + (type ?? "").Replace("'", "") + "'");
+		}
+
+		// pays a gacha with its ticket when the player has one, else with its price
+		static void PayGacha(Account a, Dictionary<string, object> g)
+		{
+			switch (Master.Int(g, "ticket_id"))
+			{
+				case 111011: if (a.NormalGacha > 0) { a.NormalGacha--; return; } break;
+				case 111010: if (a.PremiumGacha > 0) { a.PremiumGacha--; return; } break;
+				case 111012: if (a.MaterialGacha > 0) { a.MaterialGacha--; return; } break;
+			}
+			string pay = Master.Str(g, "pay_type");
+			if (pay != "FREE") a.Pay(pay == "RUBY" ? "RUBY" : "COIN", Master.Int(g, "price"));
+		}
+
+		static JsonObject Reward(string category, int itemId, int amount)
+		{
+			return new JsonObject { ["category"] = category, ["itemId"] = itemId, ["amount"] = amount };
+		}
+
+		static JsonObject Message(string type, string sender, string category, int itemId, int amount)
+		{
+			return new JsonObject
+			{
+				["messageKey"] = Guid.NewGuid().ToString("N"), ["messageType"] = type, ["senderName"] = sender, ["content"] = "",
+				["reward"] = category == null ? null : Reward(category, itemId, amount),
+				["expiredFormat"] = Account.Now + 30L * 86400000L,
+			};
+		}
+
+		static void Token(Call c)
+		{
+			if (string.IsNullOrEmpty(c.S("accessToken")) && string.IsNullOrEmpty(c.S("mid")))
+			{
+				throw new Fail(Code.LINE_PLATFORM_USER_VERIFY_FAIL);
+			}
+		}
+
+		static JsonObject Login(Call c)
+		{
+			Token(c);
+			// a LINE login carries tokens only: the LINE platform stand-in says whose they are
+			string mid = c.S("mid");
+			if (string.IsNullOrEmpty(mid))
+			{
+				mid = Environment.GetEnvironmentVariable("LINERUSH_MID");
+				if (string.IsNullOrEmpty(mid)) mid = "u0001";
+			}
+			bool join = Program.Find(mid) == null;
+			Account a = Program.Open(mid);
+			a.Session = Guid.NewGuid().ToString("N");
+			a.RefillAll();
+			string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			string week = WeekStart().ToString();
+			bool firstToday = a.LastLoginDay != today;
+			bool firstWeek = a.LastWeek != null && a.LastWeek != week;
+			if (firstToday)
+			{
+				a.TodayInvite = 0;
+				a.TodaySendHeart = 0;
+				a.BadgeToday = true;
+				a.Messages.Add(Message("REWARD_LOGIN", "LINE RUSH", "CURRENCY", 110002, 100));
+			}
+			a.LastLoginDay = today;
+			a.LastWeek = week;
+			c.Res["mid"] = a.Mid;
+			c.Res["memberNo"] = a.MemberNo;
+			c.Res["sessionToken"] = a.Session;
+			c.Res["serverID"] = 1;
+			c.Res["serverTime"] = Account.Now;
+			c.Res["join"] = join;
+			c.Res["friend"] = Program.All.Count() - 1;
+			c.Res["badgeRewardToday"] = a.BadgeToday;
+			c.Res["firstWeekLogin"] = firstWeek;
+			c.Res["firstLoginToday"] = firstToday;
+			c.Res["receiveDailyLogin"] = firstToday;
+			c.Res["lineMessageReceive"] = a.Sendable;
+			c.Res["lastLoginDate"] = today;
+			c.Res["cooltimeSecond"] = a.Heart.Interval;
+			c.Res["events"] = new JsonArray();
+			return c.Set("account", a.Json());
+		}
+
+		static JsonObject LobbyState(Call c)
+		{
+			Account a = c.A;
+			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = false });
+			c.Set("count", new JsonObject
+			{
+				["cQuestCnt"] = 0, ["dQuestCnt"] = 0, ["unreadCnt"] = a.Messages.Count,
+				["todayInvite"] = a.TodayInvite, ["totalInvite"] = a.TotalInvite, ["todaySendHeart"] = a.TodaySendHeart,
+			});
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject GameInfo(Call c)
+		{
+			Account a = c.A;
+			JsonArray levels = new JsonArray();
+			foreach (Dictionary<string, object> row in Master.Rows("select * from user_level order by level"))
+			{
+				levels.Add(new JsonObject { ["level"] = Master.Int(row, "level"), ["exp"] = Master.Int(row, "exp"), ["rewards"] = new JsonArray(RowReward(row, "reward_category", "reward_item", "reward_amount")) });
+			}
+			JsonArray shopList = new JsonArray();
+			foreach (Dictionary<string, object> row in Master.Rows("select * from shop_product"))
+			{
+				shopList.Add(new JsonObject
+				{
+					["type"] = Master.Str(row, "product_type"), ["price"] = Master.Int(row, "price"),
+					["reward"] = RowReward(row, "reward_category", "reward_item", "reward_amount"), ["oldAmount"] = Master.Int(row, "old_amount"), ["bonus"] = Master.Int(row, "bonus"),
+					["billing"] = Master.Str(row, "billing"),
+				});
+			}
+			c.Res["runner"] = a.Runner;
+			c.Res["second"] = a.Second;
+			c.Res["third"] = a.Third;
+			c.Res["theme"] = a.Theme;
+			c.Res["premiumCharacterGacha"] = Master.Int(Gacha("PREMIUM"), "price");
+			c.Res["normalCharacterGacha"] = Master.Int(Gacha("NORMAL"), "price");
+			c.Res["materialGacha"] = Master.Int(Gacha("MATERIAL"), "price");
+			c.Res["secondSlot"] = Master.Config("second_slot_price", 50);
+			c.Res["thirdSlot"] = Master.Config("third_slot_price", 100);
+			c.Res["heartCoolTime"] = Account.CoolItem(a.Heart);
+			c.Res["keyCoolTime"] = Account.CoolItem(a.Key);
+			c.Res["ptCoolTime"] = Account.CoolItem(a.Ticket);
+			c.Res["cools"] = a.Cools();
+			c.Res["everyCharacterItems"] = new JsonArray();
+			c.Res["userLevelList"] = levels;
+			c.Res["shopInfoList"] = shopList;
+			c.Res["tutorials"] = Ints(a.Tutorials);
+			foreach (string empty in new[] { "events", "free", "gEvent", "tNoti", "iNoti", "wRewards" })
+			{
+				c.Res[empty] = new JsonArray();
+			}
+			c.Res["cpEvent"] = null;
+			c.Res["weeklyRanking"] = WeekStart() + 7 * 86400000L;
+			return c.Set("partyClose", a.PartyClose);
+		}
+
+		// Pays the entry (heart, key or none) and the boosts the player picked: one from stock, or bought with coins
+		// at the master price; the coins are checked before anything is spent
+		static JsonObject Start(Call c, string pay, JsonNode boosts)
+		{
+			Account a = c.A;
+			List<int> ids = c.Ints(boosts);
+			int coins = 0;
+			Dictionary<int, int> stock = new Dictionary<int, int>(a.Boosts);
+			foreach (int id in ids)
+			{
+				if (stock.GetValueOrDefault(id) > 0) stock[id]--;
+				else coins += Master.Product(id, 0, "GAME_MONEY");
+			}
+			if (a.PCoin + a.FCoin < coins) throw new Fail(Code.INSUFFICIENT_GAME_MONEY);
+			if (pay != null) a.Pay(pay, 1);
+			a.Pay("COIN", coins);
+			JsonArray used = new JsonArray();
+			foreach (int id in ids)
+			{
+				a.Boosts[id] = stock.GetValueOrDefault(id);
+				used.Add(new JsonObject { ["itemId"] = id, ["amount"] = a.Boosts[id] });
+			}
+			a.GameToken = Guid.NewGuid().ToString("N");
+			c.Res["boosts"] = used;
+			c.Res["gameToken"] = a.GameToken;
+			c.Res["gameTips"] = "";
+			c.Res["cools"] = a.Cools();
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject GameStart(Call c, bool heart)
+		{
+			return Start(c, heart ? "HEART" : null, c.Req["itemIds"]);
+		}
+
+		static int Rank(Account a)
+		{
+			return 1 + Program.All.Count(o => o != a && o.BestScore > a.BestScore);
+		}
+
+		static JsonObject GameResult(Call c)
+		{
+			Account a = c.A;
+			JsonArray egc = c.Req["egc"] as JsonArray;
+			List<int> cond = egc != null && egc.Count > 0 ? c.Ints(egc[0]) : new List<int>();
+			int score = Cond(cond, COND_SCORE), distance = Cond(cond, COND_DISTANCE), cherry = Cond(cond, COND_CHERRY);
+			int preRank = Rank(a);
+			int exp = distance / 10;
+			int oldLevel = a.Level;
+			a.Exp += exp;
+			a.FCoin += cherry;
+			JsonArray rewards = new JsonArray();
+			foreach (Dictionary<string, object> row in Master.Rows(string.Format("select * from user_level where level > {0} and exp <= {1} order by level", oldLevel, a.Exp)))
+			{
+				a.Level = Master.Int(row, "level");
+				JsonObject r = RowReward(row, "reward_category", "reward_item", "reward_amount");
+				a.Give((string)r["category"], (int)r["itemId"], (int)r["amount"]);
+				rewards.Add(r);
+			}
+			if (score > a.BestScore)
+			{
+				a.BestScore = score;
+				a.BestTheme = c.I("gameId");
+			}
+			a.BestDistance = Math.Max(a.BestDistance, distance);
+			a.BestCherry = Math.Max(a.BestCherry, cherry);
+			// episode mission progress the game reports
+			foreach (JsonNode m in c.Req["missions"] as JsonArray ?? new JsonArray())
+			{
+				int id = (int?)m?["missionId"] ?? 0;
+				if (!a.Missions.Values.Any(l => l.Contains(id))) continue;
+				a.MissionPoint[id] = Math.Max(a.MissionPoint.GetValueOrDefault(id), (int?)m["point"] ?? 0);
+				if (((bool?)m["complete"] ?? false) || a.MissionPoint[id] >= Master.MissionPoint(id)) a.MissionDone.Add(id);
+			}
+			int postRank = Rank(a);
+			Account passed = Program.All.Where(o => o != a && o.BestScore <= a.BestScore && Rank(o) == postRank + 1).FirstOrDefault();
+			c.Res["exp"] = exp;
+			c.Res["level"] = a.Level;
+			c.Res["levelUped"] = a.Level > oldLevel;
+			c.Res["rewards"] = rewards;
+			c.Res["currency"] = a.Currency();
+			c.Res["cools"] = a.Cools();
+			c.Res["ticket"] = a.TicketJson();
+			c.Res["ts"] = Ints(a.Tutorials);
+			c.Res["cpEvent"] = null;
+			c.Res["bScore"] = (int)a.BestScore;
+			c.Res["bDistance"] = a.BestDistance;
+			c.Res["bCherry"] = a.BestCherry;
+			c.Res["bTheme"] = a.BestTheme;
+			c.Res["theme"] = a.Themes.ContainsKey(c.I("gameId")) ? a.ThemeJson(c.I("gameId")) : null;
+			c.Res["preRanking"] = preRank;
+			c.Res["postRanking"] = postRank;
+			c.Res["me"] = a.Ranking(postRank);
+			c.Res["target"] = passed == null ? null : passed.Ranking(postRank + 1);
+			c.Res["openParty"] = false;
+			c.Res["nCRewards"] = new JsonArray();
+			c.Res["rCRewards"] = new JsonArray();
+			return c.Set("gCRewards", new JsonArray());
+		}
+
+		static JsonObject AbilityLevelUp(Call c)
+		{
+			int id = c.I("itemId");
+			Has(c.A.Effects.ContainsKey(id));
+			int level = c.A.Effects[id];
+			Dictionary<string, object> row = Master.First(string.Format("select * from user_effect_info where item_id = {0} and level = {1}", id, level + 1));
+			Has(row != null || Master.UserEffects().Count == 0);
+			string kind = PayKind(c, "payType");
+			c.A.Pay(kind, Master.Product(id, level, kind == "RUBY" ? "RUBY" : "GAME_MONEY"));
+			c.A.Effects[id] = level + 1;
+			c.Set("ability", new JsonObject { ["itemId"] = id, ["level"] = level + 1 });
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject CharacterLevelUp(Call c)
+		{
+			int id = c.I("itemId");
+			Has(c.A.Chars.ContainsKey(id) && c.A.Chars[id][2] > 0);
+			int level = c.A.Chars[id][0];
+			Dictionary<string, object> row = Master.First(string.Format("select * from character_level_info where item_id = {0} and level = {1}", id, level));
+			Has(row != null);
+			JsonArray mats = new JsonArray();
+			for (int i = 0; i < 4; i++)
+			{
+				int mat = Master.Int(row, "material" + i), need = Master.Int(row, "amount" + i);
+				if (mat <= 0 || need <= 0) continue;
+				if (c.A.Materials.GetValueOrDefault(mat) < need) throw new Fail(Code.INSUFFICIENT_ITEM);
+			}
+			c.A.Pay("COIN", Master.Int(row, "amount"));
+			for (int i = 0; i < 4; i++)
+			{
+				int mat = Master.Int(row, "material" + i), need = Master.Int(row, "amount" + i);
+				if (mat <= 0 || need <= 0) continue;
+				c.A.Materials[mat] -= need;
+				mats.Add(new JsonObject { ["itemId"] = mat, ["amount"] = c.A.Materials[mat] });
+			}
+			c.A.Chars[id][0] = level + 1;
+			c.Set("character", c.A.Char(id));
+			c.Set("materials", mats);
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject PurchaseItem(Call c)
+		{
+			Account a = c.A;
+			string kind = PayKind(c, "payType");
+			switch (c.I("itemId"))
+			{
+				case 110005: a.Pay(kind, kind == "RUBY" ? 1 : 500); a.PKey += 1; break;
+				case 110003: a.Pay(kind, kind == "RUBY" ? 1 : 500); a.PHeart += 1; break;
+				case 110006: a.Pay(kind, kind == "RUBY" ? 3 : 1000); a.PartyTicket += 1; break;
+				default: throw new Fail(Code.VALIDATE_FAIL);
+			}
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject OpenItemSlot(Call c)
+		{
+			int seq = c.I("seq");
+			Has(seq == 2 || seq == 3);
+			if (seq == 2 && c.A.Second < 0) { c.A.Pay("RUBY", Master.Config("second_slot_price", 50)); c.A.Second = 0; }
+			if (seq == 3 && c.A.Third < 0) { c.A.Pay("RUBY", Master.Config("third_slot_price", 100)); c.A.Third = 0; }
+			c.Set("runner", c.A.Runner);
+			c.Set("second", c.A.Second);
+			c.Set("third", c.A.Third);
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject CoolTimeItem(Call c)
+		{
+			bool key = c.I("itemId") == 110005;
+			JsonObject cool = key ? c.A.Cool(c.A.Key, c.A.PKey, c.A.FKey) : c.A.Cool(c.A.Heart, c.A.PHeart, c.A.FHeart);
+			c.Set("serverTime", Account.Now);
+			c.Set("cooltimeSecond", cool["date"].DeepClone());
+			c.Set("paid", cool["paid"].DeepClone());
+			c.Set("free", cool["free"].DeepClone());
+			return c.Set("add", cool["add"].DeepClone());
+		}
+
+		static JsonObject SellMaterials(Call c)
+		{
+			int id = c.I("itemId"), amount = c.I("amount");
+			if (amount <= 0 || c.A.Materials.GetValueOrDefault(id) < amount) throw new Fail(Code.INSUFFICIENT_ITEM);
+			c.A.Materials[id] -= amount;
+			c.A.FCoin += amount * Master.Int(Master.First("select sell from material_info where item_id = " + id), "sell");
+			c.Set("material", new JsonObject { ["itemId"] = id, ["amount"] = c.A.Materials[id] });
+			return c.Set("currency", c.A.Currency());
+		}
+
+		// the other players stand in for LINE friends; the ranking lists the player too
+		static JsonArray Others(Account me, bool withMe)
+		{
+			int rank = 0;
+			return new JsonArray(Program.All.OrderByDescending(o => o.BestScore).Select(o => (JsonNode)o.Ranking(++rank)).Where(r => withMe || (string)r["mid"] != me.Mid).ToArray());
+		}
+
+		static JsonObject Ranking(Call c)
+		{
+			c.Set("rankingResetRemainTime", (WeekStart() + 7 * 86400000L - Account.Now) / 1000);
+			c.Set("heartCooltime", Master.Config("heart_cooltime", 3600));
+			c.Set("todayInvite", c.A.TodayInvite);
+			return c.Set("rankingList", Others(c.A, true));
+		}
+
+		static JsonObject UserDetail(Call c)
+		{
+			Account o = Program.FindByMemberNo(c.S("friendMemberNo"));
+			Has(o != null);
+			return c.Set("userDetail", new JsonObject
+			{
+				["name"] = o.Name, ["level"] = o.Level, ["trophy"] = o.Trophy, ["bestScore"] = o.BestScore, ["bestDistance"] = o.BestDistance,
+				["bestCherry"] = o.BestCherry, ["bestTheme"] = o.BestTheme, ["runner"] = o.Runner, ["imageUrl"] = "",
+				["characters"] = new JsonArray(o.Chars.Keys.Where(id => o.Chars[id][2] > 0).Select(id => (JsonNode)o.Char(id)).ToArray()),
+			});
+		}
+
+		static JsonObject EpisodeReward(Call c)
+		{
+			int theme = c.I("themeId"), mission = c.I("missionId");
+			List<int> missions = c.A.Missions.GetValueOrDefault(theme);
+			Has(missions != null && missions.Contains(mission) && c.A.MissionDone.Contains(mission));
+			int next = Master.NextMission(mission);
+			if (next > 0) missions[missions.IndexOf(mission)] = next;
+			c.A.Trophy += 1;
+			c.Set("exp", null);
+			c.Set("theme", c.A.ThemeJson(theme));
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject InviteFriend(Call c)
+		{
+			if (c.A.TodayInvite >= 20) throw new Fail(Code.TODAY_INVITE_COUNT_FULL);
+			if (c.A.TotalInvite >= 100) throw new Fail(Code.INVITE_COUNT_FULL);
+			c.A.TodayInvite++;
+			c.A.TotalInvite++;
+			c.A.GiftPoint += HEART_GIFT_POINT;
+			c.Set("todayInvite", c.A.TodayInvite);
+			c.Set("totalInvite", c.A.TotalInvite);
+			c.Set("totalPoint", c.A.GiftPoint);
+			c.Set("addPoint", HEART_GIFT_POINT);
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject SendHeart(Call c)
+		{
+			Account to = Program.FindByMemberNo(c.S("receiver"));
+			if (to != null && to.Sendable) to.Messages.Add(Message("HEART_SEND", c.A.Name, "CURRENCY", 110003, 1));
+			c.A.TodaySendHeart++;
+			c.A.GiftPoint += HEART_GIFT_POINT;
+			c.Res["result"] = to != null && !to.Sendable ? Code.MESSAGE_RECEIVE_BLOCKED : 0;
+			c.Set("registTime", Account.Now);
+			c.Set("addPoint", HEART_GIFT_POINT);
+			c.Set("totalPoint", c.A.GiftPoint);
+			return c.Set("todaySendHeart", c.A.TodaySendHeart);
+		}
+
+		static JsonObject Receive(Call c)
+		{
+			string key = c.S("messageKey");
+			List<JsonObject> take = c.A.Messages.Where(m => string.IsNullOrEmpty(key) || (string)m["messageKey"] == key).ToList();
+			if (take.Count == 0) throw new Fail(Code.ALREADY_DONE);
+			foreach (JsonObject m in take)
+			{
+				JsonObject r = m["reward"] as JsonObject;
+				if (r != null) c.A.Give((string)r["category"], (int)r["itemId"], (int)r["amount"]);
+				c.A.Messages.Remove(m);
+			}
+			return c.Set("account", c.A.Json());
+		}
+
+		static JsonObject GiftBox(Call c)
+		{
+			c.A.Pay("GIFT_POINT", GIFTBOX_POINT);
+			List<int> mats = c.A.Materials.Keys.ToList();
+			JsonObject reward = mats.Count > 0 && rnd.Next(2) == 0 ? Reward("MATERIAL", mats[rnd.Next(mats.Count)], 1) : Reward("CURRENCY", 110002, 500);
+			c.A.Give((string)reward["category"], (int)reward["itemId"], (int)reward["amount"]);
+			c.Set("reward", reward);
+			return c.Set("account", c.A.Json());
+		}
+
+		static JsonObject CharacterGacha(Call c)
+		{
+			Account a = c.A;
+			Dictionary<string, object> g = Gacha(c.S("gachaType")) ?? Gacha("NORMAL");
+			Has(g != null);
+			Dictionary<string, object> item = Master.Draw(Master.Str(g, "gacha_type"), "CHARACTER", rnd);
+			Has(item != null && a.Chars.ContainsKey(Master.Int(item, "item_id")));
+			PayGacha(a, g);
+			int pick = Master.Int(item, "item_id");
+			if (a.Chars[pick][2] > 0) a.Chars[pick][1]++;
+			a.Chars[pick][2] = 1;
+			c.Set("character", a.Char(pick));
+			c.Set("gt", a.TicketJson());
+			c.Set("events", new JsonArray());
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject MaterialGacha(Call c)
+		{
+			Account a = c.A;
+			Dictionary<string, object> g = Gacha("MATERIAL");
+			Has(g != null);
+			PayGacha(a, g);
+			JsonArray got = new JsonArray();
+			for (int i = 0; i < 3; i++)
+			{
+				Dictionary<string, object> item = Master.Draw("MATERIAL", "MATERIAL", rnd);
+				if (item == null) break;
+				int id = Master.Int(item, "item_id"), amount = Master.Int(item, "amount", 1);
+				a.Materials[id] = a.Materials.GetValueOrDefault(id) + amount;
+				got.Add(new JsonObject { ["itemId"] = id, ["amount"] = amount });
+			}
+			c.Set("materials", got);
+			c.Set("gt", a.TicketJson());
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject PurchaseByRuby(Call c)
+		{
+			Account a = c.A;
+			string type = c.S("productNo");
+			Dictionary<string, object> s = Master.Shop(type);
+			// only ruby products: cash products go through LINE billing, never here
+			if (s == null || Master.Str(s, "pay_type") != "RUBY") throw new Fail(Code.VALIDATE_FAIL);
+			a.Pay("RUBY", Master.Int(s, "price"));
+			int amount = Master.Int(s, "reward_amount");
+			if (type.StartsWith("HEART_UNLIMITED")) a.Heart.UnlimitedUntil = Math.Max(a.Heart.UnlimitedUntil, Account.Now) + amount * 86400000L;
+			else if (type.StartsWith("KEY_UNLIMITED")) a.Key.UnlimitedUntil = Math.Max(a.Key.UnlimitedUntil, Account.Now) + amount * 86400000L;
+			else if (type.StartsWith("MYPARTY")) a.PartyClose = Account.Now + 3600000L;
+			else if (type.StartsWith("REVIVE")) a.ReviveTicket += amount;
+			else a.Give(Master.Str(s, "reward_category"), Master.Int(s, "reward_item"), amount);
+			c.Set("cools", a.Cools());
+			return c.Set("currency", a.Currency());
+		}
+
+		static JsonObject Party(Account o)
+		{
+			return new JsonObject
+			{
+				["partyKey"] = o.Mid, ["maxPoint"] = 1000, ["point"] = 0, ["createTime"] = o.PartyClose - 3600000L, ["closeTime"] = o.PartyClose,
+				["category"] = "PARTY_CHERRY", ["themeId"] = o.Theme, ["partyLevel"] = 1, ["runner"] = o.Runner, ["userLevel"] = o.Level,
+				["userName"] = o.Name, ["messageKey"] = "", ["img"] = "",
+			};
+		}
+
+		static JsonObject PartyInfo(Call c, bool reset)
+		{
+			if (reset) c.A.Pay("RUBY", Master.Int(Master.Shop("MYPARTY_TICKET_RUBY"), "price", 10));
+			JsonObject me = null;
+			if (c.A.PartyClose > Account.Now)
+			{
+				me = Party(c.A);
+				me["myParty"] = true;
+				me["nextTime"] = 0;
+				me["joinUser"] = new JsonArray();
+			}
+			c.Set("me", me);
+			c.Set("cools", c.A.Cools());
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject PartyReward(Call c)
+		{
+			Account owner = Program.Find(c.S("partyKey"));
+			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
+			c.A.FCoin += 100;
+			c.Set("rw", Reward("CURRENCY", 110002, 100));
+			return c.Set("reward", new JsonObject { ["currency"] = c.A.Currency() });
+		}
+
+		static JsonObject PartyStart(Call c)
+		{
+			Account owner = Program.Find(c.S("partyKey"));
+			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
+			if (owner.PartyClose <= Account.Now) throw new Fail(Code.CANNOT_PLAY_PARTY_BY_TIME);
+			return Start(c, "PARTY_TICKET", c.Req["itemId"]);
+		}
+
+		static JsonObject PartyResult(Call c)
+		{
+			int cherry = Cond(c.Ints(c.Req["egc"]), COND_CHERRY);
+			c.A.FCoin += cherry;
+			c.Set("contributeCoin", cherry);
+			c.Set("gainCoin", cherry);
+			c.Set("contributeRate", 100);
+			c.Set("giftPoint", 0);
+			c.Set("ticket", c.A.TicketJson());
+			c.Set("cools", c.A.Cools());
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject StageStart(Call c)
+		{
+			int id = c.I("chapterId");
+			Has(c.A.Chaps.ContainsKey(id) && c.A.Chaps[id][0] > 0);
+			c.Res["rps"] = 1.0;
+			c.Res["point"] = 0;
+			return Start(c, "KEY", c.Req["itemIds"]);
+		}
+
+		static JsonObject StageResult(Call c)
+		{
+			int id = c.I("chapterId");
+			Has(c.A.Chaps.ContainsKey(id));
+			int[] chap = c.A.Chaps[id];
+			if (c.B("success") && !c.B("already"))
+			{
+				int stages = Master.Int(Master.First("select * from chapter_info where chapterId = " + id), "stageNum", 1);
+				chap[0] = Math.Max(chap[0], 1) + 1;
+				if (chap[0] > stages) chap[1] = 1;
+			}
+			c.Set("ticket", c.A.TicketJson());
+			c.Set("cools", c.A.Cools());
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static JsonObject ChapterReward(Call c)
+		{
+			int id = c.I("chapterId");
+			Has(c.A.Chaps.ContainsKey(id));
+			int[] chap = c.A.Chaps[id];
+			if (chap[1] == 0) throw new Fail(Code.VALIDATE_FAIL);
+			if (chap[2] > 0) throw new Fail(Code.ALREADY_DONE);
+			chap[2] = 1;
+			Dictionary<string, object> row = Master.First("select * from chapter_reward where chapterId = " + id);
+			JsonObject reward = RowReward(row, "rewardCategory", "reward", "rewardAmount");
+			c.A.Give((string)reward["category"], (int)reward["itemId"], (int)reward["amount"]);
+			c.Set("reward", reward);
+			c.Set("chap", c.A.Chap(id));
+			return c.Set("currency", c.A.Currency());
+		}
+	}
+}
