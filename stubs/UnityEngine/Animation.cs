@@ -43,7 +43,8 @@ namespace UnityEngine
 		[SerializeField] bool m_PlayAutomatically = true;
 
 		List<AnimationState> states;
-		bool autoPlayed;
+		bool touched;
+		int lastFrame = -2;
 
 		List<AnimationState> States
 		{
@@ -120,13 +121,13 @@ namespace UnityEngine
 			if (!s.playing)
 				s.time = 0f;
 			s.playing = true;
-			autoPlayed = true;
+			touched = true;
 			return true;
 		}
 
 		public void Stop()
 		{
-			autoPlayed = true;
+			touched = true;
 			foreach (AnimationState s in States)
 			{
 				s.playing = false;
@@ -138,12 +139,20 @@ namespace UnityEngine
 
 		internal override void EngineUpdate()
 		{
-			if (!autoPlayed)
+			// On each activation (no update last frame) the clips start over with the default one when Play
+			// Automatically is set, unless a script already played or stopped them since.
+			if (Time.frameCount > lastFrame + 1 && !touched)
 			{
-				autoPlayed = true;
+				foreach (AnimationState s in States)
+				{
+					s.playing = false;
+					s.time = 0f;
+				}
 				if (m_PlayAutomatically)
 					Play();
 			}
+			lastFrame = Time.frameCount;
+			touched = false;
 			float dt = Time.deltaTime;
 			foreach (AnimationState s in States)
 			{

@@ -60,8 +60,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-
 		internal static float MaxScale(Transform t)
 		{
 			Vector3 ls = t.lossyScale;
@@ -179,7 +177,6 @@ namespace UnityEngine
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-		public int direction { get { return m_Direction; } set { m_Direction = value; } }
 
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
@@ -192,8 +189,5 @@ namespace UnityEngine
 	// No mesh data here: a unit box under the transform stands for the mesh.
 	public class MeshCollider : Collider
 	{
-		[SerializeField] bool m_Convex;
-
-		public bool convex { get { return m_Convex; } set { m_Convex = value; } }
 	}
 }

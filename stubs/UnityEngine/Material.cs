@@ -1,4 +1,5 @@
 // Stand-in for Unity's Material and Shader: properties kept by name; Shader.Find answers a shader of that name.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,6 +26,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		[SerializeField] Shader m_Shader;
+		[NonSerialized] internal Renderer owner;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();

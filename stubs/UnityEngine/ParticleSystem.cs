@@ -19,7 +19,7 @@ namespace UnityEngine
 		public bool loop { get { return m_Loop; } set { m_Loop = value; } }
 		public float startDelay { get { return m_StartDelay; } set { m_StartDelay = value; } }
 		public Color startColor { get { return m_StartColor; } set { m_StartColor = value; } }
-		public bool isPlaying { get { return playing; } }
+		public bool isPlaying { get { return playing && gameObject.activeInHierarchy; } }
 
 		ParticleSystem[] Family(bool withChildren)
 		{
@@ -62,11 +62,11 @@ namespace UnityEngine
 
 		internal override void EngineUpdate()
 		{
-			// Play On Awake starts the system each time its object becomes active (no update last frame),
+			// On each activation (no update last frame) the system starts over: playing when Play On Awake,
 			// unless a script already played or stopped it since.
-			if (Time.frameCount > lastFrame + 1 && m_PlayOnAwake && !touched)
+			if (Time.frameCount > lastFrame + 1 && !touched)
 			{
-				playing = true;
+				playing = m_PlayOnAwake;
 				playTime = 0f;
 			}
 			lastFrame = Time.frameCount;

@@ -7,10 +7,30 @@ namespace UnityEngine
 		[SerializeField] bool m_Enabled = true;
 		[SerializeField] Material[] m_Materials = new Material[0];
 		[SerializeField] bool m_CastShadows = true;
-		bool instanced;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public bool castShadows { get { return m_CastShadows; } set { m_CastShadows = value; } }
+
+		// .material/.materials give this renderer's own copies: a material another renderer (or none) owns is copied
+		// on the first read; one assigned through .material(s) is taken as this renderer's when nobody owns it yet.
+		void Instance()
+		{
+			for (int i = 0; i < m_Materials.Length; i++)
+				if (m_Materials[i] != null && m_Materials[i].owner != this)
+				{
+					Material m = new Material(m_Materials[i]);
+					m.name = m_Materials[i].name + " (Instance)";
+					m.owner = this;
+					m_Materials[i] = m;
+				}
+		}
+
+		void Claim()
+		{
+			foreach (Material m in m_Materials)
+				if (m != null && m.owner == null)
+					m.owner = this;
+		}
 
 		public Material sharedMaterial
 		{
@@ -20,28 +40,13 @@ namespace UnityEngine
 				if (m_Materials.Length == 0)
 					m_Materials = new Material[1];
 				m_Materials[0] = value;
-				instanced = false;
 			}
 		}
 
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])m_Materials.Clone(); }
-			set { m_Materials = (Material[])value.Clone(); instanced = false; }
-		}
-
-		void Instance()
-		{
-			if (instanced)
-				return;
-			for (int i = 0; i < m_Materials.Length; i++)
-				if (m_Materials[i] != null)
-				{
-					Material m = new Material(m_Materials[i]);
-					m.name = m_Materials[i].name + " (Instance)";
-					m_Materials[i] = m;
-				}
-			instanced = true;
+			set { m_Materials = (Material[])value.Clone(); }
 		}
 
 		public Material material
@@ -54,7 +59,7 @@ namespace UnityEngine
 			set
 			{
 				sharedMaterial = value;
-				instanced = true;
+				Claim();
 			}
 		}
 
@@ -67,8 +72,8 @@ namespace UnityEngine
 			}
 			set
 			{
-				m_Materials = (Material[])value.Clone();
-				instanced = true;
+				sharedMaterials = value;
+				Claim();
 			}
 		}
 
