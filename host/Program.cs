@@ -60,8 +60,12 @@ static class Program
 	static void RegisterScenes()
 	{
 		Engine.RegisterScene(0, "Splash", "Scenes/Splash/MUSplashUI");
-		Engine.RegisterScene(1, "Main", "Scenes/Main/MUMainUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(2, "Lobby", "Scenes/Lobby/MULobbyUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(1, "Main", "Scenes/Main/Managers", "Scenes/Main/MUMainUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(2, "Lobby", "Scenes/Lobby/MULobbyUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(3, "Theme", "Scenes/Theme/MUThemeUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(4, "Character", "Scenes/Character/MUCharacterUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(5, "Gacha", "Scenes/Gacha/MUGachaUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(6, "Stage", "Scenes/Stage/MUStageUI", "99_Common/Prefabs/TopStateUI_Stage", "Scenes/Main/EventSystem");
 		Engine.RegisterScene(7, "InGame", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
 	}
 

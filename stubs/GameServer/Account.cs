@@ -63,6 +63,9 @@ namespace GameServer
 		public int PremiumGacha, NormalGacha, MaterialGacha, ReviveTicket;
 		public int Runner, Second = -1, Third = -1, Theme = 1;
 		public int TodayInvite, TotalInvite, TodaySendHeart;
+		public int Games, LoginDays;
+		public HashSet<int> QuestDone = new HashSet<int>();
+		public HashSet<string> PartyRequests = new HashSet<string>();
 		public bool Sendable = true, BadgeToday;
 		public long PartyClose;
 		public List<int> Tutorials = new List<int>();

@@ -55,13 +55,12 @@ namespace GameServer
 			["/api/gacha/character/run"] = CharacterGacha,
 			["/api/gacha/material/run"] = MaterialGacha,
 			["/api/ruby/purchaseByRuby"] = PurchaseByRuby,
-			["/api/quest/daily/list"] = c => c.Set("questList", new JsonArray()),
-			["/api/quest/challenge/list"] = c => c.Set("questList", new JsonArray()),
-			// quests are not tracked here: the lists are empty and no quest is ever complete
-			["/api/quest/receiveReward"] = c => throw new Fail(Code.VALIDATE_FAIL),
+			["/api/quest/daily/list"] = c => c.Set("questList", Quests(c.A, "DAILY")),
+			["/api/quest/challenge/list"] = c => c.Set("questList", Quests(c.A, "CHALLENGE")),
+			["/api/quest/receiveReward"] = QuestReward,
 			["/api/party/open"] = c => { c.A.PartyClose = Account.Now + 3600000L; return c.Set("partyClose", c.A.PartyClose); },
-			["/api/party/request/list"] = c => { c.Set("count", 0); return c.Set("friends", new JsonArray()); },
-			["/api/party/request/send"] = c => c.Set("point", 0),
+			["/api/party/request/list"] = c => { c.Set("count", c.A.PartyRequests.Count); return c.Set("friends", new JsonArray(Others(c.A, false).Select(f => { JsonObject o = f.AsObject().DeepClone().AsObject(); o["send"] = c.A.PartyRequests.Contains((string)o["memberNo"]); return (JsonNode)o; }).ToArray())); },
+			["/api/party/request/send"] = c => { c.A.PartyRequests.Add(c.S("friendNo")); return c.Set("point", 0); },
 			["/api/party/info"] = c => PartyInfo(c, false),
 			["/api/party/game/reset"] = c => PartyInfo(c, true),
 			["/api/party/friend"] = c => c.Set("friend", new JsonArray(Program.All.Where(o => o != c.A && o.PartyClose > Account.Now).Select(o => (JsonNode)Party(o)).ToArray())),
@@ -74,7 +73,8 @@ namespace GameServer
 			["/api/stage/chapter/open"] = c => { int id = c.I("chapterId"); Has(c.A.Chaps.ContainsKey(id) && c.A.Trophy >= Master.Unlock("STAGE", id)); c.A.Chaps[id][0] = Math.Max(1, c.A.Chaps[id][0]); return c.Set("chap", c.A.Chap(id)); },
 			["/api/stage/chapter/reward"] = ChapterReward,
 			// no attendance event runs here (the daily login reward goes to the message box)
-			["/api/event/dailylogin"] = c => c.Set("events", null),
+			// weekly attendance: the day's reward is the REWARD_LOGIN message sent at the first login of the day
+			["/api/event/dailylogin"] = c => { c.Set("events", new JsonArray(Enumerable.Range(1, 7).Select(i => (JsonNode)new JsonObject { ["point"] = i, ["itemId"] = 110002, ["amount"] = 100, ["category"] = "CURRENCY" }).ToArray())); c.Set("point", Math.Min(7, c.A.LoginDays)); c.Set("from", WeekStart()); return c.Set("to", WeekStart() + 7 * 86400000L); },
 			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, 100)); return c.Res; },
 			["/api/event/beginner/refill"] = c => { c.A.FHeart = Math.Max(c.A.FHeart, c.A.Heart.Max - c.A.PHeart); return c.Set("currency", c.A.Currency()); },
 			["/api/event/free/start"] = c => { c.A.GameToken = Guid.NewGuid().ToString("N"); c.Set("gametip", ""); return c.Set("gameToken", c.A.GameToken); },
@@ -196,6 +196,7 @@ namespace GameServer
 				a.TodayInvite = 0;
 				a.TodaySendHeart = 0;
 				a.BadgeToday = true;
+				a.LoginDays = a.LastWeek == week ? a.LoginDays + 1 : 1;
 				a.Messages.Add(Message("REWARD_LOGIN", "LINE RUSH", "CURRENCY", 110002, 100));
 			}
 			a.LastLoginDay = today;
@@ -224,7 +225,7 @@ namespace GameServer
 			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = false });
 			c.Set("count", new JsonObject
 			{
-				["cQuestCnt"] = 0, ["dQuestCnt"] = 0, ["unreadCnt"] = a.Messages.Count,
+				["cQuestCnt"] = QuestCount(a, "CHALLENGE"), ["dQuestCnt"] = QuestCount(a, "DAILY"), ["unreadCnt"] = a.Messages.Count,
 				["todayInvite"] = a.TodayInvite, ["totalInvite"] = a.TotalInvite, ["todaySendHeart"] = a.TodaySendHeart,
 			});
 			return c.Set("currency", a.Currency());
@@ -325,6 +326,7 @@ namespace GameServer
 			int oldLevel = a.Level;
 			a.Exp += exp;
 			a.FCoin += cherry;
+			a.Games++;
 			JsonArray rewards = new JsonArray();
 			foreach (Dictionary<string, object> row in Master.Rows(string.Format("select * from user_level where level > {0} and exp <= {1} order by level", oldLevel, a.Exp)))
 			{
@@ -500,6 +502,40 @@ namespace GameServer
 			c.A.Trophy += 1;
 			c.Set("exp", null);
 			c.Set("theme", c.A.ThemeJson(theme));
+			return c.Set("currency", c.A.Currency());
+		}
+
+		// quest progress: only the games played ("play {0} games") is tracked; the other quests stay at 0
+		static int QuestPoint(Account a, Dictionary<string, object> row)
+		{
+			return Math.Min(Master.Int(row, "point"), Master.Str(row, "quest_category") == "TUTORIAL_BASIC" ? a.Games : 0);
+		}
+
+		static JsonArray Quests(Account a, string type)
+		{
+			JsonArray list = new JsonArray();
+			foreach (Dictionary<string, object> row in Master.Rows("select * from quest_info where quest_type = '" + type + "'"))
+			{
+				int id = Master.Int(row, "quest_id");
+				list.Add(new JsonObject { ["questId"] = id, ["point"] = QuestPoint(a, row), ["receive"] = a.QuestDone.Contains(id), ["rewards"] = new JsonArray(RowReward(row, "reward_category", "reward_item", "reward_amount")) });
+			}
+			return list;
+		}
+
+		static int QuestCount(Account a, string type)
+		{
+			return Master.Rows("select * from quest_info where quest_type = '" + type + "'").Count(r => !a.QuestDone.Contains(Master.Int(r, "quest_id")) && QuestPoint(a, r) >= Master.Int(r, "point"));
+		}
+
+		static JsonObject QuestReward(Call c)
+		{
+			foreach (int id in c.Ints(c.Req["completeQuestIds"]))
+			{
+				Dictionary<string, object> row = Master.First("select * from quest_info where quest_id = " + id);
+				if (row == null || QuestPoint(c.A, row) < Master.Int(row, "point")) throw new Fail(Code.VALIDATE_FAIL);
+				if (!c.A.QuestDone.Add(id)) throw new Fail(Code.ALREADY_DONE);
+				c.A.Give(Master.Str(row, "reward_category"), Master.Int(row, "reward_item"), Master.Int(row, "reward_amount"));
+			}
 			return c.Set("currency", c.A.Currency());
 		}
 

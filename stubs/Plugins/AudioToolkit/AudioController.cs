@@ -54,6 +54,13 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 
 	private static AudioItem FindItem(string audioID, out AudioController owner)
 	{
+		owner = null;
+		if (string.IsNullOrEmpty(audioID))
+		{
+			// no name: no item (the toolkit warns "Audio item with name '' does not exist" and plays nothing)
+			Debug.LogWarning("Audio item with name '' does not exist");
+			return null;
+		}
 		foreach (AudioController c in FindObjectsOfType<AudioController>())
 			foreach (AudioCategory cat in c.AudioCategories)
 				foreach (AudioItem item in cat.AudioItems)

@@ -19,6 +19,7 @@ public class UEPopup : MonoBehaviour
 
 	protected bool initialized;
 	protected bool showing;
+	private bool hiding;
 	protected bool completeShow;
 	protected bool completeHide;
 	protected System.Action onCompleteHide;
@@ -50,6 +51,7 @@ public class UEPopup : MonoBehaviour
 	{
 		initialized = true;
 		showing = true;
+		hiding = false;
 		completeShow = false;
 		completeHide = false;
 		usingScale = usingScaleAnim;
@@ -66,10 +68,12 @@ public class UEPopup : MonoBehaviour
 
 	public virtual void Hide(float tweenDuration = DEFAULT_TWEEN_DURATION, bool usingScaleAnim = true)
 	{
-		if (!showing)
+		// once only; a popup with its own Show (the intro) never set showing
+		if (hiding)
 		{
 			return;
 		}
+		hiding = true;
 		showing = false;
 		completeShow = false;
 		usingScale = usingScaleAnim;
