@@ -67,6 +67,7 @@ static class Program
 		Engine.RegisterScene(5, "Gacha", "Scenes/Gacha/MUGachaUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
 		Engine.RegisterScene(6, "Stage", "Scenes/Stage/MUStageUI", "99_Common/Prefabs/TopStateUI_Stage", "Scenes/Main/EventSystem");
 		Engine.RegisterScene(7, "InGame", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(8, "Tutorial", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
 	}
 
 	// One frame of Step seconds, paced to the clock so that the server's answers come in game time as on a device.

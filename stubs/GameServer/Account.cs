@@ -66,6 +66,7 @@ namespace GameServer
 		public int Games, LoginDays;
 		public HashSet<int> QuestDone = new HashSet<int>();
 		public HashSet<string> PartyRequests = new HashSet<string>();
+		public Dictionary<string, int> PartyPoints = new Dictionary<string, int>();   // party players' mid -> points
 		public bool Sendable = true, BadgeToday;
 		public long PartyClose;
 		public List<int> Tutorials = new List<int>();
@@ -286,10 +287,14 @@ namespace GameServer
 				missions.Add(new JsonObject
 				{
 					["missionId"] = id, ["themeId"] = no, ["point"] = MissionPoint.GetValueOrDefault(id),
-					["maxPoint"] = Master.MissionPoint(id), ["complete"] = MissionDone.Contains(id), ["rewards"] = new JsonArray(),
+					["maxPoint"] = Master.MissionPoint(id), ["complete"] = MissionDone.Contains(id),
+					// the reward EpisodeReward grants: one trophy
+					["rewards"] = new JsonArray(new JsonObject { ["category"] = "CURRENCY", ["itemId"] = 112000, ["amount"] = 1 }),
 				});
 			}
-			return new JsonObject { ["themeNo"] = no, ["locked"] = Themes[no], ["visible"] = true, ["bestScore"] = BestTheme == no ? BestScore : 0, ["missions"] = missions };
+			// ratePerSecond: the theme's energy use per second (theme_info.rps), which the run drains
+			return new JsonObject { ["themeNo"] = no, ["locked"] = Themes[no], ["visible"] = true, ["bestScore"] = BestTheme == no ? BestScore : 0,
+				["ratePerSecond"] = Convert.ToDouble(Master.First("select rps from theme_info where theme_no = " + no)["rps"]), ["missions"] = missions };
 		}
 
 		public JsonObject Chap(int id)

@@ -58,7 +58,7 @@ namespace GameServer
 			["/api/quest/daily/list"] = c => c.Set("questList", Quests(c.A, "DAILY")),
 			["/api/quest/challenge/list"] = c => c.Set("questList", Quests(c.A, "CHALLENGE")),
 			["/api/quest/receiveReward"] = QuestReward,
-			["/api/party/open"] = c => { c.A.PartyClose = Account.Now + 3600000L; return c.Set("partyClose", c.A.PartyClose); },
+			["/api/party/open"] = c => { c.A.PartyClose = Account.Now + 3600000L; c.A.PartyPoints.Clear(); return c.Set("partyClose", c.A.PartyClose); },
 			["/api/party/request/list"] = c => { c.Set("count", c.A.PartyRequests.Count); return c.Set("friends", new JsonArray(Others(c.A, false).Select(f => { JsonObject o = f.AsObject().DeepClone().AsObject(); o["send"] = c.A.PartyRequests.Contains((string)o["memberNo"]); return (JsonNode)o; }).ToArray())); },
 			["/api/party/request/send"] = c => { c.A.PartyRequests.Add(c.S("friendNo")); return c.Set("point", 0); },
 			["/api/party/info"] = c => PartyInfo(c, false),
@@ -222,7 +222,7 @@ namespace GameServer
 		static JsonObject LobbyState(Call c)
 		{
 			Account a = c.A;
-			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = false });
+			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = a.PartyClose > 0 && (a.PartyClose <= Account.Now || a.PartyPoints.Values.Sum() >= 1000) });
 			c.Set("count", new JsonObject
 			{
 				["cQuestCnt"] = QuestCount(a, "CHALLENGE"), ["dQuestCnt"] = QuestCount(a, "DAILY"), ["unreadCnt"] = a.Messages.Count,
@@ -649,7 +649,7 @@ namespace GameServer
 		{
 			return new JsonObject
 			{
-				["partyKey"] = o.Mid, ["maxPoint"] = 1000, ["point"] = 0, ["createTime"] = o.PartyClose - 3600000L, ["closeTime"] = o.PartyClose,
+				["partyKey"] = o.Mid, ["maxPoint"] = 1000, ["point"] = o.PartyPoints.Values.Sum(), ["createTime"] = o.PartyClose - 3600000L, ["closeTime"] = o.PartyClose,
 				["category"] = "PARTY_CHERRY", ["themeId"] = o.Theme, ["partyLevel"] = 1, ["runner"] = o.Runner, ["userLevel"] = o.Level,
 				["userName"] = o.Name, ["messageKey"] = "", ["img"] = "",
 			};
@@ -659,12 +659,19 @@ namespace GameServer
 		{
 			if (reset) c.A.Pay("RUBY", Master.Int(Master.Shop("MYPARTY_TICKET_RUBY"), "price", 10));
 			JsonObject me = null;
-			if (c.A.PartyClose > Account.Now)
+			// an ended party stays until its reward is taken
+			if (c.A.PartyClose > 0)
 			{
 				me = Party(c.A);
 				me["myParty"] = true;
 				me["nextTime"] = 0;
-				me["joinUser"] = new JsonArray();
+				me["ownPoint"] = c.A.PartyPoints.GetValueOrDefault(c.A.Mid);
+				int rank = 0;
+				me["joinUser"] = new JsonArray(c.A.PartyPoints.Where(p => p.Key != c.A.Mid).OrderByDescending(p => p.Value).Select(p => (JsonNode)new JsonObject
+				{
+					["ranking"] = ++rank, ["point"] = p.Value, ["memberNo"] = Program.Find(p.Key).MemberNo, ["name"] = Program.Find(p.Key).Name,
+					["level"] = Program.Find(p.Key).Level, ["characterId"] = Program.Find(p.Key).Runner, ["img"] = "",
+				}).ToArray());
 			}
 			c.Set("me", me);
 			c.Set("cools", c.A.Cools());
@@ -674,9 +681,16 @@ namespace GameServer
 		static JsonObject PartyReward(Call c)
 		{
 			Account owner = Program.Find(c.S("partyKey"));
-			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
-			c.A.FCoin += 100;
-			c.Set("rw", Reward("CURRENCY", 110002, 100));
+			if (owner == null || owner.PartyClose == 0) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
+			// a completed party pays more
+			int coin = owner.PartyPoints.Values.Sum() >= 1000 ? 1000 : 100;
+			c.A.FCoin += coin;
+			c.Set("rw", Reward("CURRENCY", 110002, coin));
+			if (owner == c.A)
+			{
+				owner.PartyClose = 0;
+				owner.PartyPoints.Clear();
+			}
 			return c.Set("reward", new JsonObject { ["currency"] = c.A.Currency() });
 		}
 
@@ -692,6 +706,8 @@ namespace GameServer
 		{
 			int cherry = Cond(c.Ints(c.Req["egc"]), COND_CHERRY);
 			c.A.FCoin += cherry;
+			Account owner = Program.Find(c.S("partyKey"));
+			if (owner != null) owner.PartyPoints[c.A.Mid] = owner.PartyPoints.GetValueOrDefault(c.A.Mid) + cherry;
 			c.Set("contributeCoin", cherry);
 			c.Set("gainCoin", cherry);
 			c.Set("contributeRate", 100);
