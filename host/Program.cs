@@ -25,7 +25,7 @@ static class Program
 				script = args[++i];
 		}
 
-		RegisterScenes();
+		Scenes.Register();
 		if (scene == 0)
 			Engine.LoadFirstScene();
 		else
@@ -54,20 +54,6 @@ static class Program
 		}
 		Engine.SendApplicationQuit();
 		return 0;
-	}
-
-	// LRSceneType index -> the root prefabs under src/Resources/Scenes that make the scene.
-	static void RegisterScenes()
-	{
-		Engine.RegisterScene(0, "Splash", "Scenes/Splash/MUSplashUI");
-		Engine.RegisterScene(1, "Main", "Scenes/Main/Managers", "Scenes/Main/MUMainUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(2, "Lobby", "Scenes/Lobby/MULobbyUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(3, "Theme", "Scenes/Theme/MUThemeUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(4, "Character", "Scenes/Character/MUCharacterUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(5, "Gacha", "Scenes/Gacha/MUGachaUI", "99_Common/Prefabs/TopStateUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(6, "Stage", "Scenes/Stage/MUStageUI", "99_Common/Prefabs/TopStateUI_Stage", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(7, "InGame", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
-		Engine.RegisterScene(8, "Tutorial", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
 	}
 
 	// One frame of Step seconds, paced to the clock so that the server's answers come in game time as on a device.

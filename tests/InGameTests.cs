@@ -20,6 +20,7 @@ public class InGameTests
 	static void Lobby()
 	{
 		Engine.Reset();
+		GamePlayData.Cleanup();	// the road level, as InGameManager.Reset leaves it when a run is left
 		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "LineRushTests", "ingame");
 		PlayerPrefs.DeleteAll();
 		Engine.RegisterScene(7, "InGame", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
@@ -76,7 +77,7 @@ public class InGameTests
 	[Fact]
 	public void StageLoadsFromTheMapFile()
 	{
-		Assert.Equal(2, MapFileManager.LevelInfo.levelCount);
+		Assert.Equal(3, MapFileManager.LevelInfo.levelCount);
 		Assert.NotNull(MapFileManager.BossInfo.prefab);
 		Assert.NotNull(RoadPatternSpawner.CurRoad.roadPrefabInfo);
 		Assert.Equal("O_CH_200004(Clone)", PlayerController.CharTransform.name);
@@ -113,6 +114,20 @@ public class InGameTests
 		Run(1.5f);
 		Assert.True(PlayerController.JumpCtrl.IsOnGround);
 		Assert.Equal(0f, PlayerController.RigidbodyTransform.localPosition.y, 2);
+	}
+
+	[Fact]
+	public void SwipeDownSlidesThenRunsAgain()
+	{
+		// the character's controller (15_Controller/CH_Cony_Controller): Slide 0.6 s -> Slide_End -> Run
+		CapsuleCollider body = (CapsuleCollider)PlayerController.Prefab.charCtrl.collider;
+		Swipe(Vector3.down);
+		Run(0.3f);
+		Assert.Equal(MoveState.Slide, PlayerController.Ani.State);
+		Assert.Equal(0.75f, body.height);
+		Run(1.5f);
+		Assert.Contains(PlayerController.Ani.State, new[] { MoveState.Run, MoveState.Run_Idle });
+		Assert.True(body.height > 1f, "height " + body.height);
 	}
 
 	[Fact]
@@ -193,9 +208,9 @@ public class InGameTests
 		Until(() => !InGameParameters.PlayerChangingFlag, 10f);
 		Assert.Equal("O_CH_210003(Clone)", PlayerController.CharTransform.name);
 		Assert.True(InGameParameters.CurrentEnergy > 0f);
-		float z = Z;
+		Vector3 at = PlayerController.RigidbodyTransform.position;	// past a fork the road runs along x
 		Run(2f);
-		Assert.True(Z > z + 15f);
+		Assert.True((PlayerController.RigidbodyTransform.position - at).magnitude > 15f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
 
@@ -213,6 +228,24 @@ public class InGameTests
 		Until(() => !InGameManager.BossPlayMode, 60f);
 		Run(2f);
 		Assert.True(InGameParameters.distanceIGP > distance);
+		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
+	}
+
+	[Fact]
+	public void BeatenBossPlaysItsDieAnimationAndTheModeCloses()
+	{
+		Until(() => Z > 270f, 20f);
+		Swipe(Vector3.left);
+		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null && UnityEngine.Object.FindObjectOfType<CtrlBossBase>().ReadyToPlay, 20f);
+		CtrlBossBase boss = UnityEngine.Object.FindObjectOfType<CtrlBossBase>();
+		int cleared = ServerGameData.BossSuccessCount;
+		boss.OnAttacked(boss.fBossHP);
+		// the boss controller (05_Boss/O_NP_BO_A_Controller): trigger Die + ActionState 19 -> Die_Start, 2.5 s
+		Run(0.5f);
+		Assert.True(boss.listAnimator[0].GetCurrentAnimatorStateInfo(0).IsName("Die_Start"));
+		Until(() => ServerGameData.BossSuccessCount == cleared + 1, 10f);
+		Assert.False(InGameParameters.MissBoss);
+		Until(() => !InGameManager.BossPlayMode, 20f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
 
@@ -239,5 +272,152 @@ public class InGameTests
 		Run(1f);
 		Assert.Equal(z, Z, 1);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<IUPausePop>());
+	}
+
+	[Fact]
+	public void AttackItemsTheRunnerHitsFlyToTheBoss()
+	{
+		Until(() => Z > 270f, 20f);
+		Swipe(Vector3.left);	// the sally item: boss mode
+		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null && UnityEngine.Object.FindObjectOfType<CtrlBossBase>().ReadyToPlay, 20f);
+		CtrlBossBase boss = UnityEngine.Object.FindObjectOfType<CtrlBossBase>();
+		float hp = boss.fBossHP;
+		EventManager.RegisterListener(EventManager.EVENTTYPE.BossHpSet, (t, p) => hp = p[1].fval);
+		// the map's attack pattern: an attack item in every lane every 2 s, thrown back at the runner
+		Until(() => UnityEngine.Object.FindObjectOfType<ObstacleItemBossAttack>() != null, 6f);
+		Until(() => hp < boss.fBossHP, 6f);
+		Assert.Equal(boss.fBossHP - InGameParameters.Runner.TotalPower, hp, 1);
+		Assert.True(InGameManager.BossPlayMode);
+	}
+
+	// Two quick touches in place: SwipeSensor.OnDoubleTouch -> SkillButtonPress -> the HUD skill button
+	static void DoubleTap()
+	{
+		var at = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		for (int i = 0; i < 2; i++)
+		{
+			Engine.SetMouse(at, true);
+			Engine.Step(Dt);
+			Engine.SetMouse(at, false);
+			Engine.Step(Dt);
+		}
+	}
+
+	[Fact]
+	public void DoubleTapStartsTheReadyCharacterSkill()
+	{
+		// Pilot Cony's active skill (every 28 s, a 3.5 s dash): FeverRunSkill
+		Lobby();
+		Start(200007);
+		SkillBase dash = PlayerController.FindSkill(SkillType.FeverModeSkill);
+		GameObject button = Engine.FindByPath("IUInGameUI/HUD/IUHUDBasic(Clone)/Skill");
+		DoubleTap();
+		Run(1.5f);
+		Assert.False(dash.IsSkillRunning);
+		Assert.False(button.GetComponent<UEButton>().enabled);
+		Until(() => PlayerController.Skill.IsSkillReadyComplete, 40f);
+		Assert.True(button.GetComponent<UEButton>().enabled);
+		DoubleTap();
+		Until(() => dash.IsSkillRunning, 2f);
+		Assert.False(button.GetComponent<UEButton>().enabled);
+		Until(() => !dash.IsSkillRunning, 6f);
+		Assert.False(PlayerController.Skill.IsSkill);
+	}
+
+	// A run that starts on level 1 (as after the debug key U's level up), so that level 2 comes next: its pattern
+	// (a road at z 300..500, then a tilt slide at z 500..700), then its forked connect road at z 700..900
+	static void ToLevel2()
+	{
+		Lobby();
+		GamePlayData.PlayLevelUP();
+		Start(200004);
+		Until(() => Z > 300f, 40f);
+	}
+
+	[Fact]
+	public void GiantItemBreaksTheBoxesInItsWay()
+	{
+		ToLevel2();
+		// a giant item at z 320, then boxes in the centre lane at z 370, 390 and 410
+		Until(() => Z > 330f, 5f);
+		Assert.True(PlayerController.FindSkill(SkillType.GiantSkill).IsSkillRunning);
+		float energy = InGameParameters.CurrentEnergy;
+		int boxes = InGameParameters.dBlockIGP;
+		Until(() => Z > 415f, 10f);
+		Assert.Equal(boxes + 3, InGameParameters.dBlockIGP);
+		Assert.True(energy - InGameParameters.CurrentEnergy < 10f, energy + " -> " + InGameParameters.CurrentEnergy);
+	}
+
+	[Fact]
+	public void TiltSlideLocksTheSwipesAndRunsFaster()
+	{
+		ToLevel2();
+		Until(() => Z > 530f, 20f);
+		Assert.True(PlayerController.Tilt.Tilting);
+		Assert.Equal(16.5f, PlayerController.RunCtrl.Speed, 1);	// the slide's road speed from the map
+		float energy = InGameParameters.CurrentEnergy;
+		Swipe(Vector3.left);
+		Run(1f);
+		Assert.Equal(eLineType.Center, PlayerController.RunCtrl.Path.CurrentLane);
+		Assert.Equal(energy, InGameParameters.CurrentEnergy);	// no drain on the slide
+		Until(() => Z > 720f, 20f);
+		Assert.False(PlayerController.Tilt.Tilting);
+		Assert.False(PlayerController.Input.LockSwipe);
+		Swipe(Vector3.left);
+		Run(0.5f);
+		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
+	}
+
+	// Run to the fork (z 750 on level 2's connect road, centred at z 800) with the given energy
+	static void ToFork(float energy)
+	{
+		ToLevel2();
+		Until(() => RoadPatternSpawner.CurRoad is TwoSideRoadInfo, 30f);
+		Until(() => Z > 740f, 10f);
+		InGameParameters.CurrentEnergy = energy;
+	}
+
+	[Fact]
+	public void ForkTurnsTheRoadToTheChosenSide()
+	{
+		ToFork(50f);
+		Swipe(Vector3.right);
+		Until(() => PlayerController.RigidbodyTransform.position.x > 100f, 20f);
+		Assert.InRange(Z, 795f, 800f);
+		Assert.True(InGameParameters.CurrentEnergy > 40f);
+		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
+	}
+
+	[Fact]
+	public void CentreLaneAtAForkCostsEnergyAndTakesTheLeftWay()
+	{
+		ToFork(50f);
+		Until(() => Z > 752f, 5f);
+		Assert.InRange(InGameParameters.CurrentEnergy, 25f, 31f);
+		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
+		Until(() => PlayerController.RigidbodyTransform.position.x < -100f, 20f);
+		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
+	}
+
+	[Fact]
+	public void CentreLaneAtAForkEndsARunnerWithLittleEnergy()
+	{
+		ToFork(15f);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.GameOver, 5f);
+		Assert.Equal(VARIOUS_DEATH_ADDITIONAL_TYPE.TWOWAY_CRASH, InGameParameters.lastDieType);
+		Assert.Equal(0f, InGameParameters.CurrentEnergy);
+	}
+
+	[Fact]
+	public void ShieldBreaksAtAForkInsteadOfTheEnergy()
+	{
+		ToFork(15f);
+		EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.InGameShield, (EventParam)8f);	// what a shield item sends
+		SkillBase shield = PlayerController.FindSkill(SkillType.ShieldSkill);
+		Assert.True(shield.IsSkillRunning);
+		Until(() => Z > 752f, 5f);
+		Assert.False(shield.IsSkillRunning);
+		Assert.True(InGameParameters.CurrentEnergy > 13f);
+		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources: text assets and prefab files under Engine.ResourcesRoot; blank placeholders for missing art.
+// Stand-in for Unity's Resources: text assets, prefab and animator controller files under Engine.ResourcesRoot; blank placeholders for missing art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		const string PrefabExt = ".prefab.json";
+		const string ControllerExt = ".controller.json";
 		static readonly Dictionary<string, List<Object>> cache = new Dictionary<string, List<Object>>();
 
 		public static Object Load(string path)
@@ -117,6 +118,8 @@ namespace UnityEngine
 					return go;
 				return go.GetComponent(type);
 			}
+			if ((type == typeof(Object) || type == typeof(RuntimeAnimatorController)) && File.Exists(full + ControllerExt))
+				return RuntimeAnimatorController.Load(full + ControllerExt, name);
 			if (type == typeof(Object) || type == typeof(TextAsset))
 			{
 				string file = FindDataFile(full);

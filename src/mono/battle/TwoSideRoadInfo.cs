@@ -229,7 +229,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 			{
 				if (InGameParameters.isReadyToDie(InGameParameters.gamepoint.damage_group02))
 				{
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, InGameParameters.gamepoint.damage_group02, true);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, (float)InGameParameters.gamepoint.damage_group02, true);
 					gameOver = true;
 				}
 				else
@@ -237,7 +237,7 @@ public class TwoSideRoadInfo : RoadInfoBase
 					GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundUI.ui_beginner_crash));
 					CameraSelector.ShakeClash(0, 1, true);
 					PlayerController.Skill.Invincible(2f, true);
-					EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, InGameParameters.gamepoint.damage_group02, false);
+					EventManager.InvokeEvent(EventManager.EVENTTYPE.EnergyDamaged, (float)InGameParameters.gamepoint.damage_group02, false);
 					if (PlayerController.RunCtrl.CurrentLane == eLineType.Center)
 					{
 						PlayerController.RunCtrl.ChangeLaneRelative(-1, PlayerRunController.LaneChangeType.SetToPos);

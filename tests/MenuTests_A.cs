@@ -1,0 +1,228 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static GameTest;
+
+// Menu jobs (shop, ready, character, gacha, upgrade, theme, stage) run through the popups' own click handlers
+// against the server stand-in.
+public class MenuTests_A : IDisposable
+{
+	public MenuTests_A()
+	{
+		Login("ma" + Guid.NewGuid().ToString("N").Substring(0, 10));
+		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("99_Common/Prefabs/TopStateUI"));
+		Frames(0.1f);
+	}
+
+	static void LoadScene(int index)
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene(index);
+		Frames(1f);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+
+	static T Find<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	[Fact]
+	public void ShopBuysCoinsWithRuby()
+	{
+		LRAccount account = GameInfoManager.GetAccount();
+		int coin = account.coin, ruby = account.ruby;
+		MUCommonShopPop.ShowShop(MUShopTabType.COIN);
+		Frames(0.5f);
+		Click("CommonShopPop(Clone)/Body/CoinContent/Item1");
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => GameInfoManager.GetAccount().coin != coin, "the purchase");
+		Assert.Equal(coin + 1000, GameInfoManager.GetAccount().coin);
+		Assert.Equal(ruby - 10, GameInfoManager.GetAccount().ruby);
+	}
+
+	// A player past the tutorials (marked done the way the tutorial popups do it).
+	static void PastTutorials()
+	{
+		foreach (LRTutorialType t in Enum.GetValues(typeof(LRTutorialType)))
+			if (t != LRTutorialType.NONE && t != LRTutorialType.MAX)
+				LRTutorialManager.DoneTutorial(t);
+		bool done = false;
+		LRServerAPI.UpdateTutorialState(r => done = true);
+		Until(() => done, "the tutorial state");
+	}
+
+	static string PopupText()
+	{
+		GameObject text = Engine.FindByPath("CommonPop(Clone)/Body/TextSingle");
+		return text != null && text.activeInHierarchy ? text.GetComponent<UnityEngine.UI.Text>().text : null;
+	}
+
+	[Fact]
+	public void ShopWithTooLittleRubyOffersTheRubyShop()
+	{
+		int coin = GameInfoManager.GetAccount().coin;
+		MUCommonShopPop.ShowShop(MUShopTabType.COIN);
+		Frames(0.5f);
+		Click("CommonShopPop(Clone)/Body/CoinContent/Item2");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.RUBY_IS_NOT_ENOUGH_WANT_BUY), PopupText());
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Assert.True(Engine.FindByPath("CommonShopPop(Clone)/Body/RubyContent").activeInHierarchy);
+		Assert.Equal(coin, GameInfoManager.GetAccount().coin);
+	}
+
+	[Fact]
+	public void ShopRubyForCashIsRefusedByLineBilling()
+	{
+		// billing needs a LINE sign-in (its verify token)
+		LineManager.Reset();
+		LineManager.LineLogin();
+		Until(() => LineManager.OnStarted, "the LINE sign-in");
+		bool done = false;
+		LRServerAPI.LineLogin(LineManager.AccessToken, LineManager.VerifyToken, "JP", r => done = true);
+		Until(() => done, "the LINE login");
+		int ruby = GameInfoManager.GetAccount().ruby;
+		MUCommonShopPop.ShowShop(MUShopTabType.RUBY);
+		Frames(1f);
+		Click("CommonShopPop(Clone)/Body/RubyContent/Item1");
+		Until(() => PopupText() != null, "the purchase error");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.ERROR_PURCHASE_LINE_SDK_FAIL), PopupText());
+		Assert.Equal(ruby, GameInfoManager.GetAccount().ruby);
+	}
+
+	[Fact]
+	public void ReadyPlaySpendsAHeartAndLoadsTheRun()
+	{
+		PastTutorials();
+		int heart = GameInfoManager.GetAccount().heart;
+		MUCommonReadyPop.ShowPop();
+		Frames(1f);
+		Click("CommonReadyPop(Clone)/Body/PlayButton");
+		Until(() => Find<MUInGameLoading>() != null, "the run's loading");
+		Assert.Equal(heart - 1, GameInfoManager.GetAccount().heart);
+	}
+
+	[Fact]
+	public void GachaNormalDrawsACharacterForCoins()
+	{
+		PastTutorials();
+		LoadScene(5);
+		int coin = GameInfoManager.GetAccount().coin;
+		Click("MUGachaUI/Content/NormalGachaButton");
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => GameInfoManager.GetAccount().coin != coin, "the draw");
+		Assert.Equal(coin - GameInfoManager.NormalCharacterGachaPrice, GameInfoManager.GetAccount().coin);
+		Frames(8f);
+		Assert.True(GameInfoManager.GetAccount().characters.FindAll(c => c.having).Count >= 1);
+	}
+
+	[Fact]
+	public void CharacterMenuSetsANewCharacterAsRunner()
+	{
+		PastTutorials();
+		int runner = GameInfoManager.Runner;
+		MUGachaCharacterPop.ShowPop(GachaType.NORMAL);
+		Until(() => GameInfoManager.GetAccount().characters.Exists(c => c.having && c.itemId != runner), "the gacha draw");
+		int drawn = GameInfoManager.GetAccount().characters.Find(c => c.having && c.itemId != runner).itemId;
+		LoadScene(4);
+		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
+		Frames(0.5f);
+		Click("CharacterPop(Clone)/Body/SetButton");
+		Frames(0.5f);
+		Click("CharacterSetPop(Clone)/Body/RunnerButton");
+		Until(() => Find<MUCommonToast>() != null, "the runner toast");
+		Assert.Equal(drawn, GameInfoManager.Runner);
+	}
+
+	[Fact]
+	public void CharacterLevelUpWithoutMaterialsPointsToWhereToGetThem()
+	{
+		PastTutorials();
+		int coin = GameInfoManager.GetAccount().coin;
+		LoadScene(4);
+		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
+		Frames(0.5f);
+		Click("CharacterPop(Clone)/Body/LevelUp/LevelUpButton");
+		Frames(0.5f);
+		Click("CharacterLevelUpPop(Clone)/Body/LevelUpButton");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.CH_NOT_ENOUGH_LEVEL_UP_MATERIAL), PopupText());
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Assert.NotNull(Find<MUCommonGetInfoPopup>());
+		Assert.Equal(coin, GameInfoManager.GetAccount().coin);
+		Assert.Equal(1, GameInfoManager.GetCharacter(GameInfoManager.Runner).level);
+	}
+
+	[Fact]
+	public void UpgradeRaisesAnAbilityForCoins()
+	{
+		PastTutorials();
+		// a first run of 1000 m takes the player to level 2, where the first upgrade opens
+		bool done = false;
+		LRServerAPI.StartGame(0, new System.Collections.Generic.List<int>(), s => LRServerAPI.GameResult(0, new System.Collections.Generic.List<int>(),
+			new System.Collections.Generic.List<System.Collections.Generic.List<int>> { new System.Collections.Generic.List<int> { 0, 1000, 0 } }, null, null, null, r => done = true));
+		Until(() => done, "the run's result");
+		Assert.Equal(2, (int)GameInfoManager.GetAccount().level);
+		LRUserEffect effect = GameInfoManager.GetAccount().userEffects.Find(e => e.itemId == (int)LRUserEffectType.DISTANCE_POINT);
+		int level = effect.level, coin = GameInfoManager.GetAccount().coin, price = effect.updatePrice;
+		MUUpgradePop.ShowPop();
+		Frames(0.5f);
+		Click("UpgradePop(Clone)/Body/DISTANCE_POINT/UpgradeButton");
+		Until(() => GameInfoManager.GetAccount().coin != coin, "the upgrade");
+		Assert.Equal(coin - price, GameInfoManager.GetAccount().coin);
+		Assert.Equal(level + 1, GameInfoManager.GetAccount().userEffects.Find(e => e.itemId == (int)LRUserEffectType.DISTANCE_POINT).level);
+	}
+
+	[Fact]
+	public void ThemeMapEntersTheChosenEpisode()
+	{
+		PastTutorials();
+		bool done = false;
+		GameInfoManager.ThemeNo = LRThemeNo.SPACE;
+		LRServerAPI.SetTheme(r => done = true);
+		Until(() => done, "the theme");
+		LoadScene(3);
+		Click("MUThemeUI/Stages/GARDEN");
+		Until(() => Find<MUThemeSelectPop>() != null && Find<MUThemeSelectPop>().CompleteShow, "the theme popup");
+		Click("ThemeSelectPop(Clone)/Body/EnterButton");
+		Assert.Equal(LRThemeNo.GARDEN, GameInfoManager.ThemeNo);
+		Assert.NotNull(Find<MUMenuLoading>());
+		int theme = -1;
+		LRServerAPI.GameInfo(g => theme = g.theme);
+		Until(() => theme >= 0, "the game info");
+		Assert.Equal((int)LRThemeNo.GARDEN, theme);
+	}
+
+	[Fact]
+	public void StageReadySpendsAKeyAndLoadsTheStage()
+	{
+		PastTutorials();
+		int key = GameInfoManager.GetAccount().key;
+		LoadScene(6);
+		Frames(3f);
+		Click("MUStageUI/Chapters/GARDEN_1001/Container0/StageItem(Clone)");
+		Until(() => Find<MUStageReadyPop>() != null && Find<MUStageReadyPop>().CompleteShow, "the stage popup");
+		Click("StageReadyPop(Clone)/Body/PlayButton");
+		Until(() => Find<MUInGameLoading>() != null, "the stage's loading");
+		Assert.Equal(key - 1, GameInfoManager.GetAccount().key);
+	}
+
+	[Fact]
+	public void FreeChanceRunsAnUnownedCharacterForFree()
+	{
+		PastTutorials();
+		// a free-trial event as the server sends it with the game info
+		long now = GameInfoManager.CurrentMillis.Millis;
+		GameInfoManager.FreeEvents = new System.Collections.Generic.List<LRFreeExperienceEvent> { new LRFreeExperienceEvent { eventId = "free1", itemId = 200000, pStart = now - 3600000L, pEnd = now + 3600000L } };
+		int heart = GameInfoManager.GetAccount().heart;
+		LoadScene(4);
+		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
+		Frames(0.5f);
+		Click("CharacterPop(Clone)/Body/FreeChanceButton");
+		Until(() => Find<MUInGameLoading>() != null, "the run's loading");
+		Assert.Empty(GameInfoManager.FreeEvents);
+		Assert.Equal(heart, GameInfoManager.GetAccount().heart);
+	}
+}
