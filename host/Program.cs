@@ -117,9 +117,23 @@ static class Program
 		return true;
 	}
 
+	// An object by its path; "Name#2" in a path picks the third of the same-named objects there (list rows).
 	static GameObject Find(string path)
 	{
-		GameObject go = Engine.FindByPath(path);
+		GameObject go = path.Contains('#') ? null : Engine.FindByPath(path);
+		Transform[] level = Array.ConvertAll(Engine.RootObjects(), g => g.transform);
+		foreach (string part in path.Contains('#') ? path.Split('/') : new string[0])
+		{
+			string[] name = part.Split('#');
+			Transform[] same = Array.FindAll(level, t => t.name == name[0] && t.gameObject.activeInHierarchy);
+			int n = name.Length > 1 ? int.Parse(name[1]) : 0;
+			go = n < same.Length ? same[n].gameObject : null;
+			if (go == null)
+				break;
+			level = new Transform[go.transform.childCount];
+			for (int i = 0; i < level.Length; i++)
+				level[i] = go.transform.GetChild(i);
+		}
 		if (go == null)
 			throw new ArgumentException("no object " + path);
 		return go;

@@ -102,9 +102,22 @@ static class GameTest
 	{
 		GameObject go = Engine.FindByPath(path);
 		Assert.True(go != null, "no object " + path);
+		Tap(go);
+	}
+
+	public static void Tap(GameObject go)
+	{
 		foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
 			h.OnPointerClick(new PointerEventData(EventSystem.current) { pointerPress = go });
 		Frames(0.1f);
+	}
+
+	// The character menu's list item that shows a character (the list puts free trials first, then the owned ones).
+	public static GameObject CharacterItem(int itemId)
+	{
+		MUCharacterListItemSingle item = Array.Find(UnityEngine.Object.FindObjectsOfType<MUCharacterListItemSingle>(), i => i.Character != null && i.Character.itemId == itemId);
+		Assert.True(item != null, "no list item of character " + itemId);
+		return item.gameObject;
 	}
 
 	public static string Text(string path)

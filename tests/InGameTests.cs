@@ -290,6 +290,64 @@ public class InGameTests
 		Assert.True(InGameManager.BossPlayMode);
 	}
 
+	static void Tap(string path)
+	{
+		GameObject go = Engine.FindByPath(path);
+		foreach (UnityEngine.EventSystems.IPointerClickHandler h in go.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+			h.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerPress = go });
+	}
+
+	// the run goes on (the last step's popup gone) up to the next step, which pauses it
+	static void NextTutorialStep()
+	{
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 3f);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Paused, 10f);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<IUTutorialPop>());
+	}
+
+	[Fact]
+	public void TutorialStepsWaitForWhatTheyShowAndEndTheTutorial()
+	{
+		// a new player's first run (MUInGameLoading's tutorial start): scene 8 and the map 06_Data/tutorial/tutorial_001,
+		// whose second road holds the steps (z 150..285)
+		Lobby();
+		Engine.RegisterScene(8, "Tutorial", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
+		InGameParameters.ClearGameEvent();
+		InGameParameters.SetPlayInfo(new List<LRCharacter> { GameInfoDB.GetCharacter(new LRCharacter(200004)) }, new List<LRBoostItem>(), 0);
+		InGameParameters.SetThemeInfo(LRThemeNo.GARDEN, 1.0f, 0, new List<LREpisodeMission>());
+		InGameParameters.SetTutorial(true, false);
+		InGameParameters.TutorialNumber = (int)LRTutorialType.INGAME_TUTORIAL_INITIAL;
+		UnityEngine.SceneManagement.SceneManager.LoadScene(8);
+		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
+
+		NextTutorialStep();	// swipe left, round a box
+		float z = Z;
+		Run(1f);
+		Assert.Equal(z, Z, 1);
+		Swipe(Vector3.right);	// not what the step shows
+		Run(0.5f);
+		Assert.Equal(InGameManager.PLAYSTATE.Paused, InGameManager.PlayState);
+		Swipe(Vector3.left);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 3f);
+		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
+		NextTutorialStep();	// swipe right
+		Swipe(Vector3.right);
+		NextTutorialStep();	// swipe up
+		Swipe(Vector3.up);
+		NextTutorialStep();	// the energy gauge: the button goes on
+		Run(2f);
+		Tap("IUTutorialPop(Clone)/Body/NextButton");
+		NextTutorialStep();	// the skill button
+		Tap("IUTutorialPop(Clone)/Body/Touch");
+		NextTutorialStep();	// the end
+		Assert.False(IUTutorialManager.GetInstance().IS_DONE);
+		Run(2f);
+		Tap("IUTutorialPop(Clone)/Body/NextButton");
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 3f);
+		Assert.True(LRTutorialManager.IsDoneTutorial(LRTutorialType.INGAME_TUTORIAL_INITIAL));
+		Assert.True(IUTutorialManager.GetInstance().IS_DONE);
+	}
+
 	// Two quick touches in place: SwipeSensor.OnDoubleTouch -> SkillButtonPress -> the HUD skill button
 	static void DoubleTap()
 	{

@@ -128,7 +128,7 @@ public class MenuTests_A : IDisposable
 		Until(() => GameInfoManager.GetAccount().characters.Exists(c => c.having && c.itemId != runner), "the gacha draw");
 		int drawn = GameInfoManager.GetAccount().characters.Find(c => c.having && c.itemId != runner).itemId;
 		LoadScene(4);
-		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
+		Tap(CharacterItem(drawn));
 		Frames(0.5f);
 		Click("CharacterPop(Clone)/Body/SetButton");
 		Frames(0.5f);
@@ -143,7 +143,7 @@ public class MenuTests_A : IDisposable
 		PastTutorials();
 		int coin = GameInfoManager.GetAccount().coin;
 		LoadScene(4);
-		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
+		Tap(CharacterItem(GameInfoManager.Runner));
 		Frames(0.5f);
 		Click("CharacterPop(Clone)/Body/LevelUp/LevelUpButton");
 		Frames(0.5f);

@@ -165,7 +165,14 @@ public class MenuTests_B
 		Assert.True(Engine.FindByPath("PartyTimePop(Clone)/Body/MyContent/Enabled").activeInHierarchy);
 		Click("PartyTimePop(Clone)/Body/MyContent/Enabled/Buttons/RequestButton");
 		MUPartyTimeRequestPop request = Shown<MUPartyTimeRequestPop>();
-		MUPartyTimeRequestItem friend = Array.Find(request.GetComponentsInChildren<MUPartyTimeRequestItem>(), r => r.transform.Find("Name").GetComponent<Text>().text.StartsWith("mb-party-f"));
+		// every player of the server stand-in is a friend: scroll the list (30 rows) until the friend shows
+		MUPartyTimeRequestItem friend = null;
+		for (int line = 0; friend == null && line < 300; line += 20)
+		{
+			request.transform.Find("Body/List/Content").GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, line * 100f);
+			Frames(0.1f);
+			friend = Array.Find(request.GetComponentsInChildren<MUPartyTimeRequestItem>(), r => r.transform.Find("Name").GetComponent<Text>().text.StartsWith("mb-party-f"));
+		}
 		friend.OnClickRequest();
 		Until(() => !friend.transform.Find("RequestButton").gameObject.activeSelf, "the party request");
 		Shown<MUCommonPopup>();

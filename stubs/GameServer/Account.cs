@@ -38,6 +38,7 @@ namespace GameServer
 		public const int INSUFFICIENT_FREE_GACHA_ITEM = -60004;
 		public const int CANNOT_FIND_PARTY_GAME_ROOM = -61000;
 		public const int CANNOT_PLAY_PARTY_BY_TIME = -61003;
+		public const int EVENT_REWARD_NOT_FOUND = -70000;
 	}
 
 	// A currency unit that comes back with time (heart, key, party ticket)
@@ -80,6 +81,8 @@ namespace GameServer
 		public HashSet<int> MissionDone = new HashSet<int>();
 		public Dictionary<int, int[]> Chaps = new Dictionary<int, int[]>();      // chapterId -> seq, done, received
 		public List<JsonObject> Messages = new List<JsonObject>();
+		public Dictionary<string, int[]> Events = new Dictionary<string, int[]>();  // eventId -> point, received
+		public HashSet<string> FreeUsed = new HashSet<string>();
 		public Regen Heart = new Regen { Type = "HEART", ItemId = 110003, Max = 5, Interval = 600 };
 		public Regen Key = new Regen { Type = "KEY", ItemId = 110005, Max = 5, Interval = 1800 };
 		public Regen Ticket = new Regen { Type = "PARTY_TICKET", ItemId = 110006, Max = 3, Interval = 3600 };

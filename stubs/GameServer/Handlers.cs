@@ -11,7 +11,7 @@ namespace GameServer
 		static readonly Random rnd = new Random();
 		const int GIFTBOX_POINT = 100, HEART_GIFT_POINT = 10;
 		// indexes in an end-of-game condition list, as InGameConditionParameters.GetEndCondition writes them
-		const int COND_SCORE = 0, COND_DISTANCE = 1, COND_CHERRY = 2;
+		internal const int COND_SCORE = 0, COND_DISTANCE = 1, COND_CHERRY = 2;
 
 		public static readonly Dictionary<string, Func<Call, JsonObject>> Table = new Dictionary<string, Func<Call, JsonObject>>
 		{
@@ -78,9 +78,9 @@ namespace GameServer
 			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, 100)); return c.Res; },
 			["/api/event/beginner/refill"] = c => { c.A.FHeart = Math.Max(c.A.FHeart, c.A.Heart.Max - c.A.PHeart); return c.Set("currency", c.A.Currency()); },
 			["/api/event/free/start"] = c => { c.A.GameToken = Guid.NewGuid().ToString("N"); c.Set("gametip", ""); return c.Set("gameToken", c.A.GameToken); },
-			["/api/event/free/update"] = c => { c.A.FCoin += Cond(c.Ints(c.Req["egc"]), COND_CHERRY); c.Set("free", new JsonArray()); return c.Set("currency", c.A.Currency()); },
-			["/api/event/action/reward"] = c => { c.Set("rewards", new JsonArray()); return c.Set("evt", null); },
-			["/api/event/competition/reward"] = c => { c.Set("evt", null); return c.Set("reward", null); },
+			["/api/event/free/update"] = Events.FreeUpdate,
+			["/api/event/action/reward"] = Events.ActionReward,
+			["/api/event/competition/reward"] = Events.ContestReward,
 			["/api/purchase/reserve"] = c => { Has(Master.Str(Master.Shop(c.S("productId")), "pay_type") == "CASH"); return c.Set("orderId", "stand-in-" + Guid.NewGuid().ToString("N")); },
 			// no paid receipt ever reaches this stand-in: a real-money purchase is refused, nothing granted
 			["/api/purchase/currency"] = c => throw new Fail(Code.LINE_PLATFORM_PURCHASE_CONFIRM_ERROR),
@@ -94,7 +94,7 @@ namespace GameServer
 			throw new Fail(Code.FAIL);
 		}
 
-		static void Has(bool ok)
+		internal static void Has(bool ok)
 		{
 			if (!ok) throw new Fail(Code.VALIDATE_FAIL);
 		}
@@ -104,7 +104,7 @@ namespace GameServer
 			return new JsonArray(list.Select(i => (JsonNode)i).ToArray());
 		}
 
-		static int Cond(List<int> cond, int index)
+		internal static int Cond(List<int> cond, int index)
 		{
 			return cond != null && cond.Count > index ? Math.Max(0, cond[index]) : 0;
 		}
@@ -127,7 +127,7 @@ namespace GameServer
 			}
 		}
 
-		static JsonObject RowReward(Dictionary<string, object> row, string category, string item, string amount)
+		internal static JsonObject RowReward(Dictionary<string, object> row, string category, string item, string amount)
 		{
 			return Reward(Master.Str(row, category) ?? "CURRENCY", Master.Int(row, item), Master.Int(row, amount));
 		}
@@ -155,7 +155,7 @@ namespace GameServer
 			return new JsonObject { ["category"] = category, ["itemId"] = itemId, ["amount"] = amount };
 		}
 
-		static JsonObject Message(string type, string sender, string category, int itemId, int amount)
+		internal static JsonObject Message(string type, string sender, string category, int itemId, int amount)
 		{
 			return new JsonObject
 			{
@@ -215,7 +215,7 @@ namespace GameServer
 			c.Res["lineMessageReceive"] = a.Sendable;
 			c.Res["lastLoginDate"] = today;
 			c.Res["cooltimeSecond"] = a.Heart.Interval;
-			c.Res["events"] = new JsonArray();
+			c.Res["events"] = Events.Actions(a);
 			return c.Set("account", a.Json());
 		}
 
@@ -266,11 +266,14 @@ namespace GameServer
 			c.Res["userLevelList"] = levels;
 			c.Res["shopInfoList"] = shopList;
 			c.Res["tutorials"] = Ints(a.Tutorials);
-			foreach (string empty in new[] { "events", "free", "gEvent", "tNoti", "iNoti", "wRewards" })
+			foreach (string empty in new[] { "tNoti", "iNoti", "wRewards" })
 			{
 				c.Res[empty] = new JsonArray();
 			}
-			c.Res["cpEvent"] = null;
+			c.Res["events"] = Events.Game();
+			c.Res["free"] = Events.Free(a);
+			c.Res["gEvent"] = Events.Gacha();
+			c.Res["cpEvent"] = Events.Contest(a, null);
 			c.Res["weeklyRanking"] = WeekStart() + 7 * 86400000L;
 			return c.Set("partyClose", a.PartyClose);
 		}
@@ -360,7 +363,7 @@ namespace GameServer
 			c.Res["cools"] = a.Cools();
 			c.Res["ticket"] = a.TicketJson();
 			c.Res["ts"] = Ints(a.Tutorials);
-			c.Res["cpEvent"] = null;
+			c.Res["cpEvent"] = Events.Contest(a, c.Req["eventItems"] as JsonArray);
 			c.Res["bScore"] = (int)a.BestScore;
 			c.Res["bDistance"] = a.BestDistance;
 			c.Res["bCherry"] = a.BestCherry;
@@ -603,7 +606,7 @@ namespace GameServer
 			a.Chars[pick][2] = 1;
 			c.Set("character", a.Char(pick));
 			c.Set("gt", a.TicketJson());
-			c.Set("events", new JsonArray());
+			c.Set("events", Events.Stamp(a, Master.Str(g, "gacha_type") + "_GACHA_COUPON"));
 			return c.Set("currency", a.Currency());
 		}
 
@@ -634,10 +637,12 @@ namespace GameServer
 			Dictionary<string, object> s = Master.Shop(type);
 			// only ruby products: cash products go through LINE billing, never here
 			if (s == null || Master.Str(s, "pay_type") != "RUBY") throw new Fail(Code.VALIDATE_FAIL);
+			// unlimited hearts/keys are sold while their event runs, for the product's bonus minutes
+			if (type.Contains("_UNLIMITED_")) Has(Events.GameOn(type.StartsWith("HEART") ? "UNLIMITED_HEART" : "UNLIMITED_KEY"));
 			a.Pay("RUBY", Master.Int(s, "price"));
 			int amount = Master.Int(s, "reward_amount");
-			if (type.StartsWith("HEART_UNLIMITED")) a.Heart.UnlimitedUntil = Math.Max(a.Heart.UnlimitedUntil, Account.Now) + amount * 86400000L;
-			else if (type.StartsWith("KEY_UNLIMITED")) a.Key.UnlimitedUntil = Math.Max(a.Key.UnlimitedUntil, Account.Now) + amount * 86400000L;
+			if (type.StartsWith("HEART_UNLIMITED")) a.Heart.UnlimitedUntil = Math.Max(a.Heart.UnlimitedUntil, Account.Now) + Master.Int(s, "bonus") * 60000L;
+			else if (type.StartsWith("KEY_UNLIMITED")) a.Key.UnlimitedUntil = Math.Max(a.Key.UnlimitedUntil, Account.Now) + Master.Int(s, "bonus") * 60000L;
 			else if (type.StartsWith("MYPARTY")) a.PartyClose = Account.Now + 3600000L;
 			else if (type.StartsWith("REVIVE")) a.ReviveTicket += amount;
 			else a.Give(Master.Str(s, "reward_category"), Master.Int(s, "reward_item"), amount);
