@@ -382,6 +382,29 @@ public class InGameTests
 		Assert.False(PlayerController.Skill.IsSkill);
 	}
 
+	[Fact]
+	public void UnlockedTierSkillsLengthenTheCharacterSkill()
+	{
+		// Pilot Cony's tier skills ITEM_TIME and SKILL_TIME (+5 s each), as a promotion unlocks them
+		Lobby();
+		LRCharacter pilot = GameInfoDB.GetCharacter(new LRCharacter(200007));
+		foreach (AddSKill add in pilot.addSkills)
+			add.enabled = true;
+		InGameParameters.ClearGameEvent();
+		InGameParameters.SetPlayInfo(new List<LRCharacter> { pilot }, new List<LRBoostItem>(), 0);
+		InGameParameters.SetThemeInfo(LRThemeNo.GARDEN, 1.0f, 0, new List<LREpisodeMission>());
+		InGameParameters.SetTutorial(false, false);
+		InGameParameters.SetMode(LRInGameMode.INGAME_MODE_NORMAL);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(7);
+		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
+		Assert.Equal(5f, TierSkillManager.GetTierSkillValue(LRTierSkillCategory.SKILL_TIME));
+		Until(() => PlayerController.Skill.IsSkillReadyComplete, 40f);
+		DoubleTap();
+		Run(1f + 3.5f + 5f);	// ready motion, the skill's own 3.5 s, then into the tier time
+		Assert.True(PlayerController.Skill.IsSkill);
+		Until(() => !PlayerController.Skill.IsSkill, 7f);
+	}
+
 	// A run that starts on level 1 (as after the debug key U's level up), so that level 2 comes next: its pattern
 	// (a road at z 300..500, then a tilt slide at z 500..700), then its forked connect road at z 700..900
 	static void ToLevel2()
@@ -424,6 +447,19 @@ public class InGameTests
 		Swipe(Vector3.left);
 		Run(0.5f);
 		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
+	}
+
+	[Fact]
+	public void BoxesBrokenInARowMakeACombo()
+	{
+		ToLevel2();
+		Until(() => Z > 365f, 10f);
+		Assert.Equal(0, ComboSysManager.TotalComboAmount);
+		Until(() => Z > 412f, 10f);	// the giant has broken the boxes at z 370, 390 and 410
+		Assert.Equal(3, ComboSysManager.TotalComboAmount);
+		Assert.Equal("combo_03", UnityEngine.Object.FindObjectOfType<IUHUDBasicCombo>().countImage.overrideSprite.name);
+		Run(3.5f);
+		Assert.Equal(0, ComboSysManager.TotalComboAmount);	// no combo within the keep time ends the chain
 	}
 
 	// Run to the fork (z 750 on level 2's connect road, centred at z 800) with the given energy
