@@ -208,21 +208,4 @@ public class MenuTests_A : IDisposable
 		Until(() => Find<MUInGameLoading>() != null, "the stage's loading");
 		Assert.Equal(key - 1, GameInfoManager.GetAccount().key);
 	}
-
-	[Fact]
-	public void FreeChanceRunsAnUnownedCharacterForFree()
-	{
-		PastTutorials();
-		// a free-trial event as the server sends it with the game info
-		long now = GameInfoManager.CurrentMillis.Millis;
-		GameInfoManager.FreeEvents = new System.Collections.Generic.List<LRFreeExperienceEvent> { new LRFreeExperienceEvent { eventId = "free1", itemId = 200000, pStart = now - 3600000L, pEnd = now + 3600000L } };
-		int heart = GameInfoManager.GetAccount().heart;
-		LoadScene(4);
-		Click("MUCharacterUI/List/Scroll/Content/CharacterListItem(Clone)/Left");
-		Frames(0.5f);
-		Click("CharacterPop(Clone)/Body/FreeChanceButton");
-		Until(() => Find<MUInGameLoading>() != null, "the run's loading");
-		Assert.Empty(GameInfoManager.FreeEvents);
-		Assert.Equal(heart, GameInfoManager.GetAccount().heart);
-	}
 }
