@@ -70,7 +70,7 @@ namespace GameServer
 		public Dictionary<string, int> PartyPoints = new Dictionary<string, int>();   // party players' mid -> points
 		public bool Sendable = true, BadgeToday;
 		public long PartyClose;
-		public List<int> Tutorials = new List<int>();
+		public List<int> Tutorials = new List<int>(new int[70]);	// a new player's tutorial states: all READY (LRTutorialType.MAX)
 		public Dictionary<int, int[]> Chars = new Dictionary<int, int[]>();      // itemId -> level, skillLevel, having
 		public Dictionary<int, int> Materials = new Dictionary<int, int>();
 		public Dictionary<int, int> Boosts = new Dictionary<int, int>();

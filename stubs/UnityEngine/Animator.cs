@@ -31,6 +31,8 @@ namespace UnityEngine
 	// The first state is the default one. A non-looping state with "next" goes there when it ends. Transitions are
 	// tried in file order; one without "from" leaves any state. A condition is "P" (bool or trigger set), "!P", or
 	// "P ==|!=|>|< value"; a transition taken resets the triggers it names. Durations are in seconds.
+	// A state's "events": { "0.2": "Tilt_Landing" } are its clip's animation events (time in seconds → function),
+	// sent to the Animator's GameObject with SendMessage when the state's time passes them (every loop of a looping state).
 	public class RuntimeAnimatorController : Object
 	{
 		internal class State
@@ -38,6 +40,7 @@ namespace UnityEngine
 			internal string name, next;
 			internal float length = 1f;
 			internal bool loop;
+			internal Dictionary<float, string> events;
 		}
 
 		internal class Condition
@@ -75,6 +78,12 @@ namespace UnityEngine
 					s.loop = v.GetBoolean();
 				if (e.TryGetProperty("next", out v))
 					s.next = v.GetString();
+				if (e.TryGetProperty("events", out v))
+				{
+					s.events = new Dictionary<float, string>();
+					foreach (JsonProperty p in v.EnumerateObject())
+						s.events[float.Parse(p.Name, CultureInfo.InvariantCulture)] = p.Value.GetString();
+				}
 				c.states[s.name] = s;
 				if (c.defaultState == null)
 					c.defaultState = s.name;
@@ -270,6 +279,11 @@ namespace UnityEngine
 			}
 			float dt = Time.deltaTime * speed;
 			stateTime += dt;
+			RuntimeAnimatorController.State cur;
+			if (c != null && c.states.TryGetValue(state, out cur) && cur.events != null)
+				foreach (KeyValuePair<float, string> e in cur.events)
+					if (cur.loop ? Math.Floor((stateTime - e.Key) / cur.length) > Math.Floor((stateTime - dt - e.Key) / cur.length) : stateTime - dt < e.Key && e.Key <= stateTime)
+						gameObject.SendMessage(e.Value, SendMessageOptions.DontRequireReceiver);
 			if (next != null)
 			{
 				nextTime += dt;
