@@ -193,7 +193,8 @@ public class InGameTests
 	{
 		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.GameOver, 150f);
 		Assert.Equal(0f, InGameParameters.CurrentEnergy);
-		Until(() => UnityEngine.Object.FindObjectOfType<IUResultPop>() != null, 10f);
+		// the result waits for the server's answer: real time, not only frames
+		GameTest.Until(() => UnityEngine.Object.FindObjectOfType<IUResultPop>() != null, "the result");
 		float z = Z;
 		Run(1f);
 		Assert.Equal(z, Z);

@@ -1,30 +1,12 @@
 using UnityEngine;
 
 // Tweens the local position's x
-public class STweenPositionX : STween
+public class STweenPositionX : STweenFloat
 {
-	[SerializeField] protected float from = 0f;
-	[SerializeField] protected float to = 0f;
-
-	TweenLerp<float> m_Value;
-
-	public void Begin(float from, float to, SimpleTweener.EasingType type)
-	{
-		this.from = from;
-		this.to = to;
-		easingType = type;
-		Begin();
-	}
-
-	protected override void CreateTween(SimpleTweener tweener, bool reverse)
-	{
-		m_Value = reverse ? tweener.CreateTween(to, from) : tweener.CreateTween(from, to);
-	}
-
 	protected override void Apply()
 	{
-		Vector3 p = transform.localPosition;
-		p.x = m_Value.Value;
-		transform.localPosition = p;
+		Vector3 v = transform.localPosition;
+		v.x = m_Value.Value;
+		transform.localPosition = v;
 	}
 }

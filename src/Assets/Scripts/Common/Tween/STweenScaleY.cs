@@ -1,30 +1,17 @@
 using UnityEngine;
 
 // Tweens the local scale's y
-public class STweenScaleY : STween
+public class STweenScaleY : STweenFloat
 {
-	[SerializeField] protected float from = 0f;
-	[SerializeField] protected float to = 1f;
-
-	TweenLerp<float> m_Value;
-
-	public void Begin(float from, float to, SimpleTweener.EasingType type)
+	public STweenScaleY()
 	{
-		this.from = from;
-		this.to = to;
-		easingType = type;
-		Begin();
-	}
-
-	protected override void CreateTween(SimpleTweener tweener, bool reverse)
-	{
-		m_Value = reverse ? tweener.CreateTween(to, from) : tweener.CreateTween(from, to);
+		to = 1f;
 	}
 
 	protected override void Apply()
 	{
-		Vector3 s = transform.localScale;
-		s.y = m_Value.Value;
-		transform.localScale = s;
+		Vector3 v = transform.localScale;
+		v.y = m_Value.Value;
+		transform.localScale = v;
 	}
 }
