@@ -65,13 +65,17 @@ namespace GameServer
 		public int Runner, Second = -1, Third = -1, Theme = 1;
 		public int TodayInvite, TotalInvite, TodaySendHeart;
 		public int Games, LoginDays;
+		public int StageRun, PartyLevel = 1;                                     // the stage started and not yet reported; the level of the next own party
+		public string QuestDay;                                                  // the day the daily quests count for
+		public Dictionary<int, int> QuestPoints = new Dictionary<int, int>();    // questId -> progress
+		public Dictionary<int, int> ThemeTrophy = new Dictionary<int, int>();    // themeNo -> trophies of its missions
 		public HashSet<int> QuestDone = new HashSet<int>();
 		public HashSet<string> PartyRequests = new HashSet<string>();
 		public Dictionary<string, int> PartyPoints = new Dictionary<string, int>();   // party players' mid -> points
 		public bool Sendable = true, BadgeToday;
 		public long PartyClose;
 		public List<int> Tutorials = new List<int>(new int[70]);	// a new player's tutorial states: all READY (LRTutorialType.MAX)
-		public Dictionary<int, int[]> Chars = new Dictionary<int, int[]>();      // itemId -> level, skillLevel, having
+		public Dictionary<int, int[]> Chars = new Dictionary<int, int[]>();      // itemId -> level, skillLevel, having, skill points
 		public Dictionary<int, int> Materials = new Dictionary<int, int>();
 		public Dictionary<int, int> Boosts = new Dictionary<int, int>();
 		public Dictionary<int, int> Effects = new Dictionary<int, int>();        // itemId -> level
@@ -102,7 +106,7 @@ namespace GameServer
 			List<int> chars = Master.Characters();
 			foreach (int id in chars)
 			{
-				Chars[id] = new int[] { 1, 1, Chars.Count == 0 ? 1 : 0 };
+				Chars[id] = new int[] { 1, 1, Chars.Count == 0 ? 1 : 0, 0 };
 			}
 			Runner = chars.Count > 0 ? chars[0] : 0;
 			foreach (int id in Master.Materials())
@@ -279,7 +283,25 @@ namespace GameServer
 		public JsonObject Char(int id)
 		{
 			int[] c = Chars[id];
-			return new JsonObject { ["itemId"] = id, ["level"] = c[0], ["skillLevel"] = c[1], ["having"] = c[2] > 0 };
+			return new JsonObject { ["itemId"] = id, ["level"] = c[0], ["skillLevel"] = c[1], ["having"] = c[2] > 0, ["skillExp"] = c[3] };
+		}
+
+		// a drawn duplicate adds its grade's first step of skill points (character_skillup level 2); the skill level
+		// is the highest whose points are reached, both capped at the character's max_skillup
+		public void SkillUp(int id)
+		{
+			Dictionary<string, object> info = Master.First("select grade, max_skillup from character_info where item_id = " + id);
+			int grade = Master.Int(info, "grade"), max = Master.Int(info, "max_skillup", 1);
+			string points = "select skillpoint from character_skillup where grade = " + grade + " and level = ";
+			int[] c = Chars[id];
+			c[3] = Math.Min(c[3] + Master.Int(Master.First(points + 2), "skillpoint"), Master.Int(Master.First(points + max), "skillpoint"));
+			c[1] = Master.Int(Master.First(string.Format("select max(level) as level from character_skillup where grade = {0} and level <= {1} and skillpoint <= {2}", grade, max, c[3])), "level", 1);
+		}
+
+		// an upgrade's level and its top level (user_effect_info)
+		public JsonObject Effect(int id)
+		{
+			return new JsonObject { ["itemId"] = id, ["level"] = Effects[id], ["maxLevel"] = Master.Int(Master.First("select max(level) as level from user_effect_info where item_id = " + id), "level") };
 		}
 
 		public JsonObject ThemeJson(int no)
@@ -295,9 +317,12 @@ namespace GameServer
 					["rewards"] = new JsonArray(new JsonObject { ["category"] = "CURRENCY", ["itemId"] = 112000, ["amount"] = 1 }),
 				});
 			}
+			// each mission of the theme gives a trophy: trophy/totalTrophy count those taken, missionCount/missionTotalCount those completed
+			List<int> all = Master.Ids("select mission_id from episode_mission_info where theme_id = " + no);
 			// ratePerSecond: the theme's energy use per second (theme_info.rps), which the run drains
 			return new JsonObject { ["themeNo"] = no, ["locked"] = Themes[no], ["visible"] = true, ["bestScore"] = BestTheme == no ? BestScore : 0,
-				["ratePerSecond"] = Convert.ToDouble(Master.First("select rps from theme_info where theme_no = " + no)["rps"]), ["missions"] = missions };
+				["ratePerSecond"] = Convert.ToDouble(Master.First("select rps from theme_info where theme_no = " + no)["rps"]), ["missions"] = missions,
+				["trophy"] = ThemeTrophy.GetValueOrDefault(no), ["totalTrophy"] = all.Count, ["missionCount"] = all.Count(MissionDone.Contains), ["missionTotalCount"] = all.Count };
 		}
 
 		public JsonObject Chap(int id)
@@ -336,7 +361,7 @@ namespace GameServer
 			o["characters"] = new JsonArray(Chars.Keys.Select(id => (JsonNode)Char(id)).ToArray());
 			o["boostItems"] = Items(Boosts, "amount");
 			o["materials"] = Items(Materials, "amount");
-			o["userEffects"] = Items(Effects, "level");
+			o["userEffects"] = new JsonArray(Effects.Keys.Select(id => (JsonNode)Effect(id)).ToArray());
 			o["themes"] = new JsonArray(Themes.Keys.Select(no => (JsonNode)ThemeJson(no)).ToArray());
 			o["chaps"] = new JsonArray(Chaps.Keys.Select(id => (JsonNode)Chap(id)).ToArray());
 			return o;

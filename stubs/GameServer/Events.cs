@@ -63,7 +63,7 @@ namespace GameServer
 			string id = c.S("eventId");
 			Handlers.Has(Free(c.A).Any(e => (string)e["eventId"] == id));
 			c.A.FreeUsed.Add(id);
-			c.A.FCoin += Handlers.Cond(c.Ints(c.Req["egc"]), Handlers.COND_CHERRY);
+			c.A.FCoin += Handlers.Sum(c, Handlers.COND_COIN);
 			c.Set("free", Free(c.A));
 			return c.Set("currency", c.A.Currency());
 		}

@@ -12,6 +12,7 @@ namespace GameServer
 		const int GIFTBOX_POINT = 100, HEART_GIFT_POINT = 10;
 		// indexes in an end-of-game condition list, as InGameConditionParameters.GetEndCondition writes them
 		internal const int COND_SCORE = 0, COND_DISTANCE = 1, COND_CHERRY = 2;
+		internal const int COND_BOSS = 3, COND_CAPSULE = 21, COND_RAINBOW = 22, COND_GOLD = 23, COND_BLUEBERRY = 33, COND_NPC = 36, COND_BLOCK = 39, COND_COIN = 44, COND_COIN_OBJECT = 45, COND_SKILL = 58;
 
 		public static readonly Dictionary<string, Func<Call, JsonObject>> Table = new Dictionary<string, Func<Call, JsonObject>>
 		{
@@ -60,12 +61,12 @@ namespace GameServer
 			["/api/quest/receiveReward"] = QuestReward,
 			["/api/party/open"] = c => { c.A.PartyClose = Account.Now + 3600000L; c.A.PartyPoints.Clear(); return c.Set("partyClose", c.A.PartyClose); },
 			["/api/party/request/list"] = c => { c.Set("count", c.A.PartyRequests.Count); return c.Set("friends", new JsonArray(Others(c.A, false).Select(f => { JsonObject o = f.AsObject().DeepClone().AsObject(); o["send"] = c.A.PartyRequests.Contains((string)o["memberNo"]); return (JsonNode)o; }).ToArray())); },
-			["/api/party/request/send"] = c => { c.A.PartyRequests.Add(c.S("friendNo")); return c.Set("point", 0); },
+			["/api/party/request/send"] = PartyRequest,
 			["/api/party/info"] = c => PartyInfo(c, false),
 			["/api/party/game/reset"] = c => PartyInfo(c, true),
-			["/api/party/friend"] = c => c.Set("friend", new JsonArray(Program.All.Where(o => o != c.A && o.PartyClose > Account.Now).Select(o => (JsonNode)Party(o)).ToArray())),
+			["/api/party/friend"] = c => c.Set("friend", new JsonArray(Program.All.Where(o => o != c.A && o.PartyClose > Account.Now).Select(o => (JsonNode)Party(o, c.A)).ToArray())),
 			["/api/party/reward"] = PartyReward,
-			["/api/party/gift"] = c => c.Set("mids", c.Req["members"]?.DeepClone() ?? new JsonArray()),
+			["/api/party/gift"] = PartyGift,
 			["/api/party/game/start"] = PartyStart,
 			["/api/party/game/update"] = PartyResult,
 			["/api/stage/game/start"] = StageStart,
@@ -222,7 +223,7 @@ namespace GameServer
 		static JsonObject LobbyState(Call c)
 		{
 			Account a = c.A;
-			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = a.PartyClose > 0 && (a.PartyClose <= Account.Now || a.PartyPoints.Values.Sum() >= 1000) });
+			c.Set("state", new JsonObject { ["partyClose"] = a.PartyClose, ["opend"] = a.PartyClose > Account.Now, ["messageCnt"] = 0, ["reward"] = a.PartyClose > 0 && (a.PartyClose <= Account.Now || a.PartyPoints.Values.Sum() >= PartyGoal(a)) });
 			c.Set("count", new JsonObject
 			{
 				["cQuestCnt"] = QuestCount(a, "CHALLENGE"), ["dQuestCnt"] = QuestCount(a, "DAILY"), ["unreadCnt"] = a.Messages.Count,
@@ -321,15 +322,15 @@ namespace GameServer
 		static JsonObject GameResult(Call c)
 		{
 			Account a = c.A;
-			JsonArray egc = c.Req["egc"] as JsonArray;
-			List<int> cond = egc != null && egc.Count > 0 ? c.Ints(egc[0]) : new List<int>();
-			int score = Cond(cond, COND_SCORE), distance = Cond(cond, COND_DISTANCE), cherry = Cond(cond, COND_CHERRY);
+			// the whole run: every runner's row and the revive's, as the result screen adds them up
+			int score = Sum(c, COND_SCORE), distance = Sum(c, COND_DISTANCE), cherry = Sum(c, COND_CHERRY);
 			int preRank = Rank(a);
 			int exp = distance / 10;
 			int oldLevel = a.Level;
 			a.Exp += exp;
-			a.FCoin += cherry;
+			a.FCoin += Sum(c, COND_COIN);
 			a.Games++;
+			RunQuests(c);
 			JsonArray rewards = new JsonArray();
 			foreach (Dictionary<string, object> row in Master.Rows(string.Format("select * from user_level where level > {0} and exp <= {1} order by level", oldLevel, a.Exp)))
 			{
@@ -351,7 +352,7 @@ namespace GameServer
 				int id = (int?)m?["missionId"] ?? 0;
 				if (!a.Missions.Values.Any(l => l.Contains(id))) continue;
 				a.MissionPoint[id] = Math.Max(a.MissionPoint.GetValueOrDefault(id), (int?)m["point"] ?? 0);
-				if (((bool?)m["complete"] ?? false) || a.MissionPoint[id] >= Master.MissionPoint(id)) a.MissionDone.Add(id);
+				if ((((bool?)m["complete"] ?? false) || a.MissionPoint[id] >= Master.MissionPoint(id)) && a.MissionDone.Add(id)) Quest(a, "TUTORIAL_MISSION", 1);
 			}
 			int postRank = Rank(a);
 			Account passed = Program.All.Where(o => o != a && o.BestScore <= a.BestScore && Rank(o) == postRank + 1).FirstOrDefault();
@@ -362,7 +363,8 @@ namespace GameServer
 			c.Res["currency"] = a.Currency();
 			c.Res["cools"] = a.Cools();
 			c.Res["ticket"] = a.TicketJson();
-			c.Res["ts"] = Ints(a.Tutorials);
+			// the states the client keeps (it sets them with /api/tutorial/updateState); only the tutorial run sends its own
+			c.Res["ts"] = c.Req["ts"] == null ? null : Ints(a.Tutorials);
 			c.Res["cpEvent"] = Events.Contest(a, c.Req["eventItems"] as JsonArray);
 			c.Res["bScore"] = (int)a.BestScore;
 			c.Res["bDistance"] = a.BestDistance;
@@ -374,9 +376,9 @@ namespace GameServer
 			c.Res["me"] = a.Ranking(postRank);
 			c.Res["target"] = passed == null ? null : passed.Ranking(postRank + 1);
 			c.Res["openParty"] = false;
-			c.Res["nCRewards"] = new JsonArray();
-			c.Res["rCRewards"] = new JsonArray();
-			return c.Set("gCRewards", new JsonArray());
+			c.Res["nCRewards"] = Capsules(c, COND_CAPSULE);
+			c.Res["rCRewards"] = Capsules(c, COND_RAINBOW);
+			return c.Set("gCRewards", Capsules(c, COND_GOLD));
 		}
 
 		static JsonObject AbilityLevelUp(Call c)
@@ -389,7 +391,7 @@ namespace GameServer
 			string kind = PayKind(c, "payType");
 			c.A.Pay(kind, Master.Product(id, level, kind == "RUBY" ? "RUBY" : "GAME_MONEY"));
 			c.A.Effects[id] = level + 1;
-			c.Set("ability", new JsonObject { ["itemId"] = id, ["level"] = level + 1 });
+			c.Set("ability", c.A.Effect(id));
 			return c.Set("currency", c.A.Currency());
 		}
 
@@ -438,9 +440,10 @@ namespace GameServer
 		static JsonObject OpenItemSlot(Call c)
 		{
 			int seq = c.I("seq");
-			Has(seq == 2 || seq == 3);
-			if (seq == 2 && c.A.Second < 0) { c.A.Pay("RUBY", Master.Config("second_slot_price", 50)); c.A.Second = 0; }
-			if (seq == 3 && c.A.Third < 0) { c.A.Pay("RUBY", Master.Config("third_slot_price", 100)); c.A.Third = 0; }
+			// relay slot 1 is the second runner, slot 2 the third (MUCommonOpenSlotPop)
+			Has(seq == 1 || seq == 2);
+			if (seq == 1 && c.A.Second < 0) { c.A.Pay("RUBY", Master.Config("second_slot_price", 50)); c.A.Second = 0; }
+			if (seq == 2 && c.A.Third < 0) { c.A.Pay("RUBY", Master.Config("third_slot_price", 100)); c.A.Third = 0; }
 			c.Set("runner", c.A.Runner);
 			c.Set("second", c.A.Second);
 			c.Set("third", c.A.Third);
@@ -503,15 +506,83 @@ namespace GameServer
 			int next = Master.NextMission(mission);
 			if (next > 0) missions[missions.IndexOf(mission)] = next;
 			c.A.Trophy += 1;
+			c.A.ThemeTrophy[theme] = c.A.ThemeTrophy.GetValueOrDefault(theme) + 1;
+			Quest(c.A, "TUTORIAL_TROPHY", 1);
 			c.Set("exp", null);
 			c.Set("theme", c.A.ThemeJson(theme));
 			return c.Set("currency", c.A.Currency());
 		}
 
-		// quest progress: only the games played ("play {0} games") is tracked; the other quests stay at 0
+		// quest progress by category: a sum over games (ACCUMULATE) or the best of one game (ONCE); the daily ones start anew each day
 		static int QuestPoint(Account a, Dictionary<string, object> row)
 		{
-			return Math.Min(Master.Int(row, "point"), Master.Str(row, "quest_category") == "TUTORIAL_BASIC" ? a.Games : 0);
+			NewQuestDay(a);
+			return Math.Min(Master.Int(row, "point"), a.QuestPoints.GetValueOrDefault(Master.Int(row, "quest_id")));
+		}
+
+		static void NewQuestDay(Account a)
+		{
+			string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			if (a.QuestDay != today)
+			{
+				foreach (int id in Master.Ids("select quest_id from quest_info where quest_type = 'DAILY'"))
+				{
+					a.QuestPoints.Remove(id);
+					a.QuestDone.Remove(id);
+				}
+				a.QuestDay = today;
+			}
+		}
+
+		static void Quest(Account a, string category, int value)
+		{
+			NewQuestDay(a);
+			foreach (Dictionary<string, object> row in Master.Rows("select * from quest_info where quest_category = '" + category + "'"))
+			{
+				int id = Master.Int(row, "quest_id");
+				a.QuestPoints[id] = Master.Str(row, "quest_method") == "ONCE" ? Math.Max(a.QuestPoints.GetValueOrDefault(id), value) : a.QuestPoints.GetValueOrDefault(id) + value;
+			}
+		}
+
+		// what a run counts for: games, Kurus, bosses, skills, cherries, meters
+		static void RunQuests(Call c)
+		{
+			Quest(c.A, "TUTORIAL_BASIC", 1);
+			Quest(c.A, "TUTORIAL_NPC", Sum(c, COND_NPC));
+			Quest(c.A, "TUTORIAL_BOSS", Sum(c, COND_BOSS));
+			Quest(c.A, "TUTORIAL_ACTIVE", Sum(c, COND_SKILL));
+			Quest(c.A, "TUTORIAL_DAILY", Sum(c, COND_CHERRY));
+			Quest(c.A, "TUTORIAL_CHALLENGE", Sum(c, COND_DISTANCE));
+		}
+
+		// a value of a run's result: the rows of egc (one per runner, or a single row) and the revive's regc
+		internal static int Sum(Call c, int index)
+		{
+			JsonArray egc = c.Req["egc"] as JsonArray;
+			List<JsonNode> rows = egc != null && egc.Any(e => e is JsonArray) ? egc.ToList() : new List<JsonNode> { egc };
+			rows.Add(c.Req["regc"]);
+			return rows.Sum(r => Cond(c.Ints(r), index));
+		}
+
+		// the capsules of a kind a run caught, each a treasure of the run's theme (material_info get type THEME = 0)
+		static JsonArray Capsules(Call c, int index)
+		{
+			int theme = c.I("gameId");
+			List<int> pool = Master.Ids(string.Format("select item_id from material_info where (get01_type = 0 and get01 = {0}) or (get02_type = 0 and get02 = {0}) or (get03_type = 0 and get03 = {0})", theme));
+			JsonArray got = new JsonArray();
+			for (int i = Sum(c, index); i > 0 && pool.Count > 0; i--)
+			{
+				int id = pool[rnd.Next(pool.Count)];
+				c.A.Give("MATERIAL", id, 1);
+				got.Add(Capsule(c.A, "MATERIAL", id));
+			}
+			return got;
+		}
+
+		// what a capsule held, as LRCapsuleReward names it (the material's new amount, or the currency)
+		static JsonObject Capsule(Account a, string category, int itemId)
+		{
+			return category == "MATERIAL" ? new JsonObject { ["material"] = new JsonObject { ["itemId"] = itemId, ["amount"] = a.Materials[itemId] } } : new JsonObject { ["currency"] = a.Currency() };
 		}
 
 		static JsonArray Quests(Account a, string type)
@@ -602,7 +673,7 @@ namespace GameServer
 			Has(item != null && a.Chars.ContainsKey(Master.Int(item, "item_id")));
 			PayGacha(a, g);
 			int pick = Master.Int(item, "item_id");
-			if (a.Chars[pick][2] > 0) a.Chars[pick][1]++;
+			if (a.Chars[pick][2] > 0) a.SkillUp(pick);
 			a.Chars[pick][2] = 1;
 			c.Set("character", a.Char(pick));
 			c.Set("gt", a.TicketJson());
@@ -650,14 +721,70 @@ namespace GameServer
 			return c.Set("currency", a.Currency());
 		}
 
-		static JsonObject Party(Account o)
+		// an owner's party: its mission and goal by the owner's party level (party_info)
+		static Dictionary<string, object> PartyRow(Account o)
 		{
+			return Master.First("select * from party_info where party_level = " + o.PartyLevel);
+		}
+
+		static int PartyGoal(Account o)
+		{
+			return Math.Max(1, Master.Int(PartyRow(o), "max_point", 1));
+		}
+
+		// the party as a player sees it: messageKey is the owner's request in the viewer's mailbox, if any
+		static JsonObject Party(Account o, Account viewer)
+		{
+			JsonObject request = viewer.Messages.FirstOrDefault(m => (string)m["partyKey"] == o.Mid);
 			return new JsonObject
 			{
-				["partyKey"] = o.Mid, ["maxPoint"] = 1000, ["point"] = o.PartyPoints.Values.Sum(), ["createTime"] = o.PartyClose - 3600000L, ["closeTime"] = o.PartyClose,
-				["category"] = "PARTY_CHERRY", ["themeId"] = o.Theme, ["partyLevel"] = 1, ["runner"] = o.Runner, ["userLevel"] = o.Level,
-				["userName"] = o.Name, ["messageKey"] = "", ["img"] = "",
+				["partyKey"] = o.Mid, ["maxPoint"] = PartyGoal(o), ["point"] = o.PartyPoints.Values.Sum(), ["createTime"] = o.PartyClose - 3600000L, ["closeTime"] = o.PartyClose,
+				["category"] = Master.Str(PartyRow(o), "category"), ["themeId"] = o.Theme, ["partyLevel"] = o.PartyLevel, ["runner"] = o.Runner, ["userLevel"] = o.Level,
+				["userName"] = o.Name, ["messageKey"] = request?["messageKey"]?.DeepClone(), ["img"] = "",
 			};
+		}
+
+		// the points a party run adds to its mission, counted as the game counts them (InGameParameters' party score)
+		static int PartyPoint(Call c, string category)
+		{
+			switch (category)
+			{
+				case "PARTY_DISTANCE": return Sum(c, COND_DISTANCE);
+				case "PARTY_BLUEBERRY": return Sum(c, COND_BLUEBERRY);
+				case "PARTY_NPC": return Sum(c, COND_NPC);
+				case "PARTY_OBSTACLE": return Sum(c, COND_BLOCK);
+				case "PARTY_COIN": return Sum(c, COND_COIN_OBJECT);
+				default: return Sum(c, COND_CHERRY);
+			}
+		}
+
+		static JsonObject PartyRequest(Call c)
+		{
+			Account to = Program.FindByMemberNo(c.S("friendNo"));
+			int point = Master.Int(PartyRow(c.A), "gift_point");
+			c.A.PartyRequests.Add(c.S("friendNo"));
+			if (to != null)
+			{
+				JsonObject m = Message("REQUEST_MISSION_CLEAR_SEND", c.A.Name, null, 0, 0);
+				m["partyKey"] = c.A.Mid;
+				to.Messages.Add(m);
+			}
+			c.A.GiftPoint += point;
+			return c.Set("point", point);
+		}
+
+		// the owner's thanks: gift points to each helper's mailbox
+		static JsonObject PartyGift(Call c)
+		{
+			JsonArray mids = new JsonArray();
+			foreach (JsonNode no in c.Req["members"] as JsonArray ?? new JsonArray())
+			{
+				Account to = Program.FindByMemberNo((string)no);
+				if (to == null) continue;
+				to.Messages.Add(Message("PARTY_GIFT", c.A.Name, "CURRENCY", 110004, Master.Int(PartyRow(c.A), "gift_point")));
+				mids.Add(to.Mid);
+			}
+			return c.Set("mids", mids);
 		}
 
 		static JsonObject PartyInfo(Call c, bool reset)
@@ -667,7 +794,7 @@ namespace GameServer
 			// an ended party stays until its reward is taken
 			if (c.A.PartyClose > 0)
 			{
-				me = Party(c.A);
+				me = Party(c.A, c.A);
 				me["myParty"] = true;
 				me["nextTime"] = 0;
 				me["ownPoint"] = c.A.PartyPoints.GetValueOrDefault(c.A.Mid);
@@ -687,16 +814,21 @@ namespace GameServer
 		{
 			Account owner = Program.Find(c.S("partyKey"));
 			if (owner == null || owner.PartyClose == 0) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
-			// a completed party pays more
-			int coin = owner.PartyPoints.Values.Sum() >= 1000 ? 1000 : 100;
-			c.A.FCoin += coin;
-			c.Set("rw", Reward("CURRENCY", 110002, coin));
+			// paid at the goal (the golden capsule) or, short of it, when the time is up (the regular one)
+			bool complete = owner.PartyPoints.Values.Sum() >= PartyGoal(owner);
+			Has(complete || owner.PartyClose <= Account.Now);
+			JsonObject rw = RowReward(PartyRow(owner), complete ? "reward_category" : "fail_category", complete ? "reward_item" : "fail_item", complete ? "reward_amount" : "fail_amount");
+			c.A.Give((string)rw["category"], (int)rw["itemId"], (int)rw["amount"]);
+			c.Set("rw", rw);
+			c.Set("reward", Capsule(c.A, (string)rw["category"], (int)rw["itemId"]));
 			if (owner == c.A)
 			{
 				owner.PartyClose = 0;
 				owner.PartyPoints.Clear();
+				// a completed party opens the next level's mission
+				if (complete && Master.First("select * from party_info where party_level = " + (owner.PartyLevel + 1)) != null) owner.PartyLevel++;
 			}
-			return c.Set("reward", new JsonObject { ["currency"] = c.A.Currency() });
+			return c.Res;
 		}
 
 		static JsonObject PartyStart(Call c)
@@ -704,19 +836,29 @@ namespace GameServer
 			Account owner = Program.Find(c.S("partyKey"));
 			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
 			if (owner.PartyClose <= Account.Now) throw new Fail(Code.CANNOT_PLAY_PARTY_BY_TIME);
-			return Start(c, "PARTY_TICKET", c.Req["itemId"]);
+			// the owner runs the own party free (MUPartyTimeReadyPop); a friend's costs a party ticket
+			JsonObject res = Start(c, owner == c.A ? null : "PARTY_TICKET", c.Req["itemId"]);
+			c.A.Messages.RemoveAll(m => (string)m["partyKey"] == owner.Mid);
+			return res;
 		}
 
 		static JsonObject PartyResult(Call c)
 		{
-			int cherry = Cond(c.Ints(c.Req["egc"]), COND_CHERRY);
-			c.A.FCoin += cherry;
 			Account owner = Program.Find(c.S("partyKey"));
-			if (owner != null) owner.PartyPoints[c.A.Mid] = owner.PartyPoints.GetValueOrDefault(c.A.Mid) + cherry;
-			c.Set("contributeCoin", cherry);
-			c.Set("gainCoin", cherry);
-			c.Set("contributeRate", 100);
-			c.Set("giftPoint", 0);
+			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
+			int point = PartyPoint(c, Master.Str(PartyRow(owner), "category")), coin = Sum(c, COND_COIN);
+			owner.PartyPoints[c.A.Mid] = owner.PartyPoints.GetValueOrDefault(c.A.Mid) + point;
+			// helping a friend's party pays coins and gift points
+			bool helper = owner != c.A;
+			int helpCoin = helper ? Master.Int(PartyRow(owner), "help_coin") : 0, gift = helper ? Master.Int(PartyRow(owner), "gift_point") : 0;
+			c.A.FCoin += coin + helpCoin;
+			c.A.GiftPoint += gift;
+			RunQuests(c);
+			c.Set("contributeCoin", helpCoin);
+			c.Set("gainCoin", coin);
+			// the run's share of the goal in hundredths of a percent, as the result screen shows it
+			c.Set("contributeRate", Math.Min(10000, (int)(point * 10000L / PartyGoal(owner))));
+			c.Set("giftPoint", gift);
 			c.Set("ticket", c.A.TicketJson());
 			c.Set("cools", c.A.Cools());
 			return c.Set("currency", c.A.Currency());
@@ -724,27 +866,55 @@ namespace GameServer
 
 		static JsonObject StageStart(Call c)
 		{
-			int id = c.I("chapterId");
+			int id = c.I("chapterId"), stage = c.I("stageId");
 			Has(c.A.Chaps.ContainsKey(id) && c.A.Chaps[id][0] > 0);
+			// a stage of the chapter that is open (up to the chapter's next one)
+			Has(Master.Int(Master.First(string.Format("select seq from stage_info where stageId = {0} and chapter = {1}", stage, id)), "seq", int.MaxValue) <= c.A.Chaps[id][0]);
 			c.Res["rps"] = 1.0;
 			c.Res["point"] = 0;
-			return Start(c, "KEY", c.Req["itemIds"]);
+			JsonObject res = Start(c, "KEY", c.Req["itemIds"]);
+			c.A.StageRun = stage;
+			return res;
 		}
 
 		static JsonObject StageResult(Call c)
 		{
-			int id = c.I("chapterId");
-			Has(c.A.Chaps.ContainsKey(id));
+			int id = c.I("chapterId"), stage = c.I("stageId");
+			Dictionary<string, object> info = Master.First(string.Format("select seq from stage_info where stageId = {0} and chapter = {1}", stage, id));
+			// only the result of the stage that was started
+			Has(c.A.Chaps.ContainsKey(id) && info != null && c.A.StageRun == stage);
+			c.A.StageRun = 0;
 			int[] chap = c.A.Chaps[id];
-			if (c.B("success") && !c.B("already"))
+			c.A.FCoin += StageCoin(c.Req["egc"]) + StageCoin(c.Req["regc"]);
+			int seq = Master.Int(info, "seq");
+			if (c.B("success") && seq >= chap[0])
 			{
+				// the first clear: the stage's rewards and a trophy, and the next stage opens
+				Dictionary<string, object> row = Master.First("select * from stage_reward where stageId = " + stage);
+				for (int i = 0; i < 3; i++)
+				{
+					string n = "reward0" + i;
+					if (Master.Int(row, n) > 0) c.A.Give(Master.Str(row, n + "Category"), Master.Int(row, n), Master.Int(row, n + "Amount"));
+				}
+				c.A.Trophy += 1;
+				Quest(c.A, "TUTORIAL_TROPHY", 1);
 				int stages = Master.Int(Master.First("select * from chapter_info where chapterId = " + id), "stageNum", 1);
-				chap[0] = Math.Max(chap[0], 1) + 1;
+				chap[0] = seq + 1;
 				if (chap[0] > stages) chap[1] = 1;
+			}
+			else if (c.B("success"))
+			{
+				Dictionary<string, object> row = Master.First("select * from stage_replay_reward where stageId = " + stage);
+				if (row != null) c.A.Give(Master.Str(row, "reward00Category"), Master.Int(row, "reward00"), Master.Int(row, "reward00Amount"));
 			}
 			c.Set("ticket", c.A.TicketJson());
 			c.Set("cools", c.A.Cools());
 			return c.Set("currency", c.A.Currency());
+		}
+
+		static int StageCoin(JsonNode condition)
+		{
+			return Math.Max(0, (int?)condition?["coin"] ?? 0);
 		}
 
 		static JsonObject ChapterReward(Call c)
