@@ -173,6 +173,7 @@ public class MenuTests_A : IDisposable
 		Until(() => GameInfoManager.GetAccount().coin != coin, "the upgrade");
 		Assert.Equal(coin - price, GameInfoManager.GetAccount().coin);
 		Assert.Equal(level + 1, GameInfoManager.GetAccount().userEffects.Find(e => e.itemId == (int)LRUserEffectType.DISTANCE_POINT).level);
+		Assert.Equal(10, effect.maxLevel);	// user_effect_info's top level, where the button turns to MAX
 	}
 
 	[Fact]
@@ -207,5 +208,70 @@ public class MenuTests_A : IDisposable
 		Click("StageReadyPop(Clone)/Body/PlayButton");
 		Until(() => Find<MUInGameLoading>() != null, "the stage's loading");
 		Assert.Equal(key - 1, GameInfoManager.GetAccount().key);
+	}
+
+	// the player's account on the server stand-in, for setting up a state
+	static GameServer.Account Server { get { return GameServer.Program.FindByMemberNo(LRServerAPI.memberNumber); } }
+
+	[Fact]
+	public void StageResultPaysTheFirstClearOnlyAfterTheStagesStart()
+	{
+		int coin = GameInfoManager.GetAccount().coin;
+		long trophy = GameInfoManager.GetAccount().trophy;
+		bool got = false;
+		LRServerAPI.StageGameResult(1001, 10011, new LRStageGameCondition { coin = 50 }, null, true, false, r => got = true);
+		Until(() => Find<MUCommonPopup>() != null, "the refused result");
+		Assert.False(got);
+		LRServerAPI.StageGameStart(1001, 10011, false, new System.Collections.Generic.List<int>(), s =>
+			LRServerAPI.StageGameResult(1001, 10011, new LRStageGameCondition { coin = 50 }, null, true, false, r => got = true));
+		Until(() => got, "the stage's result");
+		// the run's 50 coins, the stage's 500 coins and material 140002, and its trophy
+		Assert.Equal(coin + 550, GameInfoManager.GetAccount().coin);
+		Assert.Equal(trophy + 1, (long)GameInfoManager.GetAccount().trophy);
+		Assert.Equal(1, Server.Materials[140002]);
+	}
+
+	static LRCharacter DrawNormal()
+	{
+		LRCharacter drawn = null;
+		LRServerAPI.RunCharacterGacha(GachaType.NORMAL, r => drawn = r.character);
+		Until(() => drawn != null, "the draw");
+		return drawn;
+	}
+
+	[Fact]
+	public void GachaDuplicateAddsSkillPointsUpToTheMaxSkillLevel()
+	{
+		// every runner owned: each draw is a duplicate
+		foreach (int[] c in Server.Chars.Values)
+			c[2] = 1;
+		Server.FCoin = 10000;
+		// the first step of character_skillup: skill level 2, where the star gauge starts again
+		LRCharacter drawn = DrawNormal();
+		Assert.Equal(2, drawn.skillLevel);
+		Assert.True(drawn.skillExp > 0);
+		Assert.Equal(drawn.curSkillExp, drawn.skillExp);
+		// points past the top stop at max_skillup's
+		foreach (int[] c in Server.Chars.Values)
+			c[3] = 10000;
+		drawn = DrawNormal();
+		Assert.Equal(drawn.maxSkillLevel, drawn.skillLevel);
+		Assert.Equal(drawn.curSkillExp, drawn.skillExp);
+	}
+
+	[Fact]
+	public void OpenSlotPopOpensRelaySlotOneForItsPrice()
+	{
+		Server.FRuby = 100;
+		bool done = false;
+		LRServerAPI.Login(Server.Mid, r => done = true);
+		Until(() => done, "the login");
+		MUCommonOpenSlotPop.ShowPop(LRRunPosition.RELAY_1);
+		Frames(0.5f);
+		Click("CommonOpenSlotPop(Clone)/Body/OkayButton");
+		Until(() => GameInfoManager.GetAccount().ruby == 100 - GameInfoManager.SecondSlotPrice, "the open slot");
+		Assert.Equal(0, GameInfoManager.SecondRunner);
+		Assert.Equal(0, Server.Second);
+		Assert.Equal(-1, Server.Third);
 	}
 }

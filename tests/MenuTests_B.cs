@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -263,6 +264,9 @@ public class MenuTests_B
 		Click("EpisodeMissionPop(Clone)/Body/Missions/EpisodeMissionItem(Clone)/GetButton");
 		Until(() => GameInfoManager.GetAccount().trophy == trophy + 1, "the trophy");
 		Assert.NotEqual(mission.missionId, GameInfoManager.GetTheme(theme.themeNo).missions[0].missionId);
+		// what the theme map and the mission popup count: trophies taken and missions completed, of the theme's 9
+		LRTheme after = GameInfoManager.GetTheme(theme.themeNo);
+		Assert.Equal("1/9 1/9", after.trophy + "/" + after.totalTrophy + " " + after.missionCount + "/" + after.missionTotalCount);
 	}
 
 	[Fact]
@@ -294,5 +298,110 @@ public class MenuTests_B
 		MUPartyTimeHelperListItem friend = helpers.GetComponentsInChildren<MUPartyTimeHelperListItem>()[0];
 		Assert.StartsWith("mb-pt-f", friend.transform.Find("Name").GetComponent<Text>().text);
 		Assert.True(Engine.FindByPath("PartyTimePop(Clone)/Body/MyContent/Disabled").activeSelf);
+	}
+
+	// A condition row as InGameConditionParameters.GetEndCondition writes it: the given (slot, value) pairs, the rest 0.
+	static List<int> Row(params int[] slotValues)
+	{
+		List<int> row = new List<int>(new int[120]);
+		for (int i = 0; i < slotValues.Length; i += 2)
+			row[slotValues[i]] = slotValues[i + 1];
+		return row;
+	}
+
+	[Fact]
+	public void RunResultBooksAllRowsWithCapsulesAndKeepsTheClientsTutorials()
+	{
+		Login("mb-run");
+		// the revive tutorial seen in the run, not yet sent with /api/tutorial/updateState
+		LRTutorialManager.DoneTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE);
+		int coin = GameInfoManager.GetAccount().coin;
+		ResGameDataUpdate res = null;
+		// two runners and a revive: score (0), distance (1), COIN (44), one capsule (CAPSULE 21)
+		LRServerAPI.StartGame(0, new List<int>(), s => LRServerAPI.GameResult(0, new List<int>(), new List<List<int>> { Row(0, 1000, 1, 300, 44, 40, 21, 1), Row(0, 500, 1, 200, 44, 30) },
+			Row(0, 200, 1, 100, 44, 10), null, null, r => res = r));
+		Until(() => res != null, "the run's result");
+		Assert.Equal(coin + 80, GameInfoManager.GetAccount().coin);
+		Assert.Equal(1700, res.bScore);
+		Assert.Equal(60, res.exp);
+		// a treasure of theme 0 (material_info get type THEME)
+		Assert.Equal(140001, res.nCRewards[0].material.itemId);
+		Assert.Equal(1, GameInfoManager.GetAccount().materials.Find(m => m.itemId == 140001).amount);
+		Assert.True(LRTutorialManager.IsDoneTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE));
+	}
+
+	static List<LRQuest> DailyQuests()
+	{
+		List<LRQuest> quests = null;
+		LRServerAPI.GetDailyQuestList(r => quests = r.questList);
+		Until(() => quests != null, "the daily quests");
+		return quests;
+	}
+
+	[Fact]
+	public void RunsProgressTheQuestsOfTheirKindAndDailyOnesStartAnewEachDay()
+	{
+		Login("mb-quest-kind");
+		bool done = false;
+		// a run of 2,500 m that knocked out 20 Kurus (TOUCH_NPC 36)
+		LRServerAPI.StartGame(0, new List<int>(), s => LRServerAPI.GameResult(0, new List<int>(), new List<List<int>> { Row(1, 2500, 36, 20) }, null, null, null, r => done = true));
+		Until(() => done, "the run's result");
+		List<LRQuest> quests = DailyQuests();
+		Assert.Equal(2000, quests.Find(q => q.questId == 5).point);	// Run 2,000m
+		Assert.Equal(20, quests.Find(q => q.questId == 3).point);	// Knock out 20 Kurus
+		GameServer.Program.Find("mb-quest-kind").QuestDay = "2000-01-01";
+		Assert.Equal(0, DailyQuests().Find(q => q.questId == 5).point);
+	}
+
+	[Fact]
+	public void MyPartyRunsFreeAndPaysNothingShortOfItsGoal()
+	{
+		Login("mb-pf");
+		bool opened = false;
+		LRServerAPI.OpenParty(r => opened = true);
+		Until(() => opened, "the party");
+		int ticket = (int)GameInfoManager.GetAccount().partyTicket;
+		ResPartyGameUpdate res = null;
+		// 400 of the level-1 mission's 1000 cherries
+		LRServerAPI.PartyGameStart(new LRPartyBaseInfo { partyKey = "mb-pf" }, 0, new List<int>(), s =>
+			LRServerAPI.PartyGameResult("mb-pf", null, Row(2, 400), null, r => res = r));
+		Until(() => res != null, "the owner's party run");
+		Assert.Equal(ticket, (int)GameInfoManager.GetAccount().partyTicket);
+		Assert.Equal(4000, res.contributeRate);
+		bool paid = false;
+		LRServerAPI.GetPartyReward("mb-pf", r => paid = true);
+		Shown<MUCommonPopup>();
+		Assert.False(paid);
+	}
+
+	[Fact]
+	public void PartyRequestAndThanksReachTheFriendWhoseHelpPaysGiftPoints()
+	{
+		Login("mb-pr-friend");
+		string friend = LRServerAPI.memberNumber;
+		Login("mb-pr");
+		bool step = false;
+		LRServerAPI.OpenParty(r => step = true);
+		Until(() => step, "the party");
+		LRServerAPI.SendPartyRequestMail("mb-pr", friend, r => step = false);
+		Until(() => !step, "the request");
+		LRServerAPI.SendPartyGiftMail(new List<string> { friend }, r => step = true);
+		Until(() => step, "the thanks");
+		Login("mb-pr-friend");
+		List<LRMessage> mail = null;
+		LRServerAPI.GetMessageList(r => mail = r.messageList);
+		Until(() => mail != null, "the friend's mailbox");
+		Assert.Contains(mail, m => m.messageType == ReceiveMessageType.REQUEST_MISSION_CLEAR_SEND);
+		Assert.Contains(mail, m => m.messageType == ReceiveMessageType.PARTY_GIFT && m.reward.itemId == 110004);
+		// the friend's party list marks the request; helping pays gift points
+		LRPartyBaseInfo party = null;
+		LRServerAPI.GetFriendPartyList(r => party = r.friend.Find(p => p.partyKey == "mb-pr"));
+		Until(() => party != null, "the friends' parties");
+		Assert.NotNull(party.messageKey);
+		ResPartyGameUpdate res = null;
+		LRServerAPI.PartyGameStart(party, 0, new List<int>(), s => LRServerAPI.PartyGameResult("mb-pr", party.messageKey, Row(2, 100), null, r => res = r));
+		Until(() => res != null, "the helper's run");
+		Assert.True(res.giftPoint > 0);
+		Assert.Equal(res.giftPoint, (int)GameInfoManager.GetAccount().giftPoint);
 	}
 }
