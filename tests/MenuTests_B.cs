@@ -327,6 +327,12 @@ public class MenuTests_B
 		// a treasure of theme 0 (material_info get type THEME)
 		Assert.Equal(140001, res.nCRewards[0].material.itemId);
 		Assert.Equal(1, GameInfoManager.GetAccount().materials.Find(m => m.itemId == 140001).amount);
+		// as the result screen lists and opens it
+		IUResultRewardItem capsule = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("06_Result/Prefabs/IUResultRewardItem"))).GetComponent<IUResultRewardItem>();
+		capsule.ResultReward = new IUResultReward { type = CapsuleType.Normal, reward = res.nCRewards[0] };
+		capsule.OpenCapsule();
+		Frames(0.5f);
+		Assert.True(capsule.transform.Find("Reward/Icon").gameObject.activeSelf);
 		Assert.True(LRTutorialManager.IsDoneTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE));
 	}
 
