@@ -260,9 +260,10 @@ public class MenuTests_A : IDisposable
 	}
 
 	[Fact]
-	public void OpenSlotPopOpensRelaySlotOneForItsPrice()
+	public void OpenSlotPopOpensRelaySlotOneForItsPriceAndTheCharacterMenuSetsItsRunner()
 	{
 		Server.FRuby = 100;
+		Server.Chars[210000][2] = 1;
 		bool done = false;
 		LRServerAPI.Login(Server.Mid, r => done = true);
 		Until(() => done, "the login");
@@ -273,5 +274,13 @@ public class MenuTests_A : IDisposable
 		Assert.Equal(0, GameInfoManager.SecondRunner);
 		Assert.Equal(0, Server.Second);
 		Assert.Equal(-1, Server.Third);
+		LoadScene(4);
+		Tap(CharacterItem(210000));
+		Frames(0.5f);
+		Click("CharacterPop(Clone)/Body/SetButton");
+		Frames(0.5f);
+		Click("CharacterSetPop(Clone)/Body/Relay1Button");
+		Until(() => Find<MUCommonToast>() != null, "the relay toast");
+		Assert.Equal(210000, Server.Second);
 	}
 }
