@@ -515,4 +515,20 @@ public class InGameTests
 		Assert.True(InGameParameters.CurrentEnergy > 13f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
+
+	[Fact]
+	public void ASecondRunStartsWithFreshSkillListeners()
+	{
+		var errors = new List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+		Until(() => Z > 165f, 10f);	// the first run's magnet item: its skill listens
+		UnityEngine.SceneManagement.SceneManager.LoadScene(7);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Opening, 20f);
+		EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.InGameMagnet, (EventParam)8f);	// swept up in the opening
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
+		Until(() => Z > 165f, 10f);
+		Application.RegisterLogCallback(null);
+		Assert.True(PlayerController.FindSkill(SkillType.MagnetSkill).IsSkillRunning);
+		Assert.Empty(errors);
+	}
 }
