@@ -105,8 +105,11 @@ static class Program
 				case "swipe":
 					Swipe(words[1]);
 					break;
+				case "away":
+					Away(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+					break;
 				default:
-					Console.WriteLine("? click <path> | type <path> <text> | key <KeyCode> | swipe left|right|up|down | tilt <x> | wait <seconds> | tree | quit");
+					Console.WriteLine("? click <path> | type <path> <text> | key <KeyCode> | swipe left|right|up|down | tilt <x> | wait <seconds> | away <seconds> | tree | quit");
 					break;
 			}
 		}
@@ -117,7 +120,7 @@ static class Program
 		return true;
 	}
 
-	// An object by its path; "Name#2" in a path picks the third of the same-named objects there (list rows).
+	// An active object (as tree shows them) by its path; "Name#2" in a path picks the third of the same-named objects there (list rows).
 	static GameObject Find(string path)
 	{
 		GameObject go = path.Contains('#') ? null : Engine.FindByPath(path);
@@ -134,7 +137,7 @@ static class Program
 			for (int i = 0; i < level.Length; i++)
 				level[i] = go.transform.GetChild(i);
 		}
-		if (go == null)
+		if (go == null || !go.activeInHierarchy)
 			throw new ArgumentException("no object " + path);
 		return go;
 	}
@@ -159,6 +162,17 @@ static class Program
 		}
 		Engine.SetMouse(from + way * (Screen.height / 5f), false);
 		Frame();
+	}
+
+	// The player leaves the app (it loses focus and pauses), the real time passes without frames, and comes back.
+	static void Away(float seconds)
+	{
+		Engine.SendApplicationFocus(false);
+		Engine.SendApplicationPause(true);
+		Thread.Sleep((int)(seconds * 1000));
+		Engine.PassRealTime(seconds);
+		Engine.SendApplicationPause(false);
+		Engine.SendApplicationFocus(true);
 	}
 
 	// The active objects, indented by depth, with the texts they show.

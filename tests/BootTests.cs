@@ -26,4 +26,21 @@ public class BootTests
 		Assert.Equal(account.coin.ToString(), Text("TopStateUI/Coin/Count").Replace(",", ""));
 		Assert.NotNull(Engine.FindByPath("MULobbyUI/RunnerView/Runner/O_CH_" + GameInfoManager.Runner + "(Clone)"));
 	}
+
+	// The app left for longer than the idle limit: on return the LINE token is verified again, then the time-out
+	// popup's OK restarts the game from the splash.
+	[Fact]
+	public void BackFromTheBackgroundAfterHalfAnHourRestarts()
+	{
+		Login("away" + System.Guid.NewGuid().ToString("N").Substring(0, 8));
+		Engine.SendApplicationFocus(false);
+		Engine.SendApplicationPause(true);
+		Engine.PassRealTime(31f * 60f);
+		Engine.SendApplicationPause(false);
+		Engine.SendApplicationFocus(true);
+		Until("CommonPop(Clone)/Body/OkaySingleButton");
+		Assert.Equal("Time out.\nReturning to the main screen.", Text("CommonPop(Clone)/Body/TextSingle"));
+		Click("CommonPop(Clone)/Body/OkaySingleButton");
+		Until(() => Application.loadedLevel == (int)LRSceneType.SPLASH, "the restart");
+	}
 }

@@ -459,8 +459,11 @@ public class InGameTests
 		Until(() => Z > 412f, 10f);	// the giant has broken the boxes at z 370, 390 and 410
 		Assert.Equal(3, ComboSysManager.TotalComboAmount);
 		Assert.Equal("combo_03", UnityEngine.Object.FindObjectOfType<IUHUDBasicCombo>().countImage.overrideSprite.name);
-		Run(3.5f);
-		Assert.Equal(0, ComboSysManager.TotalComboAmount);	// no combo within the keep time ends the chain
+		Assert.Equal(30f, InGameParameters.m_fTotalComboScore);	// combo_info: 10 a step up to 10 in a row
+		Run(2.2f);
+		Assert.Equal(3, ComboSysManager.TotalComboAmount);
+		Run(0.4f);
+		Assert.Equal(0, ComboSysManager.TotalComboAmount);	// no combo within combo_info's 2.5 s ends the chain
 	}
 
 	// Run to the fork (z 750 on level 2's connect road, centred at z 800) with the given energy

@@ -91,6 +91,12 @@ namespace UnityEngine
 				yield return o as T;
 		}
 
+		// The app away in the background: real time (realtimeSinceStartup) moves on without a frame.
+		public static void PassRealTime(float seconds)
+		{
+			Time.realNow += seconds;
+		}
+
 		public static void SendApplicationPause(bool paused)
 		{
 			PlayerLoop.SendAll("OnApplicationPause", paused);

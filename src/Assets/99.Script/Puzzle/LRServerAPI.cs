@@ -197,7 +197,7 @@ public class LRServerAPI : GameObjectSingleton<LRServerAPI>
         countryCode = country;
         
         ReqLogin req = new ReqLogin ();
-        req.CreateReqLineBase (accessToken, verifyToken, language, country);
+        req.CreateReqLineBase (accessToken, verifyToken, country, language);
         LRServer<ReqLogin, ResVerify>.Request ("/api/user/verify", req, delegate (ResVerify res) {
             if (res.result == SERVER_OK) {
                 GameInfoManager.ServerTime = res.serverTime;

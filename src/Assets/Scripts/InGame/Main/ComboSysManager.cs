@@ -1,17 +1,17 @@
 using UnityEngine;
 using System.Collections;
 
-// Combo chain of the run: each OccurCombo adds to the chain and restarts its keep timer;
-// the chain ends when the timer runs out. Every step scores through AddComboPoint and shows in the HUD (ComboPointView).
+// Combo chain of the run: each OccurCombo adds to the chain and restarts its keep timer (combo_info's maintaintime);
+// the chain ends when the timer runs out. Every step scores its section's score (combo_info) through AddComboPoint
+// and shows in the HUD (ComboPointView).
 public class ComboSysManager : GameObjectSingleton<ComboSysManager>
 {
 	public const int MAX_COMBO = 50;			// the HUD has number sprites up to 50
-	public const float COMBO_KEEP_TIME = 3.0f;	// seconds a chain waits for the next combo
-	public const int COMBO_SCORE = 10;			// score of one combo step, times the chain length
 
 	private int comboCount = 0;
 	private float remainTime = 0f;
 	private bool stopped = false;
+	private LRCombo comboInfo;
 
 	// A chain is running.
 	public static bool isActive
@@ -66,12 +66,26 @@ public class ComboSysManager : GameObjectSingleton<ComboSysManager>
 		}
 
 		comboCount = Mathf.Min(MAX_COMBO, comboCount + 1 + (int)ComboUpSkill.GetComboSkillCount());
-		float keepTime = COMBO_KEEP_TIME + ComboUpSkill.GetComboKeepTime();
+		if (comboInfo == null)
+		{
+			comboInfo = GameInfoDB.GetComboInfo(new LRCombo());
+		}
+		float keepTime = comboInfo.MaintainTime + ComboUpSkill.GetComboKeepTime();
 		remainTime = keepTime;
 
-		int comboScore = comboCount * COMBO_SCORE;
+		int comboScore = SectionScore(comboCount);
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.AddComboPoint, comboCount, comboScore);
 		EventManager.InvokeEvent(EventManager.EVENTTYPE.ComboPointView, comboCount, comboScore, keepTime);
+	}
+
+	// Score of the section whose max count the chain has not passed.
+	int SectionScore(int count)
+	{
+		if (count <= comboInfo.Section0_maxcount) return comboInfo.Section0_score;
+		if (count <= comboInfo.Section1_maxcount) return comboInfo.Section1_score;
+		if (count <= comboInfo.Section2_maxcount) return comboInfo.Section2_score;
+		if (count <= comboInfo.Section3_maxcount) return comboInfo.Section3_score;
+		return comboInfo.Section4_score;
 	}
 
 	// true: the chain is cut and no combo counts until false comes (relay, boss, rebirth, reset).
