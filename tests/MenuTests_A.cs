@@ -7,9 +7,11 @@ using static GameTest;
 // against the server stand-in.
 public class MenuTests_A : IDisposable
 {
+	readonly string mid = "ma" + Guid.NewGuid().ToString("N").Substring(0, 10);
+
 	public MenuTests_A()
 	{
-		Login("ma" + Guid.NewGuid().ToString("N").Substring(0, 10));
+		Login(mid);
 		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("99_Common/Prefabs/TopStateUI"));
 		Frames(0.1f);
 	}
@@ -207,5 +209,26 @@ public class MenuTests_A : IDisposable
 		Click("StageReadyPop(Clone)/Body/PlayButton");
 		Until(() => Find<MUInGameLoading>() != null, "the stage's loading");
 		Assert.Equal(key - 1, GameInfoManager.GetAccount().key);
+	}
+	[Fact]
+	public void GachaPremiumWithTooFewRubiesSaysSoAndWithThirtyDrawsAPremiumCharacter()
+	{
+		PastTutorials();
+		LoadScene(5);
+		Click("MUGachaUI/Content/PremiumGachaButton");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.RUBY_IS_NOT_ENOUGH_WANT_BUY), PopupText());
+		Click("CommonPop(Clone)/Body/CancelButton");
+		Frames(0.5f);
+
+		GameServer.Program.Find(mid).FRuby = GameInfoManager.PremiumCharacterGachaPrice;	// the account's earned rubies
+		bool done = false;
+		LRServerAPI.Login(mid, r => done = true);
+		Until(() => done, "the login");
+		Click("MUGachaUI/Content/PremiumGachaButton");
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => GameInfoManager.GetAccount().ruby == 0, "the draw");
+		Frames(8f);
+		LRCharacter drawn = GameInfoManager.GetAccount().characters.Find(c => c.having && c.gacha == (int)GachaType.PREMIUM);
+		Assert.NotNull(drawn);
 	}
 }

@@ -162,10 +162,13 @@ namespace GameServer
 			return type == null ? null : First("select * from shop_product where product_type = '" + type.Replace("'", "") + "'");
 		}
 
-		// one item of a gacha, drawn by rate (gacha_item), of a category or of any when null
+		// one item of a gacha, drawn by rate (gacha_item), of a category or of any when null;
+		// a character is one of those whose gacha_chk is the gacha's (gacha_info), at equal rates
 		public static Dictionary<string, object> Draw(string gachaType, string category, Random rnd)
 		{
-			List<Dictionary<string, object>> items = Rows(string.Format("select * from gacha_item where gacha_type = '{0}'{1}", gachaType, category == null ? "" : " and item_category = '" + category + "'"));
+			List<Dictionary<string, object>> items = Rows(category == "CHARACTER"
+				? string.Format("select c.item_id, 1 as amount, 1 as rate from character_info c join gacha_info g on c.gacha_chk = g.gacha_chk where g.gacha_type = '{0}' order by c.sort", gachaType)
+				: string.Format("select * from gacha_item where gacha_type = '{0}'{1}", gachaType, category == null ? "" : " and item_category = '" + category + "'"));
 			int total = 0;
 			foreach (Dictionary<string, object> it in items) total += Math.Max(0, Int(it, "rate"));
 			int roll = total > 0 ? rnd.Next(total) : 0;

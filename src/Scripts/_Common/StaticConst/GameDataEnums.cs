@@ -1,10 +1,11 @@
 // Enums of the game data (server payloads and master data), beside File.cs.
 
 #region GachaType
+// NORMAL and PREMIUM are the numbers of character_info.gacha_chk (LRCharacter.gacha).
 public enum GachaType
 {
 	NONE = -1,
-	NORMAL = 0,
+	NORMAL = 1,
 	PREMIUM,
 	MATERIAL,
 	NORMAL_TUTORIAL,
