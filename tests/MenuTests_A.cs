@@ -283,4 +283,26 @@ public class MenuTests_A : IDisposable
 		Until(() => Find<MUCommonToast>() != null, "the relay toast");
 		Assert.Equal(210000, Server.Second);
 	}
+
+	[Fact]
+	public void GachaPremiumWithTooFewRubiesSaysSoAndWithThirtyDrawsAPremiumCharacter()
+	{
+		PastTutorials();
+		LoadScene(5);
+		Click("MUGachaUI/Content/PremiumGachaButton");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.RUBY_IS_NOT_ENOUGH_WANT_BUY), PopupText());
+		Click("CommonPop(Clone)/Body/CancelButton");
+		Frames(0.5f);
+
+		Server.FRuby = GameInfoManager.PremiumCharacterGachaPrice;	// the account's earned rubies
+		bool done = false;
+		LRServerAPI.Login(Server.Mid, r => done = true);
+		Until(() => done, "the login");
+		Click("MUGachaUI/Content/PremiumGachaButton");
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => GameInfoManager.GetAccount().ruby == 0, "the draw");
+		Frames(8f);
+		LRCharacter drawn = GameInfoManager.GetAccount().characters.Find(c => c.having && c.gacha == (int)GachaType.PREMIUM);
+		Assert.NotNull(drawn);
+	}
 }
