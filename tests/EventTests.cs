@@ -152,4 +152,30 @@ public class EventTests : IDisposable
 		Assert.True(Engine.FindByPath("MUGachaUI/Content/premiumGachaEventObj").activeSelf);
 		Assert.False(Engine.FindByPath("MUGachaUI/Content/materialGachaEventObj").activeSelf);
 	}
+
+	[Fact]
+	public void LobbyShowsTheNoticesAttendanceAndConnectionRewardOnce()
+	{
+		// the lobby as the login leaves it (MUMainUI.HideMainUI)
+		LoadScene(2);
+		MULobbyLoading.ShowLoading(null);
+		Shown<MUCommonNoticsImagePop>();
+		Click("CommonNoticsImagePop(Clone)/Body/NextButton");
+		Shown<MUCommonNoticsTextPop>();
+		Assert.Equal("Login gift", Text("CommonNoticsTextPop(Clone)/Body/Title"));
+		Click("CommonNoticsTextPop(Clone)/Body/CloseButton");
+		Shown<MUAttendanceRewardPop>();
+		Click("AttendacnceRewardPop(Clone)/Body/OkayButton");
+		// the connection reward goes to the mailbox; the lobby's sequence then runs again, without a second attendance
+		Shown<MUCommonPopup>();
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.EV_CONNECTION_MESSAGE), Text("CommonPop(Clone)/Body/TextSingle"));
+		Click("CommonPop(Clone)/Body/OkaySingleButton");
+		Frames(3f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MUAttendanceRewardPop>());
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MUCommonNoticsTextPop>());
+		Assert.True(GameInfoManager.GetActionEvents(ActionEventCategory.CONNECTION)[0].completeYn);
+		bool mailed = false;
+		LRServerAPI.GetMessageList(r => mailed = r.messageList.Exists(m => m.messageType == ReceiveMessageType.REWARD_CONNECTION_EVENT && m.reward.itemId == 110001));
+		Until(() => mailed, "the connection reward");
+	}
 }

@@ -67,13 +67,13 @@ public class MenuTests_B
 		Assert.Equal(heart, GameInfoManager.GetAccount().heart);
 	}
 
-	// A run reported to the server as the game's result screen does (no score).
-	static void PlayOneGame()
+	// A run reported to the server as the game's result screen does (no score unless given).
+	static void PlayOneGame(int score = 0, System.Collections.Generic.List<LREpisodeMission> missions = null)
 	{
 		bool done = false;
 		LRServerAPI.StartGame((int)GameInfoManager.ThemeNo, new System.Collections.Generic.List<int>(), s =>
-			LRServerAPI.GameResult((int)GameInfoManager.ThemeNo, new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<System.Collections.Generic.List<int>> { new System.Collections.Generic.List<int>() },
-				null, null, null, r => done = true));
+			LRServerAPI.GameResult((int)GameInfoManager.ThemeNo, new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<System.Collections.Generic.List<int>> { new System.Collections.Generic.List<int> { score } },
+				null, missions, null, r => done = true));
 		Until(() => done, "the run's result");
 	}
 
@@ -145,10 +145,10 @@ public class MenuTests_B
 	{
 		Login("mb-invite");
 		int answered = 0;
-		for (int i = 0; i < 21; i++)
-			LRServerAPI.InviteFriend("line-friend-" + i, r => answered++);
-		Until(() => answered == 20 && UnityEngine.Object.FindObjectOfType<MUCommonPopup>() != null, "the invite limit");
-		Assert.Equal(20, GameInfoManager.GetAccount().todayInvite);
+		foreach (string friend in LineFriends("line-friend-", 31))
+			LRServerAPI.InviteFriend(friend, r => answered++);
+		Until(() => answered == 30 && UnityEngine.Object.FindObjectOfType<MUCommonPopup>() != null, "the invite limit");
+		Assert.Equal(30, GameInfoManager.GetAccount().todayInvite);
 	}
 
 	[Fact]
@@ -219,13 +219,11 @@ public class MenuTests_B
 	[Fact]
 	public void GiftBoxOpensOncePerHundredGiftPoints()
 	{
-		Login("mb-gift-friend");
-		string friend = LRServerAPI.memberNumber;
 		Login("mb-gift");
 		int sent = 0;
-		for (int i = 0; i < 10; i++)
-			LRServerAPI.SendHeart(friend, "mb-gift-friend", r => sent++);
-		Until(() => sent == 10, "the hearts");
+		foreach (string friend in LineFriends("mb-gift-line-", 10))
+			LRServerAPI.InviteFriend(friend, r => sent++);
+		Until(() => sent == 10, "the invites");
 		Login("mb-gift");
 		Assert.Equal(100, (int)GameInfoManager.GetAccount().giftPoint);
 		MUMyProfilePop.ShowPop();
@@ -294,5 +292,186 @@ public class MenuTests_B
 		MUPartyTimeHelperListItem friend = helpers.GetComponentsInChildren<MUPartyTimeHelperListItem>()[0];
 		Assert.StartsWith("mb-pt-f", friend.transform.Find("Name").GetComponent<Text>().text);
 		Assert.True(Engine.FindByPath("PartyTimePop(Clone)/Body/MyContent/Disabled").activeSelf);
+	}
+
+	// The members' LINE friends who don't play, as the server stand-in's LINERUSH_LINE_FRIENDS setting lists them.
+	static string[] LineFriends(string prefix, int count)
+	{
+		string[] mids = new string[count];
+		for (int i = 0; i < count; i++)
+			mids[i] = prefix + i;
+		Environment.SetEnvironmentVariable("LINERUSH_LINE_FRIENDS", string.Join(",", mids));
+		return mids;
+	}
+
+	// The server stand-in's clock moved ahead by some days (its LINERUSH_SERVER_CLOCK setting); 0 puts it back.
+	static void MoveServerClock(double days)
+	{
+		string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LineRushTests", "server-clock");
+		System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+		System.IO.File.WriteAllText(file, days.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Environment.SetEnvironmentVariable("LINERUSH_SERVER_CLOCK", file);
+	}
+
+	// The ranking popup on a tab, past its LINE-name guide.
+	static void OpenRanking(MURankingTabType tab)
+	{
+		LRTutorialManager.DoneTutorial(LRTutorialType.MENU_COND_RANKING_POP);
+		MURankingPop.ShowPop(tab);
+		Shown<MUCommonPopup>();
+		Click("CommonPop(Clone)/Body/OkaySingleButton");
+		Until(() => UnityEngine.Object.FindObjectOfType<MUCommonPopup>() == null, "the guide's close");
+	}
+
+	[Fact]
+	public void SecondHeartWaitsForTheCoolTimeAndTheRankingKeepsItsTimer()
+	{
+		Login("mb-cool-friend");
+		PlayOneGame(2000000);
+		string friend = LRServerAPI.memberNumber;
+		Login("mb-cool");
+		bool sent = false, again = false;
+		LRServerAPI.SendHeart(friend, "mb-cool-friend", r => sent = true);
+		Until(() => sent, "the heart");
+		LRServerAPI.SendHeart(friend, "mb-cool-friend", r => again = true);
+		Shown<MUCommonPopup>();
+		Assert.False(again);
+		// reopened, the ranking shows the heart sent and the time left
+		Login("mb-cool");
+		OpenRanking(MURankingTabType.SCORE);
+		MURankingScoreItem item = null;
+		Until(() => (item = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend != null && r.RankingFriend.mid == "mb-cool-friend")) != null, "the friend's row");
+		Assert.False(item.transform.Find("SendButton").gameObject.activeSelf);
+		Tap(item.transform.Find("Sent").gameObject);
+		Frames(0.2f);
+		Assert.StartsWith("00:59:", item.transform.Find("SentTime").GetComponent<Text>().text);
+	}
+
+	[Fact]
+	public void TrophyTabOrdersByTrophies()
+	{
+		Login("mb-trophy-score");
+		PlayOneGame(1000000);
+		Login("mb-trophy");
+		LRTheme theme = GameInfoManager.GetTheme((int)GameInfoManager.ThemeNo);
+		theme.missions[0].point = theme.missions[0].maxPoint;
+		theme.missions[0].complete = true;
+		PlayOneGame(0, theme.missions);
+		bool done = false;
+		LRServerAPI.GetEpisodeMissionReward(theme.themeNo, theme.missions[0].missionId, r => done = true);
+		Until(() => done, "the trophy");
+		OpenRanking(MURankingTabType.TROPHY);
+		Until(() => GameInfoManager.TrophyRanking != null, "the trophy ranking");
+		int mine = GameInfoManager.TrophyRanking.FindIndex(r => r.mid == "mb-trophy");
+		Assert.True(mine < GameInfoManager.TrophyRanking.FindIndex(r => r.mid == "mb-trophy-score"));
+		Assert.Equal(1, GameInfoManager.TrophyRanking[mine].score);
+		Assert.Equal(mine + 1, GameInfoManager.TrophyRanking[mine].rank);
+	}
+
+	[Fact]
+	public void InviteTabInvitesALineFriendAndMailsItsHeart()
+	{
+		Login("mb-invite-tab");
+		LineFriends("mb-invite-tab-line-", 3);
+		OpenRanking(MURankingTabType.INVITE);
+		MURankingInviteItem item = null;
+		Until(() => (item = UnityEngine.Object.FindObjectOfType<MURankingInviteItem>()) != null && item.LineFriend != null, "the LINE friends");
+		Assert.False(Engine.FindByPath("RankingPop(Clone)/Body/InviteContent/NoFriends").activeSelf);
+		Tap(item.transform.Find("SendButton").gameObject);
+		Shown<MUCommonPopup>();
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => GameInfoManager.GetAccount().todayInvite == 1 && UnityEngine.Object.FindObjectOfType<MUCommonPopup>() != null, "the invite");
+		Shown<MUCommonPopup>();
+		Click("CommonPop(Clone)/Body/OkaySingleButton");
+		Until(() => item.transform.Find("Sent").gameObject.activeSelf, "the sent mark");
+		bool mailed = false;
+		LRServerAPI.GetMessageList(r => mailed = r.messageList.Exists(m => m.messageType == ReceiveMessageType.REWARD_INVITE && m.reward.itemId == 110003 && m.reward.amount == 1));
+		Until(() => mailed, "the invite's heart");
+	}
+
+	[Fact]
+	public void AnsweredHeartRequestSendsTheAskerAHeart()
+	{
+		Login("mb-ask-friend");
+		string friend = LRServerAPI.memberNumber;
+		Login("mb-ask");
+		bool asked = false;
+		LRServerAPI.SendHeartRequest(friend, r => asked = true);
+		Until(() => asked, "the request");
+		Login("mb-ask-friend");
+		MUMessagePop.ShowPop();
+		MUMessagePop pop = Shown<MUMessagePop>();
+		MUMessageItem request = Array.Find(pop.GetComponentsInChildren<MUMessageItem>(), i => i.Message.messageType == ReceiveMessageType.HEART_REQUEST);
+		// the master data's text shows as it is, beside the sender's name
+		Assert.Equal("Asks you for a heart.", request.transform.Find("Message").GetComponent<Text>().text);
+		Tap(request.transform.Find("SendButton").gameObject);
+		Until(() => request.transform.Find("Done").gameObject.activeSelf, "the answer");
+		Login("mb-ask");
+		bool got = false;
+		LRServerAPI.GetMessageList(r => got = r.messageList.Exists(m => m.messageType == ReceiveMessageType.HEART_REPRESENT && m.reward.itemId == 110003 && m.senderName == "mb-ask-friend"));
+		Until(() => got, "the answered heart");
+	}
+
+	[Fact]
+	public void AttendanceIsAnsweredOnceADay()
+	{
+		Login("mb-attend-day");
+		ResLoginEvent first = null, second = null;
+		LRServerAPI.getLoginEvent(r => { first = r; LRServerAPI.getLoginEvent(s => second = s); });
+		Until(() => second != null, "the login events");
+		Assert.NotNull(first.events);
+		Assert.Null(second.events);
+		Login("mb-attend-day");
+		Assert.False(MUPreference.GetBool(LRPreferType.DAILY_CHECK));
+		MoveServerClock(1);
+		try
+		{
+			Login("mb-attend-day");
+			Assert.True(MUPreference.GetBool(LRPreferType.DAILY_CHECK));
+		}
+		finally
+		{
+			MoveServerClock(0);
+		}
+	}
+
+	[Fact]
+	public void WeeklyResultShowsLastWeeksRankAndReward()
+	{
+		Login("mb-week");
+		PlayOneGame(1000000000);
+		MoveServerClock(7);
+		try
+		{
+			Login("mb-week");
+			Assert.True(MUPreference.GetBool(LRPreferType.WEEKLY_FIRST_LOGIN));
+			MURankingResultPop.ShowPop();
+			Shown<MURankingResultPop>();
+			Assert.Equal("1", Text("RankingResultPop(Clone)/Body/Rank"));
+			Assert.True(Engine.FindByPath("RankingResultPop(Clone)/Body/RubyReward").activeSelf);
+			Assert.Equal("10", Text("RankingResultPop(Clone)/Body/RubyReward/Amount"));
+			bool mailed = false;
+			LRServerAPI.GetMessageList(r => mailed = r.messageList.Exists(m => m.messageType == ReceiveMessageType.WEEKLY_REWARD_SEND && m.reward.amount == 10));
+			Until(() => mailed, "the weekly reward");
+			MURankingRewardInfoPop.ShowPop();
+			Shown<MURankingRewardInfoPop>();
+			Assert.Equal("X10", Text("RankingRewardInfoPop(Clone)/Body/Reward0/Text"));
+		}
+		finally
+		{
+			MoveServerClock(0);
+		}
+	}
+
+	[Fact]
+	public void TimelineShareAndLineMessageGiveGiftPoints()
+	{
+		Login("mb-share");
+		int done = 0;
+		LRServerAPI.SendTimeLine(TimeLineCategory.CHANGE_BADGE, "badge", null, r => LRServerAPI.SendLineMessage("mb-share-friend", "SHARE", s => done++));
+		Until(() => done == 1, "the shares");
+		Assert.Equal(20, (int)GameInfoManager.GetAccount().giftPoint);
+		Login("mb-share");
+		Assert.Equal(20, (int)GameInfoManager.GetAccount().giftPoint);
 	}
 }

@@ -2,6 +2,8 @@
 // (LRServerAccount, LRCurrency, LRCooltime ...) named as the client's classes read them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -34,6 +36,7 @@ namespace GameServer
 		public const int KEY_EMPTY = -30008;
 		public const int INSUFFICIENT_GAME_MONEY = -30009;
 		public const int INSUFFICIENT_GIFT_POINT = -31002;
+		public const int MESSAGE_COOL_TIME_INVALID = -40000;
 		public const int SESSION_FAIL = -60002;
 		public const int INSUFFICIENT_FREE_GACHA_ITEM = -60004;
 		public const int CANNOT_FIND_PARTY_GAME_ROOM = -61000;
@@ -55,9 +58,20 @@ namespace GameServer
 
 	public class Account
 	{
-		public static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); } }
+		// the server's clock: UTC, moved ahead by the days written in the file LINERUSH_SERVER_CLOCK names (read at each request)
+		public static long Offset;
+		public static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + Offset; } }
+		public static DateTime Today { get { return DateTimeOffset.FromUnixTimeMilliseconds(Now).UtcDateTime.Date; } }
 
-		public string Mid, MemberNo, Name, Session, GameToken, LastLoginDay, LastWeek;
+		public static void ReadClock()
+		{
+			string path = Environment.GetEnvironmentVariable("LINERUSH_SERVER_CLOCK");
+			double days = 0;
+			if (!string.IsNullOrEmpty(path) && File.Exists(path)) double.TryParse(File.ReadAllText(path).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out days);
+			Offset = (long)(days * 86400000);
+		}
+
+		public string Mid, MemberNo, Name, Session, GameToken, LastLoginDay, LastWeek, AttendDay, Language = "EN";
 		public int Exp, Level = 1, BestDistance, BestCherry, BestTheme = 1;
 		public long BestScore;
 		public int PCoin, FCoin = 3000, PRuby, FRuby = 10, PHeart, FHeart = 5, PKey, FKey = 5, GiftPoint, Trophy, PartyTicket = 3;
@@ -83,6 +97,9 @@ namespace GameServer
 		public List<JsonObject> Messages = new List<JsonObject>();
 		public Dictionary<string, int[]> Events = new Dictionary<string, int[]>();  // eventId -> point, received
 		public HashSet<string> FreeUsed = new HashSet<string>();
+		public Dictionary<string, long> HeartSent = new Dictionary<string, long>();   // receiver's memberNo -> time of the last heart
+		public HashSet<string> Invited = new HashSet<string>();                        // mids of the LINE friends invited
+		public Dictionary<long, long> WeekScores = new Dictionary<long, long>();     // week's start -> best score of that week
 		public Regen Heart = new Regen { Type = "HEART", ItemId = 110003, Max = 5, Interval = 600 };
 		public Regen Key = new Regen { Type = "KEY", ItemId = 110005, Max = 5, Interval = 1800 };
 		public Regen Ticket = new Regen { Type = "PARTY_TICKET", ItemId = 110006, Max = 3, Interval = 3600 };

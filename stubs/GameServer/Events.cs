@@ -9,11 +9,12 @@ namespace GameServer
 {
 	public static class Events
 	{
-		// the rows of a table whose event runs today, with pStart/pEnd in UTC milliseconds
+		// the rows of a table whose event runs today (the server's clock), with pStart/pEnd in UTC milliseconds
 		static List<Dictionary<string, object>> Running(string table, string where = "")
 		{
+			string today = "'" + Account.Today.ToString("yyyy-MM-dd") + "'";
 			return Master.Rows("select *, strftime('%s', start_date) * 1000 as pStart, strftime('%s', end_date) * 1000 as pEnd from " + table
-				+ " where date('now') >= start_date and date('now') < end_date" + where);
+				+ " where " + today + " >= start_date and " + today + " < end_date" + where);
 		}
 
 		static Dictionary<string, object> Running(string table, string idColumn, string id)
@@ -75,7 +76,8 @@ namespace GameServer
 			return new JsonObject
 			{
 				["eventId"] = Master.Str(r, "event_id"), ["category"] = Master.Str(r, "category"), ["pStart"] = Ms(r, "pStart"), ["pEnd"] = Ms(r, "pEnd"),
-				["partial"] = false, ["point"] = s[0], ["maxPoint"] = max, ["completeYn"] = s[0] >= max, ["receiveRewardYn"] = s[1] > 0,
+				// a connection event is done once its reward is taken
+				["partial"] = false, ["point"] = s[0], ["maxPoint"] = max, ["completeYn"] = Master.Str(r, "category") == "CONNECTION" ? s[1] > 0 : s[0] >= max, ["receiveRewardYn"] = s[1] > 0,
 				["rewards"] = new JsonArray(Handlers.RowReward(r, "reward_category", "reward_item", "reward_amount")),
 			};
 		}
@@ -97,7 +99,7 @@ namespace GameServer
 			return new JsonArray(rows.Select(r => (JsonNode)Action(a, r)).ToArray());
 		}
 
-		// the reward of a completed action event: a gacha coupon's goes to the mailbox, others to the account
+		// the reward of a completed action event: a gacha coupon's and a connection's go to the mailbox, others to the account
 		public static JsonObject ActionReward(Call c)
 		{
 			Dictionary<string, object> r = Running("action_event", "event_id", c.S("eventId"));
@@ -108,7 +110,8 @@ namespace GameServer
 			s[1] = 1;
 			JsonArray rewards = new JsonArray();
 			string cat = Master.Str(r, "reward_category");
-			if (Master.Str(r, "category").EndsWith("_GACHA_COUPON")) c.A.Messages.Add(Handlers.Message("EVENT_REWARD", "LINE RUSH", cat, Master.Int(r, "reward_item"), Master.Int(r, "reward_amount")));
+			string kind = Master.Str(r, "category");
+			if (kind.EndsWith("_GACHA_COUPON") || kind == "CONNECTION") c.A.Messages.Add(Handlers.Message(kind == "CONNECTION" ? "REWARD_CONNECTION_EVENT" : "EVENT_REWARD", "LINE RUSH", cat, Master.Int(r, "reward_item"), Master.Int(r, "reward_amount")));
 			else
 			{
 				c.A.Give(cat, Master.Int(r, "reward_item"), Master.Int(r, "reward_amount"));
@@ -153,6 +156,23 @@ namespace GameServer
 			c.A.Give(Master.Str(w, "reward_category"), Master.Int(w, "reward_item"), Master.Int(w, "reward_amount"));
 			c.Set("reward", Handlers.RowReward(w, "reward_category", "reward_item", "reward_amount"));
 			return c.Set("evt", Contest(c.A, null));
+		}
+
+		// the notices running now (notice, notice_desc) of a kind, TEXT or IMAGE, in the player's language or else English
+		public static JsonArray Notices(Account a, string kind)
+		{
+			return new JsonArray(Running("notice", " and kind = '" + kind + "'").Select(r =>
+			{
+				string id = Master.Str(r, "event_id");
+				Dictionary<string, object> d = Master.First("select * from notice_desc where event_id = '" + id + "' and language in ('" + a.Language + "', 'EN') order by language = 'EN'");
+				return (JsonNode)new JsonObject
+				{
+					["eventId"] = id, ["seq"] = Master.Int(r, "seq"), ["tag"] = Master.Str(r, "tag"), ["type"] = Master.Str(r, "char_type"),
+					["startAt"] = Ms(r, "pStart"), ["endAt"] = Ms(r, "pEnd"), ["eventStartAt"] = Ms(r, "pStart"), ["eventEndAt"] = Ms(r, "pEnd"),
+					["title"] = Master.Str(d, "title"), ["desc"] = Master.Str(d, "description"), ["imageUrl"] = Master.Str(r, "image_url"),
+					["useShortcut"] = Master.Int(r, "use_shortcut") != 0,
+				};
+			}).ToArray());
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace GameServer
 	{
 		static readonly Random rnd = new Random();
 		const int GIFTBOX_POINT = 100, HEART_GIFT_POINT = 10;
+		const int TROPHY_RANKING = 99;	// the theme id the client's trophy tab asks the ranking of
 		// indexes in an end-of-game condition list, as InGameConditionParameters.GetEndCondition writes them
 		internal const int COND_SCORE = 0, COND_DISTANCE = 1, COND_CHERRY = 2;
 
@@ -39,18 +40,19 @@ namespace GameServer
 			["/api/item/getCurrency"] = c => new JsonObject { ["result"] = 0, ["paidRuby"] = c.A.PRuby, ["freeRuby"] = c.A.FRuby, ["paidCoin"] = c.A.PCoin, ["freeCoin"] = c.A.FCoin, ["paidHeart"] = c.A.PHeart, ["freeHeart"] = c.A.FHeart, ["paidKey"] = c.A.PKey, ["freeKey"] = c.A.FKey },
 			["/api/gameData/getGameRanking"] = Ranking,
 			["/api/gameData/userDetail"] = UserDetail,
-			["/api/reward/prevWeekScore"] = c => { c.Set("rank", 0); c.Set("score", 0); c.Set("start", WeekStart() - 7 * 86400000L); c.Set("end", WeekStart()); return c.Set("currency", c.A.Currency()); },
+			["/api/reward/prevWeekScore"] = PrevWeek,
 			["/api/reward/episode"] = EpisodeReward,
 			["/api/friend/getFriendList"] = c => { c.Set("heartCooltime", Master.Config("heart_cooltime", 3600)); return c.Set("friendList", Others(c.A, false)); },
-			["/api/friend/getInviteList"] = c => { c.Set("todayInvite", c.A.TodayInvite); c.Set("totalInvite", c.A.TotalInvite); return c.Set("notGameFriendList", new JsonArray()); },
+			["/api/friend/getInviteList"] = c => { c.Set("todayInvite", c.A.TodayInvite); c.Set("totalInvite", c.A.TotalInvite); return c.Set("notGameFriendList", LineFriends(c.A)); },
 			["/api/friend/inviteFriend"] = InviteFriend,
 			["/api/message/sendHeart"] = SendHeart,
-			["/api/message/sendRequestHeart"] = c => { Program.FindByMemberNo(c.S("receiver"))?.Messages.Add(Message("HEART_REQUEST", c.A.Name, null, 0, 0)); return c.Set("requestTime", Account.Now); },
+			// the request keeps who asked, to whom the answer's heart goes
+			["/api/message/sendRequestHeart"] = c => { JsonObject m = Message("HEART_REQUEST", c.A.Name, null, 0, 0); m["senderMid"] = c.A.Mid; Program.FindByMemberNo(c.S("receiver"))?.Messages.Add(m); return c.Set("requestTime", Account.Now); },
 			["/api/message/list"] = c => c.Set("messageList", new JsonArray(c.A.Messages.Select(m => m.DeepClone()).ToArray())),
 			["/api/message/receive"] = Receive,
 			["/api/message/receiveAll"] = Receive,
-			["/api/message/sendTimeline"] = c => c.Set("point", 0),
-			["/api/message/sendLineMessage"] = c => c.Set("point", 0),
+			["/api/message/sendTimeline"] = c => Share(c, "timeline_gift_point"),
+			["/api/message/sendLineMessage"] = c => Share(c, "line_message_gift_point"),
 			["/api/gacha/point/run"] = GiftBox,
 			["/api/gacha/character/run"] = CharacterGacha,
 			["/api/gacha/material/run"] = MaterialGacha,
@@ -74,7 +76,8 @@ namespace GameServer
 			["/api/stage/chapter/reward"] = ChapterReward,
 			// no attendance event runs here (the daily login reward goes to the message box)
 			// weekly attendance: the day's reward is the REWARD_LOGIN message sent at the first login of the day
-			["/api/event/dailylogin"] = c => { c.Set("events", new JsonArray(Enumerable.Range(1, 7).Select(i => (JsonNode)new JsonObject { ["point"] = i, ["itemId"] = 110002, ["amount"] = 100, ["category"] = "CURRENCY" }).ToArray())); c.Set("point", Math.Min(7, c.A.LoginDays)); c.Set("from", WeekStart()); return c.Set("to", WeekStart() + 7 * 86400000L); },
+			// answered once a day (the client asks at every lobby entry of the day); later its events are null
+			["/api/event/dailylogin"] = c => { bool first = c.A.AttendDay != Today(); c.A.AttendDay = Today(); c.Set("events", !first ? null : new JsonArray(Enumerable.Range(1, 7).Select(i => (JsonNode)new JsonObject { ["point"] = i, ["itemId"] = 110002, ["amount"] = 100, ["category"] = "CURRENCY" }).ToArray())); c.Set("point", Math.Min(7, c.A.LoginDays)); c.Set("from", WeekStart()); return c.Set("to", WeekStart() + 7 * 86400000L); },
 			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, 100)); return c.Res; },
 			["/api/event/beginner/refill"] = c => { c.A.FHeart = Math.Max(c.A.FHeart, c.A.Heart.Max - c.A.PHeart); return c.Set("currency", c.A.Currency()); },
 			["/api/event/free/start"] = c => { c.A.GameToken = Guid.NewGuid().ToString("N"); c.Set("gametip", ""); return c.Set("gameToken", c.A.GameToken); },
@@ -109,9 +112,14 @@ namespace GameServer
 			return cond != null && cond.Count > index ? Math.Max(0, cond[index]) : 0;
 		}
 
+		static string Today()
+		{
+			return Account.Today.ToString("yyyy-MM-dd");
+		}
+
 		static long WeekStart()
 		{
-			DateTime d = DateTime.UtcNow.Date;
+			DateTime d = Account.Today;
 			d = d.AddDays(-(((int)d.DayOfWeek + 6) % 7));
 			return new DateTimeOffset(d).ToUnixTimeMilliseconds();
 		}
@@ -187,10 +195,15 @@ namespace GameServer
 			Account a = Program.Open(mid);
 			a.Session = Guid.NewGuid().ToString("N");
 			a.RefillAll();
-			string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			string today = Today();
 			string week = WeekStart().ToString();
 			bool firstToday = a.LastLoginDay != today;
-			bool firstWeek = a.LastWeek != null && a.LastWeek != week;
+			// the week's first login shows last week's result, if the player played then; its reward goes to the mailbox
+			long last = WeekStart() - 7 * 86400000L;
+			bool firstWeek = a.LastWeek != null && a.LastWeek != week && a.WeekScores.ContainsKey(last);
+			JsonObject weekReward = firstWeek ? WeekReward(WeekRank(a, last)) : null;
+			if (weekReward != null) a.Messages.Add(Message("WEEKLY_REWARD_SEND", "LINE RUSH", (string)weekReward["category"], (int)weekReward["itemId"], (int)weekReward["amount"]));
+			a.Language = (c.S("acceptLanguage") ?? "").ToUpperInvariant();
 			if (firstToday)
 			{
 				a.TodayInvite = 0;
@@ -211,7 +224,7 @@ namespace GameServer
 			c.Res["badgeRewardToday"] = a.BadgeToday;
 			c.Res["firstWeekLogin"] = firstWeek;
 			c.Res["firstLoginToday"] = firstToday;
-			c.Res["receiveDailyLogin"] = firstToday;
+			c.Res["receiveDailyLogin"] = a.AttendDay != today;
 			c.Res["lineMessageReceive"] = a.Sendable;
 			c.Res["lastLoginDate"] = today;
 			c.Res["cooltimeSecond"] = a.Heart.Interval;
@@ -266,10 +279,9 @@ namespace GameServer
 			c.Res["userLevelList"] = levels;
 			c.Res["shopInfoList"] = shopList;
 			c.Res["tutorials"] = Ints(a.Tutorials);
-			foreach (string empty in new[] { "tNoti", "iNoti", "wRewards" })
-			{
-				c.Res[empty] = new JsonArray();
-			}
+			c.Res["tNoti"] = Events.Notices(a, "TEXT");
+			c.Res["iNoti"] = Events.Notices(a, "IMAGE");
+			c.Res["wRewards"] = new JsonArray(Master.Rows("select * from weekly_reward order by rank_min").Select(r => (JsonNode)new JsonObject { ["itemId"] = Master.Int(r, "reward_item"), ["amount"] = Master.Int(r, "reward_amount") }).ToArray());
 			c.Res["events"] = Events.Game();
 			c.Res["free"] = Events.Free(a);
 			c.Res["gEvent"] = Events.Gacha();
@@ -343,6 +355,7 @@ namespace GameServer
 				a.BestScore = score;
 				a.BestTheme = c.I("gameId");
 			}
+			a.WeekScores[WeekStart()] = Math.Max(a.WeekScores.GetValueOrDefault(WeekStart()), score);
 			a.BestDistance = Math.Max(a.BestDistance, distance);
 			a.BestCherry = Math.Max(a.BestCherry, cherry);
 			// episode mission progress the game reports
@@ -468,11 +481,27 @@ namespace GameServer
 			return c.Set("currency", c.A.Currency());
 		}
 
-		// the other players stand in for LINE friends; the ranking lists the player too
-		static JsonArray Others(Account me, bool withMe)
+		// the other players stand in for LINE friends; the ranking lists the player too, by best score or by trophies,
+		// with the time of a heart sent to each within the cool time
+		static JsonArray Others(Account me, bool withMe, bool trophy = false)
 		{
 			int rank = 0;
-			return new JsonArray(Program.All.OrderByDescending(o => o.BestScore).Select(o => (JsonNode)o.Ranking(++rank)).Where(r => withMe || (string)r["mid"] != me.Mid).ToArray());
+			long cool = Master.Config("heart_cooltime", 3600) * 1000L;
+			return new JsonArray(Program.All.OrderByDescending(o => trophy ? o.Trophy : o.BestScore).Select(o =>
+			{
+				JsonObject r = o.Ranking(++rank);
+				if (trophy) r["score"] = o.Trophy;
+				long sent = me.HeartSent.GetValueOrDefault(o.MemberNo);
+				r["registTime"] = sent + cool > Account.Now ? sent : 0;
+				return (JsonNode)r;
+			}).Where(r => withMe || (string)r["mid"] != me.Mid).ToArray());
+		}
+
+		// the member's LINE friends who don't play, as the LINE platform lists them (LINERUSH_LINE_FRIENDS); one invite each
+		static JsonArray LineFriends(Account a)
+		{
+			string[] mids = (Environment.GetEnvironmentVariable("LINERUSH_LINE_FRIENDS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+			return new JsonArray(mids.Where(m => Program.Find(m) == null).Select(m => (JsonNode)new JsonObject { ["mid"] = m, ["name"] = m, ["imageUrl"] = "", ["sendPossible"] = !a.Invited.Contains(m) }).ToArray());
 		}
 
 		static JsonObject Ranking(Call c)
@@ -480,7 +509,7 @@ namespace GameServer
 			c.Set("rankingResetRemainTime", (WeekStart() + 7 * 86400000L - Account.Now) / 1000);
 			c.Set("heartCooltime", Master.Config("heart_cooltime", 3600));
 			c.Set("todayInvite", c.A.TodayInvite);
-			return c.Set("rankingList", Others(c.A, true));
+			return c.Set("rankingList", Others(c.A, true, c.I("themeId") == TROPHY_RANKING));
 		}
 
 		static JsonObject UserDetail(Call c)
@@ -542,13 +571,21 @@ namespace GameServer
 			return c.Set("currency", c.A.Currency());
 		}
 
+		// an invite of a listed LINE friend, within the day's and the total limits; its hearts (twice while an invite
+		// event runs) and the gift at a count of invites (invite_reward) go to the mailbox
 		static JsonObject InviteFriend(Call c)
 		{
-			if (c.A.TodayInvite >= 20) throw new Fail(Code.TODAY_INVITE_COUNT_FULL);
-			if (c.A.TotalInvite >= 100) throw new Fail(Code.INVITE_COUNT_FULL);
+			if (c.A.TodayInvite >= Master.Config("invite_day_max", 30)) throw new Fail(Code.TODAY_INVITE_COUNT_FULL);
+			if (c.A.TotalInvite >= Master.Config("invite_total_max", 1000)) throw new Fail(Code.INVITE_COUNT_FULL);
+			string mid = c.S("friendMid");
+			Has(LineFriends(c.A).Any(f => (string)f["mid"] == mid && (bool)f["sendPossible"]));
+			c.A.Invited.Add(mid);
 			c.A.TodayInvite++;
 			c.A.TotalInvite++;
 			c.A.GiftPoint += HEART_GIFT_POINT;
+			c.A.Messages.Add(Message("REWARD_INVITE", "LINE RUSH", "CURRENCY", 110003, Master.Config("invite_heart", 1) * (Events.GameOn("INVITE_EVENT") ? 2 : 1)));
+			Dictionary<string, object> gift = Master.First("select * from invite_reward where total = " + c.A.TotalInvite);
+			if (gift != null) c.A.Messages.Add(Message("REWARD_INVITE", "LINE RUSH", Master.Str(gift, "reward_category"), Master.Int(gift, "reward_item"), Master.Int(gift, "reward_amount")));
 			c.Set("todayInvite", c.A.TodayInvite);
 			c.Set("totalInvite", c.A.TotalInvite);
 			c.Set("totalPoint", c.A.GiftPoint);
@@ -559,11 +596,16 @@ namespace GameServer
 		static JsonObject SendHeart(Call c)
 		{
 			Account to = Program.FindByMemberNo(c.S("receiver"));
-			if (to != null && to.Sendable) to.Messages.Add(Message("HEART_SEND", c.A.Name, "CURRENCY", 110003, 1));
+			Has(to != null && to != c.A);
+			// one heart a friend per cool time, and no more a day than the game says (MURankingScoreItem: 50)
+			if (c.A.HeartSent.GetValueOrDefault(to.MemberNo) + Master.Config("heart_cooltime", 3600) * 1000L > Account.Now) throw new Fail(Code.MESSAGE_COOL_TIME_INVALID);
+			if (c.A.TodaySendHeart >= Master.Config("heart_send_day_max", 50)) throw new Fail(Code.VALIDATE_FAIL);
+			c.A.HeartSent[to.MemberNo] = Account.Now;
+			if (to.Sendable) to.Messages.Add(Message("HEART_SEND", c.A.Name, "CURRENCY", 110003, 1));
 			c.A.TodaySendHeart++;
 			c.A.GiftPoint += HEART_GIFT_POINT;
-			c.Res["result"] = to != null && !to.Sendable ? Code.MESSAGE_RECEIVE_BLOCKED : 0;
-			c.Set("registTime", Account.Now);
+			c.Res["result"] = !to.Sendable ? Code.MESSAGE_RECEIVE_BLOCKED : 0;
+			c.Set("registTime", c.A.HeartSent[to.MemberNo]);
 			c.Set("addPoint", HEART_GIFT_POINT);
 			c.Set("totalPoint", c.A.GiftPoint);
 			return c.Set("todaySendHeart", c.A.TodaySendHeart);
@@ -578,9 +620,43 @@ namespace GameServer
 			{
 				JsonObject r = m["reward"] as JsonObject;
 				if (r != null) c.A.Give((string)r["category"], (int)r["itemId"], (int)r["amount"]);
+				// an answered heart request sends its asker a heart
+				if ((string)m["messageType"] == "HEART_REQUEST") Program.Find((string)m["senderMid"])?.Messages.Add(Message("HEART_REPRESENT", c.A.Name, "CURRENCY", 110003, 1));
 				c.A.Messages.Remove(m);
 			}
 			return c.Set("account", c.A.Json());
+		}
+
+		// gift points for a share on the LINE timeline or a LINE message, as the master data gives them
+		static JsonObject Share(Call c, string config)
+		{
+			int point = Master.Config(config, 0);
+			c.A.GiftPoint += point;
+			return c.Set("point", point);
+		}
+
+		// last week's rank among the players who played that week, the score and the rank's reward (weekly_reward)
+		static JsonObject PrevWeek(Call c)
+		{
+			long start = WeekStart() - 7 * 86400000L;
+			int rank = WeekRank(c.A, start);
+			c.Set("rank", rank);
+			c.Set("score", c.A.WeekScores.GetValueOrDefault(start));
+			c.Set("start", start);
+			c.Set("end", WeekStart());
+			c.Set("reward", WeekReward(rank));
+			return c.Set("currency", c.A.Currency());
+		}
+
+		static int WeekRank(Account a, long week)
+		{
+			return a.WeekScores.ContainsKey(week) ? 1 + Program.All.Count(o => o.WeekScores.GetValueOrDefault(week) > a.WeekScores[week]) : 0;
+		}
+
+		static JsonObject WeekReward(int rank)
+		{
+			Dictionary<string, object> row = Master.First(string.Format("select * from weekly_reward where rank_min <= {0} and rank_max >= {0}", rank));
+			return row == null ? null : RowReward(row, "reward_category", "reward_item", "reward_amount");
 		}
 
 		static JsonObject GiftBox(Call c)

@@ -4,7 +4,9 @@
 // Purchases made with real money are never granted.
 //   dotnet run --project stubs/GameServer [-- --port N] [--master path]
 //   env: LINERUSH_SERVER_PORT (default 18080), LINERUSH_MASTER_DATA (default src/Resources/MasterData/master.sql.txt),
-//        LINERUSH_MID (member id a LINE login belongs to, default u0001, as the LINE SDK stand-in answers)
+//        LINERUSH_MID (member id a LINE login belongs to, default u0001, as the LINE SDK stand-in answers),
+//        LINERUSH_LINE_FRIENDS (mids, comma-separated: the members' LINE friends who don't play, as the LINE platform lists them),
+//        LINERUSH_SERVER_CLOCK (a file holding the days the server's clock is moved ahead, read at each request)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -148,6 +150,7 @@ namespace GameServer
 		static JsonObject Handle(Func<Call, JsonObject> handler, string path, string body)
 		{
 			Call c = new Call();
+			Account.ReadClock();
 			try
 			{
 				c.Req = JsonNode.Parse(string.IsNullOrEmpty(body) ? "{}" : body, null, new JsonDocumentOptions { AllowTrailingCommas = true }) as JsonObject ?? new JsonObject();
