@@ -184,8 +184,11 @@ namespace GameServer
 		static JsonObject Login(Call c)
 		{
 			Token(c);
-			// a LINE login carries tokens only: the LINE platform stand-in says whose they are
+			// a LINE login carries tokens only: the LINE platform stand-in says whose they are (its access token begins
+			// with the member id, else the member is LINERUSH_MID)
 			string mid = c.S("mid");
+			string token = c.S("accessToken") ?? "";
+			if (string.IsNullOrEmpty(mid) && token.LastIndexOf('.') > 0) mid = token.Substring(0, token.LastIndexOf('.'));
 			if (string.IsNullOrEmpty(mid))
 			{
 				mid = Environment.GetEnvironmentVariable("LINERUSH_MID");
@@ -497,11 +500,12 @@ namespace GameServer
 			}).Where(r => withMe || (string)r["mid"] != me.Mid).ToArray());
 		}
 
-		// the member's LINE friends who don't play, as the LINE platform lists them (LINERUSH_LINE_FRIENDS); one invite each
+		// the member's LINE friends who don't play, as the LINE platform lists them (LINERUSH_LINE_FRIENDS); one invite
+		// each, the ones still to invite first
 		static JsonArray LineFriends(Account a)
 		{
 			string[] mids = (Environment.GetEnvironmentVariable("LINERUSH_LINE_FRIENDS") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
-			return new JsonArray(mids.Where(m => Program.Find(m) == null).Select(m => (JsonNode)new JsonObject { ["mid"] = m, ["name"] = m, ["imageUrl"] = "", ["sendPossible"] = !a.Invited.Contains(m) }).ToArray());
+			return new JsonArray(mids.Where(m => Program.Find(m) == null).OrderBy(m => a.Invited.Contains(m)).Select(m => (JsonNode)new JsonObject { ["mid"] = m, ["name"] = m, ["imageUrl"] = "", ["sendPossible"] = !a.Invited.Contains(m) }).ToArray());
 		}
 
 		static JsonObject Ranking(Call c)

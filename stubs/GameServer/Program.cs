@@ -4,7 +4,7 @@
 // Purchases made with real money are never granted.
 //   dotnet run --project stubs/GameServer [-- --port N] [--master path]
 //   env: LINERUSH_SERVER_PORT (default 18080), LINERUSH_MASTER_DATA (default src/Resources/MasterData/master.sql.txt),
-//        LINERUSH_MID (member id a LINE login belongs to, default u0001, as the LINE SDK stand-in answers),
+//        LINERUSH_MID (member id of a LINE login whose access token names none, default u0001),
 //        LINERUSH_LINE_FRIENDS (mids, comma-separated: the members' LINE friends who don't play, as the LINE platform lists them),
 //        LINERUSH_SERVER_CLOCK (a file holding the days the server's clock is moved ahead, read at each request)
 using System;

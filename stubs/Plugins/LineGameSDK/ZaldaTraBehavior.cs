@@ -139,12 +139,13 @@ namespace ZaldaTra
 		// A LINE-authenticated login: new tokens, the member's profile and the server addresses.
 		private JObject Login()
 		{
-			accessToken = Guid.NewGuid().ToString("N");
-			verifyToken = Guid.NewGuid().ToString("N");
 			string mid = Environment.GetEnvironmentVariable("LINERUSH_MID");
 			string server = Environment.GetEnvironmentVariable("LINERUSH_GAME_SERVER");
 			if (string.IsNullOrEmpty(mid))
 				mid = "u0001";
+			// the token says whose it is, so that the game's server stand-in can tell the members apart
+			accessToken = mid + "." + Guid.NewGuid().ToString("N");
+			verifyToken = Guid.NewGuid().ToString("N");
 			if (string.IsNullOrEmpty(server))
 				server = "http://127.0.0.1:18080";
 			return new JObject
