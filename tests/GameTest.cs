@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
@@ -34,18 +35,11 @@ static class GameTest
 		}
 	}
 
+	// Read from the system's table, not by connecting: a connection during HttpListener.Start crashes its accept.
 	static bool Listening(int port)
 	{
-		try
-		{
-			using (new TcpClient("127.0.0.1", port))
-				return true;
-		}
-		catch (SocketException)
-		{
-			Thread.Sleep(50);
-			return false;
-		}
+		Thread.Sleep(50);
+		return Array.Exists(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners(), e => e.Port == port);
 	}
 
 	// A fresh engine and a new player: saved preferences of its own, and the member id its LINE login gives.
