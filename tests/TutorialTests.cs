@@ -78,12 +78,15 @@ public class TutorialTests
 		Step();
 		Next("IUTutorialPop(Clone)/Body/NextButton");
 
-		// the result, then (after the level-up pop, if any) the menu tutorial over it
+		// the result, then (after the level-up pop and the rank-up pop over the players already on the server, if any) the menu tutorial over it
 		GameTest.Until(() =>
 		{
 			IUResultLevelUpPop up = UnityEngine.Object.FindObjectOfType<IUResultLevelUpPop>();
 			if (up != null && up.CompleteShow)
 				up.OnClickClose();
+			IUResultRankUpPop rank = UnityEngine.Object.FindObjectOfType<IUResultRankUpPop>();
+			if (rank != null && rank.CompleteShow)
+				rank.OnClickClose();
 			return Engine.FindByPath("INGAME_MENU_AFTER_INITIAL(Clone)") != null;
 		}, "the menu tutorial after the first run", 300f);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<IUResultPop>());
