@@ -78,8 +78,8 @@ namespace GameServer
 			// no attendance event runs here (the daily login reward goes to the message box)
 			// weekly attendance: the day's reward is the REWARD_LOGIN message sent at the first login of the day
 			// answered once a day (the client asks at every lobby entry of the day); later its events are null
-			["/api/event/dailylogin"] = c => { bool first = c.A.AttendDay != Today(); c.A.AttendDay = Today(); c.Set("events", !first ? null : new JsonArray(Enumerable.Range(1, 7).Select(i => (JsonNode)new JsonObject { ["point"] = i, ["itemId"] = 110002, ["amount"] = 100, ["category"] = "CURRENCY" }).ToArray())); c.Set("point", Math.Min(7, c.A.LoginDays)); c.Set("from", WeekStart()); return c.Set("to", WeekStart() + 7 * 86400000L); },
-			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, 100)); return c.Res; },
+			["/api/event/dailylogin"] = c => { bool first = c.A.AttendDay != Today(); c.A.AttendDay = Today(); c.Set("events", !first ? null : new JsonArray(Master.Rows("select * from attendance_reward order by point").Select(r => (JsonNode)new JsonObject { ["point"] = Master.Int(r, "point"), ["itemId"] = Master.Int(r, "reward_item"), ["amount"] = Master.Int(r, "reward_amount"), ["category"] = Master.Str(r, "reward_category") }).ToArray())); c.Set("point", Math.Min(7, c.A.LoginDays)); c.Set("from", WeekStart()); return c.Set("to", WeekStart() + 7 * 86400000L); },
+			["/api/event/daily/badge"] = c => { if (!c.A.BadgeToday) throw new Fail(Code.ALREADY_DONE); c.A.BadgeToday = false; c.A.Messages.Add(Message("DAILY_BADGE_REWARD", "LINE RUSH", "CURRENCY", 110002, Master.Config("daily_badge_coin", 0))); return c.Res; },
 			["/api/event/beginner/refill"] = c => { c.A.FHeart = Math.Max(c.A.FHeart, c.A.Heart.Max - c.A.PHeart); return c.Set("currency", c.A.Currency()); },
 			["/api/event/free/start"] = c => { c.A.GameToken = Guid.NewGuid().ToString("N"); c.Set("gametip", ""); return c.Set("gameToken", c.A.GameToken); },
 			["/api/event/free/update"] = Events.FreeUpdate,
@@ -214,7 +214,8 @@ namespace GameServer
 				a.TodaySendHeart = 0;
 				a.BadgeToday = true;
 				a.LoginDays = a.LastWeek == week ? a.LoginDays + 1 : 1;
-				a.Messages.Add(Message("REWARD_LOGIN", "LINE RUSH", "CURRENCY", 110002, 100));
+				Dictionary<string, object> day = Master.First("select * from attendance_reward where point = " + Math.Min(7, a.LoginDays));
+				a.Messages.Add(Message("REWARD_LOGIN", "LINE RUSH", Master.Str(day, "reward_category"), Master.Int(day, "reward_item"), Master.Int(day, "reward_amount")));
 			}
 			a.LastLoginDay = today;
 			a.LastWeek = week;
