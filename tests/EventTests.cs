@@ -111,6 +111,12 @@ public class EventTests : IDisposable
 	[Fact]
 	public void SpecialKeyShopWithTooLittleRubyOffersTheRubyShop()
 	{
+		// the key shop runs after the heart shop (game_event): its period moved to today for this player's login
+		string start = (string)GameServer.Master.Rows("select start_date from game_event where category = 'UNLIMITED_KEY'")[0]["start_date"];
+		GameServer.Master.Rows("update game_event set start_date = date('now', '-1 day') where category = 'UNLIMITED_KEY'");
+		Engine.Reset();
+		Login(mid);
+		GameServer.Master.Rows("update game_event set start_date = '" + start + "' where category = 'UNLIMITED_KEY'");
 		int ruby = GameInfoManager.GetAccount().ruby;
 		Assert.True(ruby < 30);
 		MUSpecialKeyShopPop.ShowPop();

@@ -77,7 +77,7 @@ public class InGameTests
 	[Fact]
 	public void StageLoadsFromTheMapFile()
 	{
-		Assert.Equal(3, MapFileManager.LevelInfo.levelCount);
+		Assert.Equal(4, MapFileManager.LevelInfo.levelCount);
 		Assert.NotNull(MapFileManager.BossInfo.prefab);
 		Assert.NotNull(RoadPatternSpawner.CurRoad.roadPrefabInfo);
 		Assert.Equal("O_CH_200004(Clone)", PlayerController.CharTransform.name);
@@ -232,6 +232,24 @@ public class InGameTests
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
 
+	// The runner takes the lane of the nearest attack item the boss has thrown, ahead of it and past the traps beside it
+	static void HeadForTheAttackItem()
+	{
+		Transform rig = PlayerController.RigidbodyTransform;
+		float nearest = 30f, x = 0f;
+		foreach (ObstacleItemBossAttack item in UnityEngine.Object.FindObjectsOfType<ObstacleItemBossAttack>())
+		{
+			Vector3 at = rig.InverseTransformPoint(item.transform.position);
+			if (at.z > 2f && at.z < nearest && at.y < 1.5f)
+			{
+				nearest = at.z;
+				x = at.x;
+			}
+		}
+		if (Mathf.Abs(x) > 1.25f)
+			Swipe(x < 0f ? Vector3.left : Vector3.right);
+	}
+
 	[Fact]
 	public void BeatenBossPlaysItsDieAnimationAndTheModeCloses()
 	{
@@ -240,10 +258,10 @@ public class InGameTests
 		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null && UnityEngine.Object.FindObjectOfType<CtrlBossBase>().ReadyToPlay, 20f);
 		CtrlBossBase boss = UnityEngine.Object.FindObjectOfType<CtrlBossBase>();
 		int cleared = ServerGameData.BossSuccessCount;
-		boss.OnAttacked(boss.fBossHP);
+		// boss_info: theme 0's boss has 80 HP, a first-level runner hits for 11: 8 of the items a 30 s fight throws
+		Assert.Equal(80f, boss.fBossHP);
 		// the boss controller (05_Boss/O_NP_BO_A_Controller): trigger Die + ActionState 19 -> Die_Start, 2.5 s
-		Run(0.5f);
-		Assert.True(boss.listAnimator[0].GetCurrentAnimatorStateInfo(0).IsName("Die_Start"));
+		Until(() => { HeadForTheAttackItem(); return boss.listAnimator[0].GetCurrentAnimatorStateInfo(0).IsName("Die_Start"); }, 30f);
 		Until(() => ServerGameData.BossSuccessCount == cleared + 1, 10f);
 		Assert.False(InGameParameters.MissBoss);
 		Until(() => !InGameManager.BossPlayMode, 20f);
@@ -310,7 +328,7 @@ public class InGameTests
 	public void TutorialStepsWaitForWhatTheyShowAndEndTheTutorial()
 	{
 		// a new player's first run (MUInGameLoading's tutorial start): scene 8 and the map 06_Data/tutorial/tutorial_001,
-		// whose second road holds the steps (z 150..285)
+		// whose second road holds the steps (z 150..288)
 		Lobby();
 		Engine.RegisterScene(8, "Tutorial", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
 		InGameParameters.ClearGameEvent();
@@ -321,25 +339,30 @@ public class InGameTests
 		UnityEngine.SceneManagement.SceneManager.LoadScene(8);
 		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
 
-		NextTutorialStep();	// swipe left, round a box
+		NextTutorialStep();	// "Look! Sally's here!": the Next button goes on
 		float z = Z;
-		Run(1f);
+		Run(2f);
 		Assert.Equal(z, Z, 1);
-		Swipe(Vector3.right);	// not what the step shows
-		Run(0.5f);
-		Assert.Equal(InGameManager.PLAYSTATE.Paused, InGameManager.PlayState);
-		Swipe(Vector3.left);
-		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 3f);
-		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
-		NextTutorialStep();	// swipe right
-		Swipe(Vector3.right);
-		NextTutorialStep();	// swipe up
-		Swipe(Vector3.up);
-		NextTutorialStep();	// the energy gauge: the button goes on
+		Tap("IUTutorialPop(Clone)/Body/NextButton");
+		NextTutorialStep();	// "Chase after her!"
 		Run(2f);
 		Tap("IUTutorialPop(Clone)/Body/NextButton");
-		NextTutorialStep();	// the skill button
-		Tap("IUTutorialPop(Clone)/Body/Touch");
+		NextTutorialStep();	// "Step to the right!"
+		Swipe(Vector3.left);	// not what the step asks
+		Run(0.5f);
+		Assert.Equal(InGameManager.PLAYSTATE.Paused, InGameManager.PlayState);
+		Swipe(Vector3.right);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 3f);
+		Assert.Equal(eLineType.Right, PlayerController.RunCtrl.Path.CurrentLane);
+		NextTutorialStep();	// "Left! Left!"
+		Swipe(Vector3.left);
+		NextTutorialStep();	// "Roll now!"
+		Swipe(Vector3.up);
+		Run(0.5f);
+		Assert.Equal(InGameManager.PLAYSTATE.Paused, InGameManager.PlayState);
+		Swipe(Vector3.down);
+		NextTutorialStep();	// "Jump to avoid obstacles!"
+		Swipe(Vector3.up);
 		NextTutorialStep();	// the end
 		Assert.False(IUTutorialManager.GetInstance().IS_DONE);
 		Run(2f);
@@ -514,5 +537,45 @@ public class InGameTests
 		Assert.False(shield.IsSkillRunning);
 		Assert.True(InGameParameters.CurrentEnergy > 13f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
+	}
+
+	[Fact]
+	public void EveryThemesAndStagesMapLoadsAsTheRunLoadsIt()
+	{
+		// the master data's themes (06_Data/map_<theme+1>, map_101) and stages (06_Data/stage/<chapter>/stage_<chapter>_<seq>)
+		var maps = new List<(string path, bool boss, bool gate)>();
+		foreach (DataRow row in DBConnection.Instance.GetData("select theme_no, theme_type from theme_info"))
+			maps.Add((CommonPath.GetMapFilePath(LRInGameMode.INGAME_MODE_NORMAL, false, (int)row["theme_no"]), (string)row["theme_type"] == "THEME", false));
+		foreach (DataRow row in DBConnection.Instance.GetData("select chapter, seq, stageType from stage_info"))
+			maps.Add((CommonPath.GetMapFilePath(LRInGameMode.INGAME_MODE_STAGEMISSION, false, (int)row["chapter"], (int)row["seq"]), (string)row["stageType"] == "BOSS", (string)row["stageType"] != "BOSS"));
+		var errors = new List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); });
+		foreach (var map in maps)
+		{
+			foreach (float step in MapFileManager.LoadStage(map.path)) { }
+			// the speed table's rising entries, one a level; a boss where the run can meet one; a gate at a stage's end
+			int[] speeds = MapFileManager.LevelInfo.levelSpeed;
+			Assert.True(speeds[0] > 0 && speeds[speeds.Length - 1] > speeds[0], map.path);
+			Assert.True(speeds[speeds.Length - 1] < LineRushValues.Data.charMoveData.Count, map.path);
+			Assert.Equal(map.boss, MapFileManager.BossInfo.prefab != null);
+			Assert.Equal(map.gate, PrefabInfo.PrefabIdMap.ContainsValue("O_OB_StageGate"));
+		}
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void TheOpeningCostsNoEnergyAndTheSpeedRisesFromLevelToLevel()
+	{
+		// the opening swept through the first road, which carries nothing; level 1 runs at the speed table's 16 m/s
+		Assert.Equal(InGameParameters.MaxEnergy, InGameParameters.CurrentEnergy);
+		Run(1f);
+		Assert.Equal(16f, PlayerController.RunCtrl.Speed, 1);
+		// level 2's forked road raises it to level 3's 18 m/s
+		ToFork(100f);
+		Swipe(Vector3.right);
+		Until(() => PlayerController.RigidbodyTransform.position.x > 100f, 20f);
+		Run(1f);
+		Assert.Equal(18f, PlayerController.RunCtrl.Speed, 1);
 	}
 }

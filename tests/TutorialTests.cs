@@ -66,15 +66,16 @@ public class TutorialTests
 		GameTest.Click("SettingLanguagePop(Clone)/Body/OkayButton");
 		// the first run: the in-game tutorial's steps
 		GameTest.Until(() => Application.loadedLevel == 8 && InGameManager.Loaded, "the tutorial run");
-		foreach (Vector3 way in new[] { Vector3.left, Vector3.right, Vector3.up })
+		for (int i = 0; i < 2; i++)
+		{
+			Step();
+			Next("IUTutorialPop(Clone)/Body/NextButton");
+		}
+		foreach (Vector3 way in new[] { Vector3.right, Vector3.left, Vector3.down, Vector3.up })
 		{
 			Step();
 			Swipe(way);
 		}
-		Step();
-		Next("IUTutorialPop(Clone)/Body/NextButton");
-		Step();
-		GameTest.Click("IUTutorialPop(Clone)/Body/Touch");
 		Step();
 		Next("IUTutorialPop(Clone)/Body/NextButton");
 
