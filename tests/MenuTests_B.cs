@@ -129,8 +129,8 @@ public class MenuTests_B
 		MURankingPop.ShowPop();
 		Shown<MUCommonPopup>();
 		Click("CommonPop(Clone)/Body/OkaySingleButton");
-		Until(() => UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>().Length > 0, "the ranking list");
-		MURankingScoreItem friend = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend.mid == "mb-rank-friend");
+		MURankingScoreItem friend = null;
+		Until(() => (friend = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend != null && r.RankingFriend.mid == "mb-rank-friend")) != null, "the friend's row");
 		friend.OnClickSendHeart();
 		Shown<MUCommonPopupSendHeart>();
 		Click("CommonSendHeartPop(Clone)/Body/OkayDualButton");
