@@ -14,5 +14,8 @@ public static class Scenes
 		Engine.RegisterScene(6, "Stage", "Scenes/Stage/MUStageUI", "99_Common/Prefabs/TopStateUI_Stage", "Scenes/Main/EventSystem");
 		Engine.RegisterScene(7, "InGame", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
 		Engine.RegisterScene(8, "Tutorial", "Scenes/InGame/InGameManager", "Scenes/InGame/Player", "Scenes/InGame/CameraSelector", "Scenes/InGame/IUInGameUI", "Scenes/Main/EventSystem");
+		Engine.RegisterScene(9, "Exit", "Scenes/Exit/MUExit");
+		// the dev panel (MURushHack), after the LRSceneType names
+		Engine.RegisterScene(14, "RushHack", "Scenes/Main/Managers", "Scenes/RushHack/MURushHack", "Scenes/Main/EventSystem");
 	}
 }

@@ -26,4 +26,21 @@ public class BootTests
 		Assert.Equal(account.coin.ToString(), Text("TopStateUI/Coin/Count").Replace(",", ""));
 		Assert.NotNull(Engine.FindByPath("MULobbyUI/RunnerView/Runner/O_CH_" + GameInfoManager.Runner + "(Clone)"));
 	}
+
+	[Fact]
+	public void BackKeyOnTheTitleAsksAndOkEndsTheProgram()
+	{
+		Start("quit" + System.Guid.NewGuid().ToString("N").Substring(0, 8));
+		MUPreference.SetLanguage(LRLanguageCode.EN);
+		Engine.LoadFirstScene();
+		Until("IntroPop(Clone)/Body/SkipButton");
+		Click("IntroPop(Clone)/Body/SkipButton");
+		Until(() => Application.loadedLevel == (int)LRSceneType.MAIN && Object.FindObjectOfType<UEPopup>() == null, "the title during the login");
+		Engine.KeyTap(KeyCode.Escape);
+		Until("CommonPop(Clone)/Body/OkayDualButton");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.MSG_QUIT_GAME), Text("CommonPop(Clone)/Body/TextSingle"));
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => Engine.HasQuit, "the quit");
+		Assert.Equal((int)LRSceneType.EXIT, Application.loadedLevel);
+	}
 }

@@ -515,4 +515,59 @@ public class InGameTests
 		Assert.True(InGameParameters.CurrentEnergy > 13f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
+
+	[Fact]
+	public void PausePopContinuesAfterTheCountOrEndsTheRun()
+	{
+		Tap("IUInGameUI/HUD/IUHUDBasic(Clone)/Pause");
+		Run(0.5f);
+		Tap("IUPausePop(Clone)/Body/ContinueButton");
+		Run(1f);	// the pop's hide, then IUCount's real-time 3-2-1
+		Assert.True(Engine.FindByPath("IUCountPop(Clone)/Body/Three").activeInHierarchy);
+		Assert.Equal(InGameManager.PLAYSTATE.Paused, InGameManager.PlayState);
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 4f);
+		float z = Z;
+		Run(1f);
+		Assert.True(Z > z + 5f);
+
+		Tap("IUInGameUI/HUD/IUHUDBasic(Clone)/Pause");
+		Run(0.5f);
+		Tap("IUPausePop(Clone)/Body/MainButton");
+		Assert.Equal(InGameManager.PLAYSTATE.GameOver, InGameManager.PlayState);
+		GameTest.Until(() => UnityEngine.Object.FindObjectOfType<IUResultPop>() != null, "the result");
+	}
+
+	[Fact]
+	public void DeathWithEnoughRubiesOffersAReviveThatTheResultPays()
+	{
+		// a new account's rubies pay one revive (shop_product REVIVE_TICKET_RUBY); the run has an episode mission to save
+		string mid = "revive" + Guid.NewGuid().ToString("N").Substring(0, 6);
+		GameTest.Login(mid);
+		GamePlayData.Cleanup();
+		int rubies = GameInfoManager.GetAccount().ruby;
+		InGameParameters.ClearGameEvent();
+		InGameParameters.SetPlayInfo(new List<LRCharacter> { GameInfoDB.GetCharacter(new LRCharacter(200004)) }, new List<LRBoostItem>(), 0);
+		InGameParameters.SetThemeInfo(LRThemeNo.GARDEN, 1.0f, 0, GameInfoManager.GetCurrentTheme().missions);
+		InGameParameters.SetTutorial(false, false);
+		InGameParameters.SetMode(LRInGameMode.INGAME_MODE_NORMAL);
+		InGameParameters.SetCondition(true, false, true, false);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(7);
+		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
+		InGameManager.Invincible = true;	// past 500 m, the least run a revive is offered for
+		Until(() => InGameParameters.GetTotalPlayValuef(CONDITION_FLOAT.distanceIGP) > 500f, 120f);
+		InGameManager.Invincible = false;
+		InGameParameters.CurrentEnergy = 0f;
+
+		GameTest.Until("IUContinuePop(Clone)/Body/ReviveButton/Pay/Price");
+		Assert.Equal(GameInfoManager.RevivePrice.ToString(), GameTest.Text("IUContinuePop(Clone)/Body/ReviveButton/Pay/Price"));
+		Run(1f);
+		Tap("IUContinuePop(Clone)/Body/ReviveButton");
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 10f);
+		Assert.True(InGameParameters.Rebirthed);
+		Assert.True(InGameParameters.CurrentEnergy > 0f);
+
+		InGameParameters.CurrentEnergy = 0f;	// a second death ends in the result, which pays the revive
+		GameTest.Until(() => GameInfoManager.GetAccount().ruby == rubies - GameInfoManager.RevivePrice, "the result's rubies");
+		Assert.Null(UnityEngine.Object.FindObjectOfType<IUContinue>());
+	}
 }

@@ -28,4 +28,19 @@ public class LocalizationTests
 		MUPreference.SetLanguage(LRLanguageCode.EN);
 		Assert.Contains("LINE", LRLocalize.GetText(LRLanguage.TextType.MAIN_PROGRESS_MSG_LOGIN_TO_LINE));
 	}
+
+	[Fact]
+	public void FixedLabelsFollowTheChosenLanguage()
+	{
+		GameTest.Login("l10n-labels");
+		MUPreference.SetLanguage(LRLanguageCode.JA);
+		MUSettingPop.ShowPop();
+		GameTest.Frames(0.5f);
+		Assert.Equal("効果音", GameTest.Text("SettingPop(Clone)/Body/SoundFx/Label"));
+		MUPreference.SetLanguage(LRLanguageCode.EN);
+		UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<MUSettingPop>().gameObject);
+		MUSettingPop.ShowPop();
+		GameTest.Frames(0.5f);
+		Assert.Equal("SOUND FX", GameTest.Text("SettingPop(Clone)/Body/SoundFx/Label"));
+	}
 }

@@ -295,4 +295,26 @@ public class MenuTests_B
 		Assert.StartsWith("mb-pt-f", friend.transform.Find("Name").GetComponent<Text>().text);
 		Assert.True(Engine.FindByPath("PartyTimePop(Clone)/Body/MyContent/Disabled").activeSelf);
 	}
+
+	[Fact]
+	public void DevPanelRecordsARunAndTogglesATutorialOnTheServer()
+	{
+		// the dev scene (host's --scene 14) on its own: the LINE sign-in for the server's address, then a login by typed member id
+		string mid = "mb-hack" + Guid.NewGuid().ToString("N").Substring(0, 6);
+		Start("mb-hackline");
+		LineManager.GAME_SERVER_URL = "";
+		UnityEngine.SceneManagement.SceneManager.LoadScene(14);
+		Until(() => LineManager.GAME_SERVER_URL == ServerUrl, "the LINE sign-in");
+		Engine.FindByPath("MURushHack/LoginPanel/MemberId").GetComponent<InputField>().text = mid;
+		Click("MURushHack/LoginPanel/LoginButton");
+		Until("MURushHack/PlayGamePanel/PlayButton");
+		Engine.FindByPath("MURushHack/PlayGamePanel/Distance").GetComponent<InputField>().text = "1200";
+		Click("MURushHack/PlayGamePanel/PlayButton");
+		Until(() => GameServer.Program.Find(mid).BestDistance == 1200, "the recorded run");
+
+		Click("MURushHack/LogoutPanel/TutorialButton");
+		Until(() => UnityEngine.Object.FindObjectsOfType<MURushHackTutorialItem>().Length > 2, "the tutorial list");
+		Tap(Array.Find(UnityEngine.Object.FindObjectsOfType<MURushHackTutorialItem>(), i => i.GetComponentInChildren<Text>().text == "002").gameObject);
+		Until(() => GameServer.Program.Find(mid).Tutorials[2] == (int)LRTutorialState.DONE, "the tutorial state");
+	}
 }

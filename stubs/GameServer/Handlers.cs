@@ -318,8 +318,17 @@ namespace GameServer
 			return 1 + Program.All.Count(o => o != a && o.BestScore > a.BestScore);
 		}
 
+		// a revive during the run (the client then sends the run after it as regc): a revive ticket, else the revive's ruby price
+		static void Revive(Call c)
+		{
+			if (c.Req["regc"] == null) return;
+			if (c.A.ReviveTicket > 0) { c.A.ReviveTicket--; return; }
+			c.A.Pay("RUBY", Master.Int(Master.Shop(Events.GameOn("REVIVE_SALE") ? "REVIVE_TICKET_RUBY_SALE" : "REVIVE_TICKET_RUBY"), "price"));
+		}
+
 		static JsonObject GameResult(Call c)
 		{
+			Revive(c);
 			Account a = c.A;
 			JsonArray egc = c.Req["egc"] as JsonArray;
 			List<int> cond = egc != null && egc.Count > 0 ? c.Ints(egc[0]) : new List<int>();
@@ -709,6 +718,7 @@ namespace GameServer
 
 		static JsonObject PartyResult(Call c)
 		{
+			Revive(c);
 			int cherry = Cond(c.Ints(c.Req["egc"]), COND_CHERRY);
 			c.A.FCoin += cherry;
 			Account owner = Program.Find(c.S("partyKey"));
@@ -733,6 +743,7 @@ namespace GameServer
 
 		static JsonObject StageResult(Call c)
 		{
+			Revive(c);
 			int id = c.I("chapterId");
 			Has(c.A.Chaps.ContainsKey(id));
 			int[] chap = c.A.Chaps[id];

@@ -56,6 +56,12 @@ public class MURushHack : MonoBehaviour
 		}
 
 		loginPanel.gameObject.SetActive(true);
+
+		// started on its own, without the title scene: the LINE sign-in gives the server's address
+		if (string.IsNullOrEmpty(LineManager.GAME_SERVER_URL))
+		{
+			LineManager.StartConnect(ready => LineManager.LineLogin());
+		}
 	}
 
 	public void OnClickLogin()
