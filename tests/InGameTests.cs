@@ -540,9 +540,14 @@ public class InGameTests
 	[Fact]
 	public void DeathWithEnoughRubiesOffersAReviveThatTheResultPays()
 	{
-		// a new account's rubies pay one revive (shop_product REVIVE_TICKET_RUBY); the run has an episode mission to save
+		// a new account's rubies pay one revive (shop_product REVIVE_TICKET_RUBY) once the revive tutorial's free one is had;
+		// the run has an episode mission to save
 		string mid = "revive" + Guid.NewGuid().ToString("N").Substring(0, 6);
 		GameTest.Login(mid);
+		LRTutorialManager.DoneTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE);
+		bool saved = false;
+		LRServerAPI.UpdateTutorialState(r => saved = true);
+		GameTest.Until(() => saved, "the tutorial state");
 		GamePlayData.Cleanup();
 		int rubies = GameInfoManager.GetAccount().ruby;
 		InGameParameters.ClearGameEvent();
@@ -550,7 +555,7 @@ public class InGameTests
 		InGameParameters.SetThemeInfo(LRThemeNo.GARDEN, 1.0f, 0, GameInfoManager.GetCurrentTheme().missions);
 		InGameParameters.SetTutorial(false, false);
 		InGameParameters.SetMode(LRInGameMode.INGAME_MODE_NORMAL);
-		InGameParameters.SetCondition(true, false, true, false);
+		InGameParameters.SetCondition(true, LRTutorialManager.CheckTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE), true, false);
 		UnityEngine.SceneManagement.SceneManager.LoadScene(7);
 		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
 		InGameManager.Invincible = true;	// past 500 m, the least run a revive is offered for
@@ -567,7 +572,10 @@ public class InGameTests
 		Assert.True(InGameParameters.CurrentEnergy > 0f);
 
 		InGameParameters.CurrentEnergy = 0f;	// a second death ends in the result, which pays the revive
-		GameTest.Until(() => GameInfoManager.GetAccount().ruby == rubies - GameInfoManager.RevivePrice, "the result's rubies");
+		GameTest.Until(() => UnityEngine.Object.FindObjectOfType<IUResultPop>() != null && UnityEngine.Object.FindObjectOfType<IUResultPop>().CompleteShow, "the result");
+		Assert.Equal(rubies - GameInfoManager.RevivePrice, GameInfoManager.GetAccount().ruby);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<IUContinue>());
+		GameInfoManager.Reset();	// the other runs here are a player without an account
+		new GameObject("SkillEvents").AddComponent<SkillEventManager>();	// drops the skill listeners this run left (revived runner)
 	}
 }

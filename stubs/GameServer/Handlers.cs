@@ -318,10 +318,13 @@ namespace GameServer
 			return 1 + Program.All.Count(o => o != a && o.BestScore > a.BestScore);
 		}
 
-		// a revive during the run (the client then sends the run after it as regc): a revive ticket, else the revive's ruby price
+		// a revive during the run (the client then sends the run after it as regc): a revive ticket, else the revive's ruby price;
+		// the first one is the revive tutorial's gift, which ends that tutorial (LRTutorialType.INGAME_TUTORIAL_REVIVE; the answer's ts)
 		static void Revive(Call c)
 		{
+			const int TUTORIAL_REVIVE = 4;
 			if (c.Req["regc"] == null) return;
+			if (c.A.Tutorials[TUTORIAL_REVIVE] == 0) { c.A.Tutorials[TUTORIAL_REVIVE] = 1; return; }
 			if (c.A.ReviveTicket > 0) { c.A.ReviveTicket--; return; }
 			c.A.Pay("RUBY", Master.Int(Master.Shop(Events.GameOn("REVIVE_SALE") ? "REVIVE_TICKET_RUBY_SALE" : "REVIVE_TICKET_RUBY"), "price"));
 		}
