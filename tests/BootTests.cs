@@ -43,4 +43,21 @@ public class BootTests
 		Click("CommonPop(Clone)/Body/OkaySingleButton");
 		Until(() => Application.loadedLevel == (int)LRSceneType.SPLASH, "the restart");
 	}
+
+	[Fact]
+	public void BackKeyOnTheTitleAsksAndOkEndsTheProgram()
+	{
+		Start("quit" + System.Guid.NewGuid().ToString("N").Substring(0, 8));
+		MUPreference.SetLanguage(LRLanguageCode.EN);
+		Engine.LoadFirstScene();
+		Until("IntroPop(Clone)/Body/SkipButton");
+		Click("IntroPop(Clone)/Body/SkipButton");
+		Until(() => Application.loadedLevel == (int)LRSceneType.MAIN && Object.FindObjectOfType<UEPopup>() == null, "the title during the login");
+		Engine.KeyTap(KeyCode.Escape);
+		Until("CommonPop(Clone)/Body/OkayDualButton");
+		Assert.Equal(LRLocalize.GetText(LRLanguage.TextType.MSG_QUIT_GAME), Text("CommonPop(Clone)/Body/TextSingle"));
+		Click("CommonPop(Clone)/Body/OkayDualButton");
+		Until(() => Engine.HasQuit, "the quit");
+		Assert.Equal((int)LRSceneType.EXIT, Application.loadedLevel);
+	}
 }

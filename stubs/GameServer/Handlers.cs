@@ -335,8 +335,20 @@ namespace GameServer
 			return 1 + Program.All.Count(o => o != a && o.BestScore > a.BestScore);
 		}
 
+		// a revive during the run (the client then sends the run after it as regc): a revive ticket, else the revive's ruby price;
+		// the first one is the revive tutorial's gift, which ends that tutorial (LRTutorialType.INGAME_TUTORIAL_REVIVE; the answer's ts)
+		static void Revive(Call c)
+		{
+			const int TUTORIAL_REVIVE = 4;
+			if (c.Req["regc"] == null) return;
+			if (c.A.Tutorials[TUTORIAL_REVIVE] == 0) { c.A.Tutorials[TUTORIAL_REVIVE] = 1; return; }
+			if (c.A.ReviveTicket > 0) { c.A.ReviveTicket--; return; }
+			c.A.Pay("RUBY", Master.Int(Master.Shop(Events.GameOn("REVIVE_SALE") ? "REVIVE_TICKET_RUBY_SALE" : "REVIVE_TICKET_RUBY"), "price"));
+		}
+
 		static JsonObject GameResult(Call c)
 		{
+			Revive(c);
 			Account a = c.A;
 			// the whole run: every runner's row and the revive's, as the result screen adds them up
 			int score = Sum(c, COND_SCORE), distance = Sum(c, COND_DISTANCE), cherry = Sum(c, COND_CHERRY);
@@ -925,6 +937,7 @@ namespace GameServer
 
 		static JsonObject PartyResult(Call c)
 		{
+			Revive(c);
 			Account owner = Program.Find(c.S("partyKey"));
 			if (owner == null) throw new Fail(Code.CANNOT_FIND_PARTY_GAME_ROOM);
 			int point = PartyPoint(c, Master.Str(PartyRow(owner), "category")), coin = Sum(c, COND_COIN);
@@ -960,6 +973,7 @@ namespace GameServer
 
 		static JsonObject StageResult(Call c)
 		{
+			Revive(c);
 			int id = c.I("chapterId"), stage = c.I("stageId");
 			Dictionary<string, object> info = Master.First(string.Format("select seq from stage_info where stageId = {0} and chapter = {1}", stage, id));
 			// only the result of the stage that was started
