@@ -597,4 +597,21 @@ public class InGameTests
 		Run(1f);
 		Assert.Equal(18f, PlayerController.RunCtrl.Speed, 1);
 	}
+
+	[Fact]
+	public void RollingIntoAKuruKnocksItOutAndCountsIt()
+	{
+		// the connect road's Kurus (O_NP_Kuru, map object kind 804) stand in the centre lane at z 230, 245 and 260
+		Until(() => Z > 222f, 20f);
+		Assert.Equal(0, InGameParameters.touchNPCIGP);
+		float energy = InGameParameters.CurrentEnergy;
+		Swipe(Vector3.down);
+		Until(() => InGameParameters.GetTotalPlayValue(CONDITION_INT.touchNPCIGP) == 1, 1f);	// what NPC_NORMAL and TOUCH_NPC read
+		Assert.True(InGameParameters.CurrentEnergy > energy);	// a Kuru knocked out gives back a bit of HP
+		// met head-on once the roll is over, a Kuru is an obstacle
+		energy = InGameParameters.CurrentEnergy;
+		Until(() => Z > 250f, 2f);
+		Assert.Equal(1, InGameParameters.touchNPCIGP);
+		Assert.True(InGameParameters.CurrentEnergy < energy - 10f, energy + " -> " + InGameParameters.CurrentEnergy);
+	}
 }
