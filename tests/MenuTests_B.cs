@@ -129,8 +129,7 @@ public class MenuTests_B
 		MURankingPop.ShowPop();
 		Shown<MUCommonPopup>();
 		Click("CommonPop(Clone)/Body/OkaySingleButton");
-		MURankingScoreItem friend = null;
-		Until(() => (friend = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend != null && r.RankingFriend.mid == "mb-rank-friend")) != null, "the friend's row");
+		MURankingScoreItem friend = ScoreRow("mb-rank-friend");
 		friend.OnClickSendHeart();
 		Shown<MUCommonPopupSendHeart>();
 		Click("CommonSendHeartPop(Clone)/Body/OkayDualButton");
@@ -439,6 +438,19 @@ public class MenuTests_B
 		Until(() => UnityEngine.Object.FindObjectOfType<MUCommonPopup>() == null, "the guide's close");
 	}
 
+	// The score list opens at the player's own row: scroll to the friend's, as a player would.
+	static MURankingScoreItem ScoreRow(string mid)
+	{
+		MURankingScoreItem row = null;
+		Until(() =>
+		{
+			UEListContainer list = Engine.FindByPath("RankingPop(Clone)/Body/ScoreContent/List/Content").GetComponent<UEListContainer>();
+			list.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, GameInfoManager.ScoreRanking.FindIndex(r => r.mid == mid) * list.CelllHeight);
+			return (row = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend != null && r.RankingFriend.mid == mid)) != null;
+		}, "the friend's row");
+		return row;
+	}
+
 	[Fact]
 	public void SecondHeartWaitsForTheCoolTimeAndTheRankingKeepsItsTimer()
 	{
@@ -455,8 +467,7 @@ public class MenuTests_B
 		// reopened, the ranking shows the heart sent and the time left
 		Login("mb-cool");
 		OpenRanking(MURankingTabType.SCORE);
-		MURankingScoreItem item = null;
-		Until(() => (item = Array.Find(UnityEngine.Object.FindObjectsOfType<MURankingScoreItem>(), r => r.RankingFriend != null && r.RankingFriend.mid == "mb-cool-friend")) != null, "the friend's row");
+		MURankingScoreItem item = ScoreRow("mb-cool-friend");
 		Assert.False(item.transform.Find("SendButton").gameObject.activeSelf);
 		Tap(item.transform.Find("Sent").gameObject);
 		Frames(0.2f);
