@@ -568,7 +568,7 @@ namespace GameServer
 
 		static void NewQuestDay(Account a)
 		{
-			string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			string today = Today();
 			if (a.QuestDay != today)
 			{
 				foreach (int id in Master.Ids("select quest_id from quest_info where quest_type = 'DAILY'"))
