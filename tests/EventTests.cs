@@ -169,6 +169,7 @@ public class EventTests : IDisposable
 		Click("CommonNoticsImagePop(Clone)/Body/NextButton");
 		Shown<MUCommonNoticsTextPop>();
 		Assert.Equal("Login gift", Text("CommonNoticsTextPop(Clone)/Body/Title"));
+		Assert.Equal("Don't show again today.", Text("CommonNoticsTextPop(Clone)/Body/DontShowToday/Label"));
 		Click("CommonNoticsTextPop(Clone)/Body/CloseButton");
 		Shown<MUAttendanceRewardPop>();
 		Click("AttendacnceRewardPop(Clone)/Body/OkayButton");

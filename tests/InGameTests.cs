@@ -49,17 +49,34 @@ public class InGameTests
 	static void Run(float seconds)
 	{
 		for (float t = 0; t < seconds; t += Dt)
-			Engine.Step(Dt);
+			Step();
 	}
 
 	static void Until(Func<bool> done, float maxSeconds)
 	{
 		for (float t = 0; t < maxSeconds && !done(); t += Dt)
-			Engine.Step(Dt);
+			Step();
 		Assert.True(done());
 	}
 
-	static float Z { get { return PlayerController.RigidbodyTransform.position.z; } }
+	// How far along the road the runner is: a run's first road runs along z, the corners turn the road after it
+	static float Z;
+	static Transform rig;
+	static Vector3 last;
+
+	static void Step()
+	{
+		Engine.Step(Dt);
+		if (!InGameManager.Loaded || !PlayerController.Loaded)
+			return;
+		Transform now = PlayerController.RigidbodyTransform;
+		if (ReferenceEquals(now, rig))
+			Z += Vector3.Dot(now.position - last, PlayerController.BaseTransform.forward);
+		else
+			Z = now.position.z;
+		rig = now;
+		last = now.position;
+	}
 
 	// The host's swipe: a finger drag of a fifth of the screen over a few frames
 	static void Swipe(Vector3 way)
@@ -68,10 +85,10 @@ public class InGameTests
 		for (int i = 0; i <= 4; i++)
 		{
 			Engine.SetMouse(from + way * (Screen.height / 5f) * i / 4f, true);
-			Engine.Step(Dt);
+			Step();
 		}
 		Engine.SetMouse(from + way * (Screen.height / 5f), false);
-		Engine.Step(Dt);
+		Step();
 	}
 
 	[Fact]
@@ -139,7 +156,7 @@ public class InGameTests
 		Run(20f);
 		Assert.False(first.gameObject.activeSelf);
 		Assert.Null(first.PrefabTransform);
-		Assert.True(RoadPatternSpawner.CurRoad.transform.position.z > 250f);
+		Assert.True((RoadPatternSpawner.CurRoad.transform.position - first.transform.position).magnitude > 250f);
 	}
 
 	[Fact]
@@ -163,9 +180,10 @@ public class InGameTests
 	[Fact]
 	public void ObstacleHitLowersEnergy()
 	{
-		Until(() => Z > 190f, 10f);
+		// the connect road's box, on its corner at 189 m
+		Until(() => Z > 180f, 10f);
 		float energy = InGameParameters.CurrentEnergy;
-		Until(() => Z > 205f, 5f);
+		Until(() => Z > 195f, 5f);
 		Assert.True(InGameParameters.CurrentEnergy < energy - 10f, energy + " -> " + InGameParameters.CurrentEnergy);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
@@ -218,8 +236,8 @@ public class InGameTests
 	[Fact]
 	public void SallyItemOpensTheBossModeUntilTheBossRunsAway()
 	{
-		// the connect road's sally item (all letters) waits in the left lane at z 290
-		Until(() => Z > 270f, 20f);
+		// the connect road's sally item (all letters) waits in the left lane at 268 m, past its corner
+		Until(() => Z > 248f, 20f);
 		Swipe(Vector3.left);
 		Until(() => InGameManager.BossPlayMode, 5f);
 		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null, 5f);
@@ -253,7 +271,7 @@ public class InGameTests
 	[Fact]
 	public void BeatenBossPlaysItsDieAnimationAndTheModeCloses()
 	{
-		Until(() => Z > 270f, 20f);
+		Until(() => Z > 248f, 20f);
 		Swipe(Vector3.left);
 		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null && UnityEngine.Object.FindObjectOfType<CtrlBossBase>().ReadyToPlay, 20f);
 		CtrlBossBase boss = UnityEngine.Object.FindObjectOfType<CtrlBossBase>();
@@ -296,7 +314,7 @@ public class InGameTests
 	[Fact]
 	public void AttackItemsTheRunnerHitsFlyToTheBoss()
 	{
-		Until(() => Z > 270f, 20f);
+		Until(() => Z > 248f, 20f);
 		Swipe(Vector3.left);	// the sally item: boss mode
 		Until(() => UnityEngine.Object.FindObjectOfType<CtrlBossBase>() != null && UnityEngine.Object.FindObjectOfType<CtrlBossBase>().ReadyToPlay, 20f);
 		CtrlBossBase boss = UnityEngine.Object.FindObjectOfType<CtrlBossBase>();
@@ -379,9 +397,9 @@ public class InGameTests
 		for (int i = 0; i < 2; i++)
 		{
 			Engine.SetMouse(at, true);
-			Engine.Step(Dt);
+			Step();
 			Engine.SetMouse(at, false);
-			Engine.Step(Dt);
+			Step();
 		}
 	}
 
@@ -430,25 +448,25 @@ public class InGameTests
 	}
 
 	// A run that starts on level 1 (as after the debug key U's level up), so that level 2 comes next: its pattern
-	// (a road at z 300..500, then a tilt slide at z 500..700), then its forked connect road at z 700..900
+	// after level 1's corner (100..278 m): a road to 478 m, then a tilt slide to 678 m, then its forked connect road to 878 m
 	static void ToLevel2()
 	{
 		Lobby();
 		GamePlayData.PlayLevelUP();
 		Start(200004);
-		Until(() => Z > 300f, 40f);
+		Until(() => Z > 280f, 40f);
 	}
 
 	[Fact]
 	public void GiantItemBreaksTheBoxesInItsWay()
 	{
 		ToLevel2();
-		// a giant item at z 320, then boxes in the centre lane at z 370, 390 and 410
-		Until(() => Z > 330f, 5f);
+		// a giant item at 298 m, then boxes in the centre lane at 348, 368 and 388 m
+		Until(() => Z > 308f, 5f);
 		Assert.True(PlayerController.FindSkill(SkillType.GiantSkill).IsSkillRunning);
 		float energy = InGameParameters.CurrentEnergy;
 		int boxes = InGameParameters.dBlockIGP;
-		Until(() => Z > 415f, 10f);
+		Until(() => Z > 393f, 10f);
 		Assert.Equal(boxes + 3, InGameParameters.dBlockIGP);
 		Assert.True(energy - InGameParameters.CurrentEnergy < 10f, energy + " -> " + InGameParameters.CurrentEnergy);
 	}
@@ -457,7 +475,7 @@ public class InGameTests
 	public void TiltSlideLocksTheSwipesAndRunsFaster()
 	{
 		ToLevel2();
-		Until(() => Z > 530f, 20f);
+		Until(() => Z > 508f, 20f);
 		Assert.True(PlayerController.Tilt.Tilting);
 		Assert.Equal(16.5f, PlayerController.RunCtrl.Speed, 1);	// the slide's road speed from the map
 		float energy = InGameParameters.CurrentEnergy;
@@ -465,7 +483,7 @@ public class InGameTests
 		Run(1f);
 		Assert.Equal(eLineType.Center, PlayerController.RunCtrl.Path.CurrentLane);
 		Assert.Equal(energy, InGameParameters.CurrentEnergy);	// no drain on the slide
-		Until(() => Z > 720f, 20f);
+		Until(() => Z > 698f, 20f);
 		Assert.False(PlayerController.Tilt.Tilting);
 		Assert.False(PlayerController.Input.LockSwipe);
 		Swipe(Vector3.left);
@@ -477,34 +495,42 @@ public class InGameTests
 	public void BoxesBrokenInARowMakeACombo()
 	{
 		ToLevel2();
-		Until(() => Z > 365f, 10f);
+		Until(() => Z > 343f, 10f);
 		Assert.Equal(0, ComboSysManager.TotalComboAmount);
-		Until(() => Z > 412f, 10f);	// the giant has broken the boxes at z 370, 390 and 410
+		float score = InGameParameters.m_fTotalComboScore;
+		Until(() => Z > 390f, 10f);	// the giant has broken the boxes at 348, 368 and 388 m
 		Assert.Equal(3, ComboSysManager.TotalComboAmount);
 		Assert.Equal("combo_03", UnityEngine.Object.FindObjectOfType<IUHUDBasicCombo>().countImage.overrideSprite.name);
-		Assert.Equal(30f, InGameParameters.m_fTotalComboScore);	// combo_info: 10 a step up to 10 in a row
+		Assert.Equal(score + 30f, InGameParameters.m_fTotalComboScore);	// combo_info: 10 a step up to 10 in a row
 		Run(2.2f);
 		Assert.Equal(3, ComboSysManager.TotalComboAmount);
 		Run(0.4f);
 		Assert.Equal(0, ComboSysManager.TotalComboAmount);	// no combo within combo_info's 2.5 s ends the chain
 	}
 
-	// Run to the fork (z 750 on level 2's connect road, centred at z 800) with the given energy
-	static void ToFork(float energy)
+	// Run to the fork (728 m on level 2's connect road, centred at 778 m) with the given energy; the fork's road
+	static Transform ToFork(float energy)
 	{
 		ToLevel2();
 		Until(() => RoadPatternSpawner.CurRoad is TwoSideRoadInfo, 30f);
-		Until(() => Z > 740f, 10f);
+		Until(() => Z > 718f, 10f);
 		InGameParameters.CurrentEnergy = energy;
+		return RoadPatternSpawner.CurRoad.transform;
+	}
+
+	// Where the runner is on a road, in the road's own frame (z along its entry, x to the right)
+	static Vector3 On(Transform road)
+	{
+		return road.InverseTransformPoint(PlayerController.RigidbodyTransform.position);
 	}
 
 	[Fact]
 	public void ForkTurnsTheRoadToTheChosenSide()
 	{
-		ToFork(50f);
+		Transform fork = ToFork(50f);
 		Swipe(Vector3.right);
-		Until(() => PlayerController.RigidbodyTransform.position.x > 100f, 20f);
-		Assert.InRange(Z, 795f, 800f);
+		Until(() => On(fork).x > 100f, 20f);
+		Assert.InRange(On(fork).z, -5f, 0f);
 		Assert.True(InGameParameters.CurrentEnergy > 40f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
@@ -512,11 +538,11 @@ public class InGameTests
 	[Fact]
 	public void CentreLaneAtAForkCostsEnergyAndTakesTheLeftWay()
 	{
-		ToFork(50f);
-		Until(() => Z > 752f, 5f);
+		Transform fork = ToFork(50f);
+		Until(() => Z > 730f, 5f);
 		Assert.InRange(InGameParameters.CurrentEnergy, 25f, 31f);
 		Assert.Equal(eLineType.Left, PlayerController.RunCtrl.Path.CurrentLane);
-		Until(() => PlayerController.RigidbodyTransform.position.x < -100f, 20f);
+		Until(() => On(fork).x < -100f, 20f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
 	}
 
@@ -536,7 +562,7 @@ public class InGameTests
 		EventManager<SkillEventManager.SkillEventType>.InvokeEvent(SkillEventManager.SkillEventType.InGameShield, (EventParam)8f);	// what a shield item sends
 		SkillBase shield = PlayerController.FindSkill(SkillType.ShieldSkill);
 		Assert.True(shield.IsSkillRunning);
-		Until(() => Z > 752f, 5f);
+		Until(() => Z > 730f, 5f);
 		Assert.False(shield.IsSkillRunning);
 		Assert.True(InGameParameters.CurrentEnergy > 13f);
 		Assert.Equal(InGameManager.PLAYSTATE.Playing, InGameManager.PlayState);
@@ -590,11 +616,8 @@ public class InGameTests
 		Assert.Equal(InGameParameters.MaxEnergy, InGameParameters.CurrentEnergy);
 		Run(1f);
 		Assert.Equal(16f, PlayerController.RunCtrl.Speed, 1);
-		// level 2's forked road raises it to level 3's 18 m/s
-		ToFork(100f);
-		Swipe(Vector3.right);
-		Until(() => PlayerController.RigidbodyTransform.position.x > 100f, 20f);
-		Run(1f);
+		// level 1's corner (CurveRoadInfo) brings level 2's 18 m/s half way round it, before level 2's patterns
+		ToLevel2();
 		Assert.Equal(18f, PlayerController.RunCtrl.Speed, 1);
 	}
 
@@ -663,8 +686,8 @@ public class InGameTests
 	[Fact]
 	public void RollingIntoAKuruKnocksItOutAndCountsIt()
 	{
-		// the connect road's Kurus (O_NP_Kuru, map object kind 804) stand in the centre lane at z 230, 245 and 260
-		Until(() => Z > 222f, 20f);
+		// the connect road's Kurus (O_NP_Kuru, map object kind 804) stand in the centre lane of its corner at 213, 225 and 238 m
+		Until(() => Z > 205f, 20f);
 		Assert.Equal(0, InGameParameters.touchNPCIGP);
 		float energy = InGameParameters.CurrentEnergy;
 		Swipe(Vector3.down);
@@ -672,8 +695,18 @@ public class InGameTests
 		Assert.True(InGameParameters.CurrentEnergy > energy);	// a Kuru knocked out gives back a bit of HP
 		// met head-on once the roll is over, a Kuru is an obstacle
 		energy = InGameParameters.CurrentEnergy;
-		Until(() => Z > 250f, 2f);
+		Until(() => Z > 232f, 2f);
 		Assert.Equal(1, InGameParameters.touchNPCIGP);
 		Assert.True(InGameParameters.CurrentEnergy < energy - 10f, energy + " -> " + InGameParameters.CurrentEnergy);
+	}
+
+	[Fact]
+	public void AKuruMetHeadOnWithLittleEnergyEndsTheRun()
+	{
+		Until(() => Z > 205f, 20f);
+		InGameParameters.CurrentEnergy = 5f;
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.GameOver, 2f);	// its DieDirection shows the death
+		Assert.Equal(VARIOUS_DEATH_ADDITIONAL_TYPE.CRASH, InGameParameters.lastDieType);
+		Assert.Equal(0f, InGameParameters.CurrentEnergy);
 	}
 }

@@ -113,7 +113,7 @@ public class TutorialTests
 	[Fact]
 	public void TiltMovesTheRunnerSidewaysOnTheTiltSlide()
 	{
-		// a run from level 1, as InGameTests.ToLevel2: level 2 has a tilt slide at z 500..700
+		// a run from level 1, as InGameTests.ToLevel2: level 2 has a tilt slide past its first road
 		Engine.Reset();
 		GamePlayData.Cleanup();
 		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "LineRushTests", "tilt");
@@ -135,8 +135,8 @@ public class TutorialTests
 		UnityEngine.SceneManagement.SceneManager.LoadScene(7);
 		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 20f);
 
-		Until(() => PlayerController.RigidbodyTransform.position.z > 540f, 60f);
-		Assert.True(PlayerController.Tilt.Tilting);
+		Until(() => PlayerController.Tilt.Tilting, 60f);
+		Run(2f);
 		Assert.Equal(0f, X, 1);
 		Engine.SetAcceleration(new Vector3(-0.5f, 0f, 0f));
 		Run(1f);
