@@ -152,14 +152,20 @@ public class MenuTests_B
 		Assert.Equal(30, GameInfoManager.GetAccount().todayInvite);
 	}
 
+	// The logged-in player's own party, as the lobby opens it (/api/party/open).
+	static void OpenMyParty()
+	{
+		bool opened = false;
+		LRServerAPI.OpenParty(r => opened = true);
+		Until(() => opened, "the party");
+	}
+
 	[Fact]
 	public void PartyTimeShowsMyPartyAndAsksAFriendForHelp()
 	{
 		Login("mb-party-friend");
 		Login("mb-party");
-		bool opened = false;
-		LRServerAPI.OpenParty(r => opened = true);
-		Until(() => opened, "the party");
+		OpenMyParty();
 		LRTutorialManager.DoneTutorial(LRTutorialType.MENU_COND_PARTYTIME_MYPARTY);
 		MUPartyTimePop.ShowPop(MUPartyTimeTabType.MY);
 		Shown<MUPartyTimePop>();
@@ -298,6 +304,29 @@ public class MenuTests_B
 		Assert.True(Engine.FindByPath("PartyTimePop(Clone)/Body/MyContent/Disabled").activeSelf);
 	}
 
+	[Fact]
+	public void MyPartyRunEndsWithItsResultAndReturnsToTheLobby()
+	{
+		Login("mb-prun");
+		OpenMyParty();
+		LRTutorialManager.DoneTutorial(LRTutorialType.MENU_COND_PARTYTIME_MYPARTY);
+		MUPartyTimePop.ShowPop(MUPartyTimeTabType.MY);
+		Shown<MUPartyTimePop>();
+		Click("PartyTimePop(Clone)/Body/MyContent/Enabled/Buttons/EnterButton");
+		Shown<MUPartyTimeReadyPop>();
+		Click("PartyTimeReadyPop(Clone)/Body/PlayButton");
+		Until(() => InGameManager.Loaded && InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, "the party run");
+		// past the connect road's first cherries, then the pause popup's Lobby button ends the run
+		Until(() => InGameParameters.cherryIGP > 0, "the cherries");
+		Click("IUInGameUI/HUD/IUHUDBasic(Clone)/Pause");
+		Click("IUPausePop(Clone)/Body/MainButton");
+		Shown<IUPartyTimeResultPop>();
+		GameObject okay = Until("IUPartyTimeResultPop(Clone)/Body/OkayButton");
+		Assert.Equal(InGameParameters.cherryIGP, GameServer.Program.Find("mb-prun").PartyPoints["mb-prun"]);
+		Tap(okay);
+		Until(() => Application.loadedLevel == (int)LRSceneType.LOBBY, "the lobby");
+	}
+
 	// A condition row as InGameConditionParameters.GetEndCondition writes it: the given (slot, value) pairs, the rest 0.
 	static List<int> Row(params int[] slotValues)
 	{
@@ -361,9 +390,7 @@ public class MenuTests_B
 	public void MyPartyRunsFreeAndPaysNothingShortOfItsGoal()
 	{
 		Login("mb-pf");
-		bool opened = false;
-		LRServerAPI.OpenParty(r => opened = true);
-		Until(() => opened, "the party");
+		OpenMyParty();
 		int ticket = (int)GameInfoManager.GetAccount().partyTicket;
 		ResPartyGameUpdate res = null;
 		// 400 of the level-1 mission's 1000 cherries
