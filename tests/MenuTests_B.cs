@@ -405,6 +405,25 @@ public class MenuTests_B
 		Assert.False(paid);
 	}
 
+	static bool RunOpensAParty()
+	{
+		ResGameDataUpdate res = null;
+		LRServerAPI.StartGame(0, new List<int>(), s => LRServerAPI.GameResult(0, new List<int>(), new List<List<int>> { Row(1, 100) }, null, null, null, r => res = r));
+		Until(() => res != null, "the run's result");
+		return res.openParty;
+	}
+
+	[Fact]
+	public void RunResultOpensTheNextPartyFromTheUnlockLevelWhileNoneIsOpen()
+	{
+		Login("mb-po");
+		Assert.False(RunOpensAParty());
+		GameServer.Program.Find("mb-po").Level = GameInfoManager.UNLOCK_LEVEL_PARTYTIME;
+		Assert.True(RunOpensAParty());
+		OpenMyParty();
+		Assert.False(RunOpensAParty());
+	}
+
 	[Fact]
 	public void PartyRequestAndThanksReachTheFriendWhoseHelpPaysGiftPoints()
 	{

@@ -404,7 +404,8 @@ namespace GameServer
 			c.Res["postRanking"] = postRank;
 			c.Res["me"] = a.Ranking(postRank);
 			c.Res["target"] = passed == null ? null : passed.Ranking(postRank + 1);
-			c.Res["openParty"] = false;
+			// a new party when party time is unlocked and none of the player's is open or waiting for its reward to be taken
+			c.Res["openParty"] = a.Level >= Master.Config("party_unlock_level", 9) && a.PartyClose == 0;
 			c.Res["nCRewards"] = Capsules(c, COND_CAPSULE);
 			c.Res["rCRewards"] = Capsules(c, COND_RAINBOW);
 			return c.Set("gCRewards", Capsules(c, COND_GOLD));
