@@ -162,7 +162,7 @@ public class InGameTests
 	[Fact]
 	public void CoinsRaiseTheCherryCount()
 	{
-		// the connect road's first row: four cherries in the centre lane at z 120..135
+		// the connect road's first row: four cherries in the centre lane at 120..135 m
 		Until(() => Z > 110f, 5f);
 		int cherries = InGameParameters.cherryIGP;
 		Until(() => Z > 140f, 5f);
