@@ -170,6 +170,7 @@ public class EventTests : IDisposable
 		Shown<MUCommonNoticsTextPop>();
 		Assert.Equal("Login gift", Text("CommonNoticsTextPop(Clone)/Body/Title"));
 		Assert.Equal("Don't show again today.", Text("CommonNoticsTextPop(Clone)/Body/DontShowToday/Label"));
+		Click("CommonNoticsTextPop(Clone)/Body/DontShowToday");
 		Click("CommonNoticsTextPop(Clone)/Body/CloseButton");
 		Shown<MUAttendanceRewardPop>();
 		Click("AttendacnceRewardPop(Clone)/Body/OkayButton");
@@ -184,5 +185,15 @@ public class EventTests : IDisposable
 		bool mailed = false;
 		LRServerAPI.GetMessageList(r => mailed = r.messageList.Exists(m => m.messageType == ReceiveMessageType.REWARD_CONNECTION_EVENT && m.reward.itemId == 110001));
 		Until(() => mailed, "the connection reward");
+		// a second login the same day keeps the "don't show today" list: the image notice opens again, the ticked text notice not
+		bool again = false;
+		LRServerAPI.Login(mid, r => LRServerAPI.GameInfo(g => again = !r.receiveDailyLogin));
+		Until(() => again, "the second login");
+		LoadScene(2);
+		MULobbyLoading.ShowLoading(null);
+		Shown<MUCommonNoticsImagePop>();
+		Click("CommonNoticsImagePop(Clone)/Body/NextButton");
+		Frames(3f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MUCommonNoticsTextPop>());
 	}
 }

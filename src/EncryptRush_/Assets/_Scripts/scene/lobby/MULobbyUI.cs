@@ -288,12 +288,13 @@ public class MULobbyUI : MonoBehaviour
                 LRNoticeTag.ALL.ToString(),
                 LRNoticeTag.LOBBY.ToString()
             };
+        List<string> dontShowToday = StringUtil.StringToArray(MUPreference.GetString(LRPreferType.DONT_SHOW_TODAY_LIST), ',');
 
         GameInfoManager.ImageNotics.Sort((a, b) => a.seq.CompareTo(b.seq));
         foreach (LRImageNotice notice in GameInfoManager.ImageNotics)
         {
             string tag = notice.tag.ToString();
-            if (targetTags.Contains(tag) && !notice.shown && GameInfoManager.OnTime(notice.startAt, notice.endAt))
+            if (targetTags.Contains(tag) && !notice.shown && !dontShowToday.Contains(notice.eventId.ToString()) && GameInfoManager.OnTime(notice.startAt, notice.endAt))
             {
                 bool isConnectionEvent = GameInfoManager.GetActionEvents(ActionEventCategory.CONNECTION).Exists(x => x.eventId.Equals(notice.eventId.ToString()));
                 if (!isConnectionEvent || isConnectionEvent && GameInfoManager.OnTime(notice.eventStartAt, notice.eventEndAt))
@@ -316,7 +317,7 @@ public class MULobbyUI : MonoBehaviour
         foreach (LRTextNotice notice in GameInfoManager.TextNotics)
         {
             string tag = notice.tag.ToString();
-            if (targetTags.Contains(tag) && !notice.shown && GameInfoManager.OnTime(notice.startAt, notice.endAt))
+            if (targetTags.Contains(tag) && !notice.shown && !dontShowToday.Contains(notice.eventId.ToString()) && GameInfoManager.OnTime(notice.startAt, notice.endAt))
             {
                 bool isConnectionEvent = GameInfoManager.GetActionEvents(ActionEventCategory.CONNECTION).Exists(x => x.eventId.Equals(notice.eventId.ToString()));
                 if (!isConnectionEvent || isConnectionEvent && GameInfoManager.OnTime(notice.eventStartAt, notice.eventEndAt))
