@@ -161,7 +161,7 @@ public abstract class CtrlBossBase : ObstacleBase
                 SkinnedMeshRenderer faceRenderer = CommonUtil.GetFirstComponent<SkinnedMeshRenderer>(listAnimator[iIndex].transform);
                 if (faceRenderer == null)
                 {
-                    return;
+                    continue;
                 }
                 m_faceMaterial = BossFaceAniController.Instance.ConvertSkinnedMeshToMaterial(faceRenderer);
             }
@@ -470,11 +470,10 @@ public abstract class CtrlBossBase : ObstacleBase
         {
             pos -= PlayerController.BaseTransform.right * PathController.RoadWidth;
         }
-        distance = m_ctrlMoveOnPath.fPlayerDistance * (isReverse ? -1 : 1);
-        cachedTransform.position = pos + PlayerController.BaseTransform.forward * distance;
-
         if (m_ctrlMoveOnPath != null)
         {
+            distance = m_ctrlMoveOnPath.fPlayerDistance * (isReverse ? -1 : 1);
+            cachedTransform.position = pos + PlayerController.BaseTransform.forward * distance;
             m_ctrlMoveOnPath.OnStartMoveOnPath(eLineType.Center);
         }
 
