@@ -119,6 +119,11 @@ public class MultiplierHelperItem : ObstacleBase {
 	{
 		bool bCheck = false;
 
+		if (m_ShadowController == null)
+		{
+			return;
+		}
+
 		if (npcType == NpcType.Top)
 		{
 			RaycastHit hit;
@@ -329,6 +334,7 @@ public class MultiplierHelperItem : ObstacleBase {
 		StopCoroutine("CheckNPCScareAnimFinish");
 		StopCoroutine("flyDie");
 		StopCoroutine("checkBackShow");
+		WorldTweenTarget = null;
 
 		anim.cullingMode = AnimatorCullingMode.BasedOnRenderers;
 
