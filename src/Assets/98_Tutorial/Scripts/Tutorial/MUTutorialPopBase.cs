@@ -144,6 +144,11 @@ public class MUTutorialPopBase : UEPopup
 	
 	protected void PlayCharacter(TutorialEnum.CHARSTATE chaState)
     {
+        if (characterInstance == null)
+        {
+            return;
+        }
+
         characterInstance.SetActive(chaState != TutorialEnum.CHARSTATE.NONE);
 
         if (enabled == true)
