@@ -2183,7 +2183,12 @@ public class LRServerAPI : GameObjectSingleton<LRServerAPI>
                             break;
                         case ItemCategory.MATERIAL :
                             LRMaterial mat = GameInfoManager.GetMaterialById(res.reward.itemId);
-                            mat.amount += res.reward.amount;
+                            if (mat != null) {
+                                mat.amount += res.reward.amount;
+                            } else {
+                                mat = GameInfoDB.GetMaterialInfo(new LRMaterial(res.reward.itemId));
+                                mat.amount = res.reward.amount;
+                            }
                             GameInfoManager.SetMaterial(mat, LRG_ITEM_RSN.EVENT_REWARD, string.Empty);
                             break;
                     }
