@@ -154,7 +154,12 @@ public abstract class SkillBase : MonoBehaviour
 		if (listItemEventType.Contains(type) == true)
 		{
 			EventManager<SkillEventManager.SkillEventType>.UnregisterListener(type, ReceiveSkillEnable);
+			int idx = listItemEventType.IndexOf(type);
 			listItemEventType.Remove(type);
+			if (idx < m_skillUseIndex)
+				m_skillUseIndex--;
+			else if (idx == m_skillUseIndex)
+				m_skillUseIndex = -1;
 		}
 	}
 
