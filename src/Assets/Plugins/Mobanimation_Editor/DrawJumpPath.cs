@@ -58,6 +58,9 @@ public class DrawJumpPath : MonoBehaviour
 		Vector3 from = Vector3.zero;
 		Vector3 to = Vector3.zero;
 		float fps = time * 0.01f;
+		if (fps <= 0f) {
+			return;
+		}
 		while (frame <= time) {
 			from = to;
 			to = CommonUtil.GetJumpPathPosition(
