@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 
 using UnityEngine;
@@ -96,7 +97,7 @@ public static class DataHandlerUtil
 
 	static public void SaveVector3ToXml(XmlElement element,string attributeName,Vector3 value)
 	{
-		string stringValue = string.Format("{0},{1},{2}", 
+		string stringValue = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", 
 							 value.x, 
 							 value.y, 
 							 value.z); 
@@ -112,7 +113,7 @@ public static class DataHandlerUtil
 	
 	static public void SaveVector4ToXml(XmlElement element,string attributeName,Vector4 value)
 	{
-		string stringValue = string.Format("{0},{1},{2},{3}", 
+		string stringValue = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", 
 							 value.x, 
 							 value.y, 
 							 value.z,
@@ -135,24 +136,24 @@ public static class DataHandlerUtil
 	static public Vector3 LoadVector3FromXml(string attributeValue)
 	{
 		string[] splitString = Regex.Split(attributeValue, ",");
-		return new Vector3(float.Parse(splitString[0]), float.Parse(splitString[1]), float.Parse(splitString[2]));
+		return new Vector3(float.Parse(splitString[0], CultureInfo.InvariantCulture), float.Parse(splitString[1], CultureInfo.InvariantCulture), float.Parse(splitString[2], CultureInfo.InvariantCulture));
 	}
 	
 	static public Vector4 LoadVector4FromXml(string attributeValue)
 	{
 		string[] splitString = Regex.Split(attributeValue, ",");
-		return new Vector4(float.Parse(splitString[0]), float.Parse(splitString[1]), float.Parse(splitString[2]), float.Parse(splitString[3]));	
+		return new Vector4(float.Parse(splitString[0], CultureInfo.InvariantCulture), float.Parse(splitString[1], CultureInfo.InvariantCulture), float.Parse(splitString[2], CultureInfo.InvariantCulture), float.Parse(splitString[3], CultureInfo.InvariantCulture));	
 	}	
 	
 	static public Quaternion LoadQuaternionFromXml(string attributeValue)
 	{
 		string[] splitString = Regex.Split(attributeValue, ",");
-		return new Quaternion(float.Parse(splitString[0]), float.Parse(splitString[1]), float.Parse(splitString[2]), float.Parse(splitString[3]));	
+		return new Quaternion(float.Parse(splitString[0], CultureInfo.InvariantCulture), float.Parse(splitString[1], CultureInfo.InvariantCulture), float.Parse(splitString[2], CultureInfo.InvariantCulture), float.Parse(splitString[3], CultureInfo.InvariantCulture));	
 	}
 	
 	static public void SaveColorToXml(XmlElement element,string attributeName,Color value)
 	{
-		string stringValue = string.Format("{0},{1},{2},{3}", 
+		string stringValue = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", 
 							 value.r, 
 							 value.g, 
 							 value.b,
@@ -169,7 +170,7 @@ public static class DataHandlerUtil
 	static public Color LoadColorFromXml(string attributeValue)
 	{
 		string[] splitString = Regex.Split(attributeValue, ",");
-		return new Color(float.Parse(splitString[0]), float.Parse(splitString[1]), float.Parse(splitString[2]), float.Parse(splitString[3]));	
+		return new Color(float.Parse(splitString[0], CultureInfo.InvariantCulture), float.Parse(splitString[1], CultureInfo.InvariantCulture), float.Parse(splitString[2], CultureInfo.InvariantCulture), float.Parse(splitString[3], CultureInfo.InvariantCulture));	
 	}
 
 	static public void SaveVector3ToBin(BinaryWriter bw,Vector3 value)
