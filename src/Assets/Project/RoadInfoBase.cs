@@ -143,6 +143,7 @@ public abstract class RoadInfoBase : MonoBehaviour
 		{
 			ObjectPoolManager.Despawn(SpawnPoolType.RoadPool, m_RoadPrefabTr, 0.0f);
 			m_RoadPrefabTr = null;
+			replaceWayObject = null;
 		}
 		m_RoadPrefabTr = ObjectPoolManager.SpawnObject(SpawnPoolType.RoadPool, m_RoadPrefabName, cachedTransform.position, cachedTransform.rotation, (Transform) null);
 		if (null == m_RoadPrefabTr)
@@ -183,6 +184,7 @@ public abstract class RoadInfoBase : MonoBehaviour
 		{
 			ObjectPoolManager.Despawn(SpawnPoolType.RoadPool, m_RoadPrefabTr, 0.0f);
 			m_RoadPrefabTr = null;
+			replaceWayObject = null;
 		}
 	}
 	
