@@ -148,6 +148,10 @@ public class MUEpisodeMissionPop : UEPopup
 
 	private bool HasCompleteMission()
 	{
+		if(theme.missions == null)
+		{
+			return false;
+		}
 		foreach(var mission in theme.missions)
 		{
 			if(mission != null && mission.complete)
