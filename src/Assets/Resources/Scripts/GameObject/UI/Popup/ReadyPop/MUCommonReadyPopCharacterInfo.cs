@@ -54,8 +54,8 @@ public class MUCommonReadyPopCharacterInfo : MonoBehaviour {
 	}
 	
 	public virtual void OnClickChange() {
-		MUCommonCharacterSelectPop.ShowPop(character.itemId, (LRCharacter character) => {
-			var prevId = this.character.itemId;
+		MUCommonCharacterSelectPop.ShowPop(character != null ? character.itemId : 0, (LRCharacter character) => {
+			var prevId = this.character != null ? this.character.itemId : 0;
 			this.character = character;
 			// 서버 전송 시 응답이 느려 캐릭터가 선택되지 않은 듯 한 느낌을 주어 클라이언트에서 직접 변경 해줌.
 			GameInfoManager.Runner = this.character.itemId;
