@@ -68,7 +68,7 @@ public class MUCommonReadyPopRankings : MonoBehaviour {
 					} else if (myIndex >= listCount - 1) {
 						index = ((listCount - rankingCount) + i);
 					} else {
-						index = ((myIndex - (rankingCount / 2)) + i);
+						index = (Mathf.Clamp(myIndex - (rankingCount / 2), 0, listCount - rankingCount) + i);
 					}
 
 					if (i > listCount - 1 || listCount < 0) {
