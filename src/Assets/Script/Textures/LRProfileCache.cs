@@ -73,11 +73,11 @@ public class LRProfileCache : GameObjectSingleton<LRProfileCache> {
 			if (request.error == null && !imageCache.ContainsKey(url))
 			{
 				imageCache[url] = request.texture;
+			}
 
-				if (callback != null)
-				{
-					callback (request.texture, url);
-				}
+			if (callback != null)
+			{
+				callback (imageCache.ContainsKey(url) ? imageCache[url] : null, url);
 			}
 		}
 
