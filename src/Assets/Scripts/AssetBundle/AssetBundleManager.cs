@@ -156,6 +156,8 @@ public class AssetBundleManager : GameObjectSingleton<AssetBundleManager>
 			{
 				if (DownloadManager.Instance.GetWWW(d) == null)
 				{
+					if (DownloadManager.Instance.GetError(d) != null)
+						yield break;
 					success = false;
 					break;
 				}
