@@ -87,7 +87,7 @@ public class NetManager : GameObjectSingleton<NetManager>
         {
             terminated = false;
 
-            Thread thread = new Thread(DoXfer);  // threadproc: DoXfer
+            Thread thread = new Thread(() => { try { DoXfer(); } catch (Exception e) { CommonDebugLog.LogWarning("Connect Exception!!! :: " + e); exception = new WebException(e.Message, e); terminated = true; } });  // threadproc: DoXfer
             thread.Start();
         }
 
@@ -324,7 +324,7 @@ public class NetManager : GameObjectSingleton<NetManager>
 
     private void ResultConnectPost(string result, WebException connectException, HttpCommandBase cmd)
     {
-        if(currentRetryCount > 4)
+        if(currentRetryCount > 4 && connectException != null)
         {
             MUCommonLoading.HideProgress();
             string message = LRLocalize.GetText(LRLanguage.TextType.ERROR_NETWORK_RETRY_OVER_COUNT);
