@@ -425,7 +425,7 @@ public class SimpleSpawnPool : MonoBehaviour
     {
         DespawnInfo info = lazyDespawn[index];
 
-        if (info.delay >= 0f)
+        if (info.delay > float.MinValue)
         {
             info.delay -= deltaTime;
 
