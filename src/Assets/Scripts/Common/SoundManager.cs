@@ -53,7 +53,7 @@ public class SoundManager : GameObjectSingleton<SoundManager>
 
         foreach (AudioController audioController in audioList)
         {
-            if (audioController.name.Equals(attributes[0].Name))
+            if (audioController.name.Equals(attributes[0].Name) || audioController.name.Equals(attributes[0].Name + "(Clone)"))
             {
                 return true;
             }
