@@ -176,7 +176,7 @@ public class PlayerRunController : MonoBehaviour
 
     public void Resume()		
     {
-        paused = true;
+        paused = false;
         pathController.Resume();
     }
 
