@@ -93,6 +93,7 @@ public class RoadPatternSpawner : GameObjectSingleton<RoadPatternSpawner>
 
 		GameObjectSingleton<RoadPatternSpawner>._inst.backRoads.AddRange(GameObjectSingleton<RoadPatternSpawner>._inst.frontRoads);
 		GameObjectSingleton<RoadPatternSpawner>._inst.frontRoads.Clear();
+		GameObjectSingleton<RoadPatternSpawner>._inst.despawnRoads = true;
 		GameObjectSingleton<RoadPatternSpawner>._inst.DespawnBackRoads(0);
 		GameObjectSingleton<RoadPatternSpawner>._inst.backRoads.Clear();
 
