@@ -41,6 +41,7 @@ public class PlayerInputController : MonoBehaviour {
 
     #region Common
     public void Initialize() {
+        GameObjectSingleton<SwipeSensor>.Instance.OnDoubleTouch -= OnDoubleTouch;
         GameObjectSingleton<SwipeSensor>.Instance.OnDoubleTouch += OnDoubleTouch;
         GameObjectSingleton<SwipeSensor>.Instance.OnSwipe -= OnSwipe;
         GameObjectSingleton<SwipeSensor>.Instance.OnSwipe += OnSwipe;
@@ -101,10 +102,10 @@ public class PlayerInputController : MonoBehaviour {
             return;
         }
         
-        if (dir == SwipeSensor.SwipeDirection.Left) {
+        if (!LockLeftRightSwipe && dir == SwipeSensor.SwipeDirection.Left) {
             PlayerController.RunCtrl.ChangeLaneRelative(ReverseSwipe ? 1 : -1, PlayerRunController.LaneChangeType.AnimToPos);
         }
-        else if (dir == SwipeSensor.SwipeDirection.Right) {
+        else if (!LockLeftRightSwipe && dir == SwipeSensor.SwipeDirection.Right) {
             PlayerController.RunCtrl.ChangeLaneRelative(ReverseSwipe ? -1 : 1, PlayerRunController.LaneChangeType.AnimToPos);
         }
         
