@@ -329,8 +329,11 @@ public class CharSkillDispatch : MonoBehaviour
 	{
 		PlayerController.Skill.IsSkillReadyComplete = false;
 		PlayerController.Skill.AllowSkillConditionCheck = false;
-		StopCoroutine( "ShowSkillReadyEffect" );
-		StopCoroutine( "RunPreActionBeforeCharSkill" );
+		if( isSkillStop )
+		{
+			StopCoroutine( "ShowSkillReadyEffect" );
+			StopCoroutine( "RunPreActionBeforeCharSkill" );
+		}
 		if( PlayerController.Skill.IsSkill && isSkillStop )
 		{
 			PlayerController.Skill.IsSkill = false;
@@ -898,6 +901,12 @@ public class CharSkillDispatch : MonoBehaviour
 			case SkillConditionType.HpHealing:
 			{
 				conditionEvent = HpHealingEvent;
+			}
+			break;
+
+			case SkillConditionType.HpHealingUp:
+			{
+				conditionEvent = HpHealingUpEvent;
 			}
 			break;
 		}
