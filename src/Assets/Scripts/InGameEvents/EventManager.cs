@@ -30,7 +30,7 @@ public delegate void dg (T1 type, params EventParam[] pars);
 
 	public static void InvokeEvent(T1 type, params EventParam[] pars){
 
-		if(eventDelegates.ContainsKey(type)){
+		if(eventDelegates.ContainsKey(type) && eventDelegates[type] != null){
 			eventDelegates[type](type, pars);
 		}
 	}
