@@ -46,7 +46,7 @@ public class CtrlShadow : MonoBehaviour
 	{
 		if (m_matMain == null) return;
 		
-		StopCoroutine("PlayShadowSmooth");
+		StopAllCoroutines();
 		StartCoroutine(PlayShadowSmooth(_bShow, _fDuration));
 	}
 	
