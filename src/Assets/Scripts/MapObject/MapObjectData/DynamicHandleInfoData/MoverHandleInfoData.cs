@@ -62,7 +62,7 @@ public class MoverHandleInfoData : DynamicHandleInfoData
             return false;
         }
 
-        Vector3 dPos = handleTarget.worldPosition + m_MoveDeltaValue * deltaTime;
+        Vector3 dPos = Vector3.MoveTowards(handleTarget.worldPosition, m_DestWorldPosition, m_MoveDeltaValue.magnitude * deltaTime);
         handleTarget.SetWorldPosition(dPos);
 
         float distX = m_DestWorldPosition.x - handleTarget.worldPosition.x;
