@@ -126,6 +126,11 @@ public class MUIngameToLobbyLoading : MonoBehaviour
 			}
 		}
 
+		if(setChas.Count == 0)
+		{
+			return;
+		}
+
 		LRCharacter selectedCha = setChas[Random.Range(0, setChas.Count)];
 
 		chaThumb.overrideSprite = MUCharacterSpriteManager.GetSprite(selectedCha.itemId);
