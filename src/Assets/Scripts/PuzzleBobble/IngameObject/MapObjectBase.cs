@@ -291,7 +291,14 @@ public abstract class MapObjectBase : MonoBehaviour, IAccountMsgParam
                 continue;
             }
             audio.transform.parent = null;
-            audio.Stop(audio.subItem.FadeOut);
+            if (audio.subItem != null)
+            {
+                audio.Stop(audio.subItem.FadeOut);
+            }
+            else
+            {
+                audio.Stop();
+            }
             audio = null;
         }
 
