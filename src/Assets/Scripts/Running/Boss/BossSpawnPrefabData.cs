@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 public class BossSpawnPrefabData
@@ -16,7 +17,7 @@ public class BossSpawnPrefabData
 		builder.AppendFormat("{0},", (int)trigger.triggerData.swipeGuide);
 		builder.AppendFormat("{0},", (int)trigger.triggerData.uiGuide);
 		builder.AppendFormat("{0},", (int)trigger.triggerData.tutorialText);
-		builder.AppendFormat("{0},", trigger.triggerData.autoHideTime);
+		builder.AppendFormat(CultureInfo.InvariantCulture, "{0},", trigger.triggerData.autoHideTime);
 		builder.AppendFormat("{0},", (int)trigger.triggerData.state);
 		builder.AppendFormat("{0},", (int)trigger.triggerData.tooltip_pos);
 		builder.AppendFormat("{0},", trigger.triggerData.touchToExit.ToString());
@@ -36,7 +37,7 @@ public class BossSpawnPrefabData
 		trigger.triggerData.swipeGuide = (TutorialEnum.SWIPEGUIDE)int.Parse(values[4]);
 		trigger.triggerData.uiGuide = (TutorialEnum.UIGUIDE)int.Parse(values[5]);
 		trigger.triggerData.tutorialText = (LRLanguage.IUTutorialTextType)int.Parse(values[6]);
-		trigger.triggerData.autoHideTime = float.Parse(values[7]);
+		trigger.triggerData.autoHideTime = float.Parse(values[7], CultureInfo.InvariantCulture);
 		trigger.triggerData.state = (TutorialEnum.CHARSTATE)int.Parse(values[8]);
 		trigger.triggerData.tooltip_pos = (TutorialEnum.POSITION)int.Parse(values[9]);
 		trigger.triggerData.touchToExit = bool.Parse(values[10]);
