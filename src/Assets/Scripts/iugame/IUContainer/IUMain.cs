@@ -69,6 +69,8 @@ public class IUMain : MonoBehaviour
 
     private void OnDestroy()
     {
+        EventManager.UnregisterListener(EventManager.EVENTTYPE.GameLoadDone, GameLoadDone);
+
         EventManager.UnregisterListener(EventManager.EVENTTYPE.GameStart, GameStart);
         EventManager.UnregisterListener(EventManager.EVENTTYPE.GamePause, GamePause);
         EventManager.UnregisterListener(EventManager.EVENTTYPE.BossClearFail, BossClearFail);
