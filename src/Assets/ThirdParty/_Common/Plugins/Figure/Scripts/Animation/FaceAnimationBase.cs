@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 [System.Serializable]
 public class FaceMtlInfo {
@@ -622,7 +623,7 @@ public class FaceAnimationBase : MonoBehaviour {
 		}
 		XmlNodeList xnl;
 		XmlNode xn = xmlNode.SelectSingleNode("MaterialOffset");
-		this.MtOffset = new Vector2(float.Parse(xn.Attributes.GetNamedItem("OffsetX").Value), float.Parse(xn.Attributes.GetNamedItem("OffsetY").Value));
+		this.MtOffset = new Vector2(float.Parse(xn.Attributes.GetNamedItem("OffsetX").Value, CultureInfo.InvariantCulture), float.Parse(xn.Attributes.GetNamedItem("OffsetY").Value, CultureInfo.InvariantCulture));
 		xn = xmlNode.SelectSingleNode(eFaceMtlType.EYE.ToString());
 		xnl = xn.ChildNodes;
 		eyeKeys = new List<KeyFaceBindInfoItem>();
@@ -637,9 +638,9 @@ public class FaceAnimationBase : MonoBehaviour {
 			for(int j = 0; j < bindList.Count; ++j) {
 				XmlNode bindN = bindList[j];
 				FaceMtlInfo newMt = new FaceMtlInfo();
-				newMt.offset.x = float.Parse(bindN.Attributes.GetNamedItem("OffsetX").Value);
-				newMt.offset.y = float.Parse(bindN.Attributes.GetNamedItem("OffsetY").Value);
-				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value);
+				newMt.offset.x = float.Parse(bindN.Attributes.GetNamedItem("OffsetX").Value, CultureInfo.InvariantCulture);
+				newMt.offset.y = float.Parse(bindN.Attributes.GetNamedItem("OffsetY").Value, CultureInfo.InvariantCulture);
+				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value, CultureInfo.InvariantCulture);
 				addItem.bindFaceMtlInfo.Add(newMt);
 			}
 			eyeKeys.Add(addItem);
@@ -659,9 +660,9 @@ public class FaceAnimationBase : MonoBehaviour {
 			for(int j = 0; j < bindList.Count; ++j) {
 				XmlNode bindN = bindList[j];
 				FaceMtlInfo newMt = new FaceMtlInfo();
-				newMt.offset.x = float.Parse(bindN.Attributes.GetNamedItem("OffsetX").Value);
-				newMt.offset.y = float.Parse(bindN.Attributes.GetNamedItem("OffsetY").Value);
-				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value);
+				newMt.offset.x = float.Parse(bindN.Attributes.GetNamedItem("OffsetX").Value, CultureInfo.InvariantCulture);
+				newMt.offset.y = float.Parse(bindN.Attributes.GetNamedItem("OffsetY").Value, CultureInfo.InvariantCulture);
+				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value, CultureInfo.InvariantCulture);
 				addItem.bindFaceMtlInfo.Add(newMt);
 			}
 			mouthKeys.Add(addItem);
@@ -682,7 +683,7 @@ public class FaceAnimationBase : MonoBehaviour {
 				FaceInfo newMt = new FaceInfo();
 				newMt.eyeKey = bindN.Attributes.GetNamedItem("Eye_Key").Value;
 				newMt.mouthKey = bindN.Attributes.GetNamedItem("Mouth_Key").Value;
-				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value);
+				newMt.time = float.Parse(bindN.Attributes.GetNamedItem("Time").Value, CultureInfo.InvariantCulture);
 				addItem.faceInfos.Add(newMt);
 			}
 			faceKeys.Add(addItem);
