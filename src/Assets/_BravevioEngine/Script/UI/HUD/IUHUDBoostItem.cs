@@ -184,7 +184,7 @@ public class IUHUDBoostItem : MonoBehaviour
 
             if (pars[1].ival == (int)eventType)
             {
-                onImage.fillAmount = 1f - pars[0].fval - progressStartValue;
+                onImage.fillAmount = 1f - pars[0].fval + progressStartValue;
             }
         }
     }
