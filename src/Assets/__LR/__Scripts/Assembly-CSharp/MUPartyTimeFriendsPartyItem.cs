@@ -59,6 +59,11 @@ public class MUPartyTimeFriendsPartyItem : UEListComponent
                 else
                     SetData();
             }
+            else if (enabledButton.activeSelf)
+            {
+                timeText.text = "00:00:00";
+                SetData();
+            }
         }
     }
 
