@@ -47,7 +47,7 @@ public class MUStageReadyPopCharacterInfo : MonoBehaviour
 
     public void OnClickChange()
     {
-        MUCommonCharacterSelectPop.ShowPop(this.character.itemId, this.stageInfo, delegate(LRCharacter character) {
+        MUCommonCharacterSelectPop.ShowPop(this.character != null ? this.character.itemId : 0, this.stageInfo, delegate(LRCharacter character) {
             SetCharacter(character);
         }, false);
     }
