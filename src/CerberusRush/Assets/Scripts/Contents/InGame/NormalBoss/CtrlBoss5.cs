@@ -211,7 +211,7 @@ public class CtrlBoss5 : CtrlBossBase
                 PlayerController.RunCtrl.ChangeLaneRelative(1, PlayerRunController.LaneChangeType.AnimToPos);
                 break;
             case eLineType.Right:
-                PlayerController.RunCtrl.ChangeLaneRelative(1, PlayerRunController.LaneChangeType.AnimToPos);
+                PlayerController.RunCtrl.ChangeLaneRelative(-1, PlayerRunController.LaneChangeType.AnimToPos);
                 break;
         }
         GameObjectSingleton<SoundManager>.Instance.Play(ContainerDataSoundString.GetSoundString(eSoundEffectBossBattle.boss_C_ani1_start));
