@@ -190,5 +190,7 @@ public class SimplePoolManager : GameObjectSingleton<SimplePoolManager>
         {
             Destroy(p.Value.gameObject);
         }
+
+        _inst.spawnPools.Clear();
     }
 }
