@@ -18,8 +18,9 @@ public static class XMLDocLoader
         {
             oxmlReser.Load( reader );
         }
-        catch( Exception )
+        catch( Exception e )
         {
+            Debug.LogException( e );
         }
         finally
         {
