@@ -60,6 +60,12 @@ public class GuardBarrierSkill : SkillBase
 		float num = pars[0].fval;
 		num = base.AddBonusTime(num);
 		this.SkillEnable(num);
+		if (this.m_guardBarrier != null)
+		{
+			base.StopCoroutine("checkGuardShow");
+			this.m_guardBarrier.GetComponent<ColliderEvent>().RemoveColliderEvent(new OnColliderEvent(this.OnCharCheckTriggerEvent));
+			base.HideEffect(this.m_guardBarrier, 0f);
+		}
 		this.m_guardBarrier = base.ShowEffect("E_Skill_01_Big_Shield", Vector3.zero, Quaternion.identity, PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front), -1f, false);
 		this.m_guardBarrier.GetComponent<ColliderEvent>().AddColliderEvent(new OnColliderEvent(this.OnCharCheckTriggerEvent));
 		this.m_effectNode = CommonUtil.FindChildGameObject(this.m_guardBarrier.gameObject, "D_Effect", true).transform;
