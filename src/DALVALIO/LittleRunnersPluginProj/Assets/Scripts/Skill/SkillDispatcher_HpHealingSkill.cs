@@ -62,6 +62,7 @@ public class HpHealingSkill : SkillBase
 			HpHealingSkill.m_healValue = 3f;
 			float time = pars[0].fval;
 			this.SkillEnable(time);
+			base.StopCoroutine("StartHealTime");
 			base.StartCoroutine("StartHealTime");
 			if (this.m_healEffect == null)
 			{
