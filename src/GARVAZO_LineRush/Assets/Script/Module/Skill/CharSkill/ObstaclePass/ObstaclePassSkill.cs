@@ -119,16 +119,16 @@ public class ObstaclePassSkill : SkillBase
 	private void showTransparentMaterial()
     {
 		charMesh.renderer.material = transparentMaterial;
-		m_eyeRender.enabled = false;
-		m_mouthRender.enabled = false;
+		if (m_eyeRender != null) m_eyeRender.enabled = false;
+		if (m_mouthRender != null) m_mouthRender.enabled = false;
     }
 	
 	private void hideTransparentMaterial()
     {
-		if (m_eyeRender.enabled == false){
+		if (m_eyeRender == null || m_eyeRender.enabled == false){
             charMesh.renderer.material = originalMaterial;
-			m_eyeRender.enabled = true;
-			m_mouthRender.enabled = true;
+			if (m_eyeRender != null) m_eyeRender.enabled = true;
+			if (m_mouthRender != null) m_mouthRender.enabled = true;
         }
     }
 
