@@ -890,6 +890,13 @@ public class GameInfoManager : GameObjectSingleton<GameInfoManager>
             }
             LRMaterial tempMat = GetMaterialById(info.itemId);
 
+            if (tempMat == null)
+            {
+                tempMat = new LRMaterial();
+                tempMat.itemId = info.itemId;
+                tempMat = GameInfoDB.GetMaterialInfo(tempMat);
+            }
+
             if (tempMat.amount < info.maxAmount)
             {
                 return tempMat;
