@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// Simple Tree ファイル書き出しクラス
@@ -128,10 +129,10 @@ public abstract class SimpleTreeFileWriter
     public string ArrayToString<T>(T[] ds) where T : struct
     {
 		if ( ds == null || ds.Length == 0 ) { return string.Empty; }
-        StringBuilder builder = new StringBuilder(ds[0].ToString());
+        StringBuilder builder = new StringBuilder(System.Convert.ToString(ds[0], CultureInfo.InvariantCulture));
         for (int i = 1; i < ds.Length; i++)
         {
-            builder.Append(',').Append(ds[i].ToString());
+            builder.Append(',').Append(System.Convert.ToString(ds[i], CultureInfo.InvariantCulture));
         }
         return builder.ToString();
     }
