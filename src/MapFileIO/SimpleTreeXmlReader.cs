@@ -179,7 +179,7 @@ public class SimpleTreeXmlReader : SimpleTreeFileReader
 	}
 	public override float GetFloatAttr(string name)
 	{
-		return float.Parse( GetStringAttr( name ) );
+		return float.Parse( GetStringAttr( name ), System.Globalization.CultureInfo.InvariantCulture );
 	}
 	public override string GetStringAttr(string name)
 	{
@@ -225,7 +225,7 @@ public class SimpleTreeXmlReader : SimpleTreeFileReader
     }
     public override float GetFloat(string name)
     {
-        return float.Parse(GetString(name));
+        return float.Parse(GetString(name), System.Globalization.CultureInfo.InvariantCulture);
     }
     public override string GetString(string name)
     {
@@ -243,7 +243,7 @@ public class SimpleTreeXmlReader : SimpleTreeFileReader
         var strs = GetStringAttr(name).Split(STRING_DELIMITER, StringSplitOptions.RemoveEmptyEntries);
         for (int n = 0; n < count; ++n)
         {
-            vals[n] = float.Parse(strs[n]);
+            vals[n] = float.Parse(strs[n], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
     protected override void GetFloats(string name, int count, float[] vals)
@@ -251,7 +251,7 @@ public class SimpleTreeXmlReader : SimpleTreeFileReader
         var strs = GetString(name).Split(STRING_DELIMITER, StringSplitOptions.RemoveEmptyEntries);
         for (int n = 0; n < count; ++n)
         {
-            vals[n] = float.Parse(strs[n]);
+            vals[n] = float.Parse(strs[n], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
