@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Text;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// xmlファイルに書き込む
@@ -118,7 +119,7 @@ public class SimpleTreeXmlWriter : SimpleTreeFileWriter
     }
     public override void AddFloatAttr(string name, float d)
     {
-        AddStringAttr(name, d.ToString());
+        AddStringAttr(name, d.ToString(CultureInfo.InvariantCulture));
     }
     public override void AddStringAttr(string name, string d)
     {
@@ -150,7 +151,7 @@ public class SimpleTreeXmlWriter : SimpleTreeFileWriter
     }
     public override void AddFloat(string name, float d)
     {
-        AddString(name, d.ToString());
+        AddString(name, d.ToString(CultureInfo.InvariantCulture));
     }
     public override void AddString(string name, string d)
     {
@@ -167,13 +168,13 @@ public class SimpleTreeXmlWriter : SimpleTreeFileWriter
         switch (vals.Length)
         {
             case 2:
-                AddStringAttr( name, string.Format( "{0},{1}", vals[0], vals[1] ) );
+                AddStringAttr( name, string.Format( CultureInfo.InvariantCulture, "{0},{1}", vals[0], vals[1] ) );
                 break;
             case 3:
-                AddStringAttr(name, string.Format("{0},{1},{2}", vals[0], vals[1], vals[2]));
+                AddStringAttr(name, string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", vals[0], vals[1], vals[2]));
                 break;
             case 4:
-                AddStringAttr(name, string.Format("{0},{1},{2},{3}", vals[0], vals[1], vals[2], vals[3] ));
+                AddStringAttr(name, string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", vals[0], vals[1], vals[2], vals[3] ));
                 break;
         }
     }
@@ -182,13 +183,13 @@ public class SimpleTreeXmlWriter : SimpleTreeFileWriter
         switch (vals.Length)
         {
             case 2:
-                AddString(name, string.Format("{0},{1}", vals[0], vals[1]));
+                AddString(name, string.Format(CultureInfo.InvariantCulture, "{0},{1}", vals[0], vals[1]));
                 break;
             case 3:
-                AddString(name, string.Format("{0},{1},{2}", vals[0], vals[1], vals[2]));
+                AddString(name, string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", vals[0], vals[1], vals[2]));
                 break;
             case 4:
-                AddString(name, string.Format("{0},{1},{2},{3}", vals[0], vals[1], vals[2], vals[3]));
+                AddString(name, string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", vals[0], vals[1], vals[2], vals[3]));
                 break;
         }
     }
