@@ -17,7 +17,7 @@ public class LookAtCamera : MonoBehaviour
 			return;
 
 		Vector3 upVector = Camera.main.transform.rotation * Vector3.up;
-		transform.LookAt(transform.position + Camera.main.transform.rotation * transform.forward, upVector);
+		transform.LookAt(transform.position + Camera.main.transform.rotation * Vector3.forward, upVector);
 	}
 	
 	void UpdateLookAt()
