@@ -22,7 +22,7 @@ public class CoinPlusSkill : SkillBase {
 	public override void Initialize(){
 		base.Initialize();
 		m_playerFrontTr = PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front);
-
+		m_charCoinResultRate = 0;
 	}
 
 	public override void Reset(){
