@@ -41,6 +41,7 @@ public class IUToastPop : UEPopup {
 
 	public void Show(LRLanguage.TextType message, float duration) 
 	{
+		CancelInvoke("Hide");
 		SetData(message);
 
 		gameObject.SetActive(true);
