@@ -105,7 +105,7 @@ public class PlayerAnimController : MonoBehaviour {
     #region //-SetAnimParams
     public void SetPlayerSpeed(float speed)
     {
-        SetParam(eCharacterAnimParams.AnimSpeed, 0f);
+        SetParam(eCharacterAnimParams.AnimSpeed, speed);
     }
 
     public void SetPlayerDir(OFFSETDIR dir)
