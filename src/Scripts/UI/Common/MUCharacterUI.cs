@@ -53,6 +53,8 @@ public class MUCharacterUI : MonoBehaviour
     private void ResetNew()
     {
         GameInfoDB.ResetCharacterNew();
+        if (GameInfoManager.GetAccount() == null)
+            return;
         int characterCount = GameInfoManager.GetAccount().characters.Count;
         for (int i = 0; i < characterCount; i++)
         {
