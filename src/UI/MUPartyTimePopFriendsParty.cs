@@ -155,7 +155,7 @@ public class MUPartyTimePopFriendsParty : MonoBehaviour
 			
 			saleEventText.text = string.Format("{0} {1}", text, StringUtil.GetLeftTimeText(gameEvent.pEnd));
 		}
-		else if(gameEvent.pEnd > GameInfoManager.CurrentMillis.Millis)
+		else if(gameEvent.pEnd < GameInfoManager.CurrentMillis.Millis)
 		{
 			gameEvent = null;
 			saleEventNotics.SetActive(false);
