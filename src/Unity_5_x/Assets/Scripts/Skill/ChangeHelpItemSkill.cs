@@ -304,7 +304,7 @@ public class ChangeHelpItemSkill : SkillBase
 
     void setChangeDistance(float distance)
     {
-        radiusDef.z = distance * zScale;
+        radiusDef.z = distance;
         SetRadiusForce();
     }
 
