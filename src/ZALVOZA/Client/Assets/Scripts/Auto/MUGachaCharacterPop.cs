@@ -210,7 +210,7 @@ public class MUGachaCharacterPop : UEPopup
             if (this.lastIndex != i)
             {
                 this.lastIndex = i;
-                this.resultImage.sprite = this.randomSprite[this.lastIndex % RANDOM_BUFFER_COUNT];
+                this.resultImage.sprite = this.randomSprite[this.lastIndex % Mathf.Min(RANDOM_BUFFER_COUNT, this.randomSprite.Length)];
                 this.resultImage.SetNativeSize();
 
                 float amt = (imageChangerValue.Value / RANDOM_COUNT);
