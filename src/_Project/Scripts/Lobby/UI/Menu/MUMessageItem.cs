@@ -216,6 +216,10 @@ public class MUMessageItem : UEListComponent
             else
             {
                 rewardIcon.enabled = false;
+                titleText.text = string.Empty;
+                getButtonObj.SetActive(false);
+                sendButtonObj.SetActive(false);
+                doneObj.SetActive(false);
             }
         }
     }
