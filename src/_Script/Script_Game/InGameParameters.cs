@@ -2066,7 +2066,7 @@ public class InGameParameters : GameObjectSingleton<InGameParameters>
 				}
 			}
 			InGameParameters.m_fCherryScore += blueBerryScore + addScore;
-			if ( InGameParameters.blueBerryIGP >= 10 && TierSkillManager.CheckTierSkillEnable(LRTierSkillCategory.BLUEBERRY_COINGET) )
+			if ( InGameParameters.blueberryIGP10Count >= 10 && TierSkillManager.CheckTierSkillEnable(LRTierSkillCategory.BLUEBERRY_COINGET) )
 			{
 				EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchGold, TierSkillManager.GetTierSkillValue(LRTierSkillCategory.BLUEBERRY_COINGET, 0.0f));
 				EventManager.InvokeEvent(EventManager.EVENTTYPE.CatchCoin, 3, 0, false);
@@ -3336,7 +3336,7 @@ public class InGameParameters : GameObjectSingleton<InGameParameters>
 				else if ( InGameParameters._inst.competitionEvent.category == CompetitionEventCategory.DISTANCE )
 				{
 					// 距離系の記録はメートル表示ではなく1000倍したcm単位の記録とするらしい
-					InGameParameters._inst.eventItems[index].amount += (int)InGameParameters._inst.eventItemDistance;
+					InGameParameters._inst.eventItems[index].amount = (int)InGameParameters._inst.eventItemDistance;
 				}
 				else
 				{
