@@ -32,12 +32,13 @@ public class AnimationUV : MonoBehaviour {
 		float sizeY = 1.0f / uvTileY;
 		Vector2 size = new Vector2( sizeX, sizeY );
 		
-		// horizontal index
-		float uIndex = index % uvTileX;
+		// horizontal and vertical index
+		float uIndex = Mathf.Floor( index % uvTileX );
+		float vIndex = Mathf.Floor( index / uvTileX );
 		
 		// build offset
 		// v coordinate is the bottom of the image in opengl so we need to invert.
-		Vector2 offset = new Vector2( 0, 1.0f - uIndex * size.x );
+		Vector2 offset = new Vector2( uIndex * size.x, 1.0f - size.y - vIndex * size.y );
 		
 		renderer.material.SetTextureOffset( "_MainTex", offset );
 	}
