@@ -216,7 +216,7 @@ public abstract class SimpleTreeFileReader
         TypeConverter tconv = TypeDescriptor.GetConverter(typeof(T));
         for (int i = 0; i < array.Length; ++i)
         {
-            ret[i] = (T)tconv.ConvertFromString(array[i]);
+            ret[i] = (T)tconv.ConvertFromInvariantString(array[i]);
         }
         return ret;
     }
