@@ -425,6 +425,21 @@ public class InGameTests
 	}
 
 	[Fact]
+	public void APauseDuringTheSkillsReadyMotionHoldsTheSkillUntilTheCountEnds()
+	{
+		Lobby();
+		Start(200007);
+		SkillBase dash = PlayerController.FindSkill(SkillType.FeverModeSkill);
+		Until(() => PlayerController.Skill.IsSkillReadyComplete, 40f);
+		DoubleTap();
+		Tap("IUInGameUI/HUD/IUHUDBasic(Clone)/Pause");
+		Run(0.5f);
+		Tap("IUPausePop(Clone)/Body/ContinueButton");
+		Until(() => InGameManager.PlayState == InGameManager.PLAYSTATE.Playing, 5f);
+		Until(() => dash.IsSkillRunning, 2f);
+	}
+
+	[Fact]
 	public void UnlockedTierSkillsLengthenTheCharacterSkill()
 	{
 		// Pilot Cony's tier skills ITEM_TIME and SKILL_TIME (+5 s each), as a promotion unlocks them
