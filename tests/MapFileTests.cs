@@ -1,15 +1,25 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
 // Map files: what the writers put down, the reader that sniffs the header reads back in the same order.
-public class MapFileTests
+public class MapFileTests : System.IDisposable
 {
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void ReaderReadsWhatTheWriterWrote(bool xml)
+	readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+	public void Dispose()
 	{
+		CultureInfo.CurrentCulture = culture;
+	}
+
+	[Theory]
+	[InlineData(false, "")]
+	[InlineData(true, "")]
+	[InlineData(true, "de-DE")]	// a device whose decimal separator is a comma
+	public void ReaderReadsWhatTheWriterWrote(bool xml, string culture)
+	{
+		CultureInfo.CurrentCulture = new CultureInfo(culture);
 		string path = Path.Combine(Path.GetTempPath(), "LineRushTests", xml ? "map.xml" : "map.bytes");
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
 		SimpleTreeFileWriter w = xml ? (SimpleTreeFileWriter)new SimpleTreeXmlWriter() : new SimpleTreeBinWriter();
