@@ -7,7 +7,7 @@ using static GameTest;
 
 // Menu jobs of the lobby (settings, profile, mailbox, quests, ranking, party time, events), run through the
 // popups' own click handlers against the server stand-in. Each test logs in its own member ids.
-public class MenuTests_B
+public class LobbyMenuTests
 {
 	static T Shown<T>() where T : UEPopup
 	{

@@ -5,9 +5,9 @@ using static GameTest;
 
 // Menu jobs (shop, ready, character, gacha, upgrade, theme, stage) run through the popups' own click handlers
 // against the server stand-in.
-public class MenuTests_A : IDisposable
+public class PlayMenuTests : IDisposable
 {
-	public MenuTests_A()
+	public PlayMenuTests()
 	{
 		Login("ma" + Guid.NewGuid().ToString("N").Substring(0, 10));
 		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("99_Common/Prefabs/TopStateUI"));
