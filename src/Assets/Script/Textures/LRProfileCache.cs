@@ -51,7 +51,7 @@ public class LRProfileCache : GameObjectSingleton<LRProfileCache> {
 		} else {
 			WWW request = null;
 
-			int retryTimes = 3;
+			int retryTimes = RETRY_COUNT;
 			do
 			{
 				retryTimes--;
