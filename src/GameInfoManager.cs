@@ -892,9 +892,7 @@ public class GameInfoManager : GameObjectSingleton<GameInfoManager>
 
             if (tempMat == null)
             {
-                tempMat = new LRMaterial();
-                tempMat.itemId = info.itemId;
-                tempMat = GameInfoDB.GetMaterialInfo(tempMat);
+                tempMat = GameInfoDB.GetMaterialInfo(new LRMaterial(info.itemId));
             }
 
             if (tempMat.amount < info.maxAmount)

@@ -374,7 +374,7 @@ public class MUPartyTimePopMyParty : MonoBehaviour
 			
 			saleEventText.text = string.Format("{0} {1}", text, time);
 		}
-		else if(gameEvent.pEnd <= GameInfoManager.CurrentMillis.Millis)
+		else if(gameEvent.pEnd < GameInfoManager.CurrentMillis.Millis)
 		{
 			gameEvent = null;
 			saleEventNotics.SetActive(false);

@@ -23,6 +23,7 @@ public class CoinPlusSkill : SkillBase {
 		base.Initialize();
 		m_playerFrontTr = PlayerController.Prefab.GetFXNode(eFXNodeKey.D_Front);
 		m_charCoinResultRate = 0;
+
 	}
 
 	public override void Reset(){
