@@ -360,6 +360,7 @@ public class LobbyMenuTests
 		capsule.OpenCapsule();
 		Frames(0.5f);
 		Assert.True(capsule.transform.Find("Reward/Icon").gameObject.activeSelf);
+		Assert.Equal("Treasure Piece 1", capsule.transform.Find("Reward/Name").GetComponent<Text>().text);
 		Assert.True(LRTutorialManager.IsDoneTutorial(LRTutorialType.INGAME_TUTORIAL_REVIVE));
 	}
 

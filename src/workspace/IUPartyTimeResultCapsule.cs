@@ -75,6 +75,7 @@ public class IUResultRewardItem : UEListComponent
 			rewardBgImage.SetNativeSize();
 			rewardCoverImage.sprite = rewardCoverSprites[reward.material.grade - 1];
 			rewardCoverImage.SetNativeSize();
+			rewardText.text = reward.material.name;
 		}
 	}
 
