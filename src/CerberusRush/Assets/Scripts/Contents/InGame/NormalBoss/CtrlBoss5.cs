@@ -326,7 +326,7 @@ public class CtrlBoss5 : CtrlBossBase
         m_eCurSpecialType = _eType;
         m_iCurSpecialTypeStep = _iStep;
 
-        if (_eType == eSpawnPatternSpecialType.TYPE_NONE || _eType == eSpawnPatternSpecialType.TYPE_ATTACK_1 || _eType == eSpawnPatternSpecialType.TYPE_ATTACK_2)
+        if (_eType == eSpawnPatternSpecialType.TYPE_ATTACK_0 || _eType == eSpawnPatternSpecialType.TYPE_ATTACK_1 || _eType == eSpawnPatternSpecialType.TYPE_ATTACK_2)
         {
             SpecialAttackStart(_eType);
         }
@@ -485,7 +485,7 @@ public class CtrlBoss5 : CtrlBossBase
     IEnumerator onShowOneHandEffect()
     {
         yield return new WaitForSeconds(1.0f);
-        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_NONE)
+        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_ATTACK_0)
         {
             PlayEffect("E_BossHit_onehand", BossFXNodeKey.D_OneHand, 1);
         }
@@ -504,7 +504,7 @@ public class CtrlBoss5 : CtrlBossBase
         Quaternion quaEndRot = Quaternion.identity;
 
         vecCurPos = objModeler.localPosition;
-        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_NONE)
+        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_ATTACK_0)
         {
             vecEndPos = vecSpecialAttackPos_0;
         }
@@ -536,7 +536,7 @@ public class CtrlBoss5 : CtrlBossBase
         ChangeActionState(0, ACTION_STATE.SpecialAttack_Play, (int)m_eCurSpecialType);
         ChangeActionState(1, ACTION_STATE.SpecialAttack_Play);
 
-        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_NONE)
+        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_ATTACK_0)
         {
             collider_RHand.enabled = true;
             PlayEffect("E_BossHit_roll", BossFXNodeKey.D_OneHand, 1.5f);
@@ -550,7 +550,7 @@ public class CtrlBoss5 : CtrlBossBase
         }
 
         float specialAttackTime = 2.3f;
-        if( m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_NONE )
+        if( m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_ATTACK_0 )
         {
             specialAttackTime = LineRushValues.Data.fArrBoss3Special0Speed[GamePlayData.SubBossNo];
         }
@@ -613,7 +613,7 @@ public class CtrlBoss5 : CtrlBossBase
 
     private void BeforeSpecialAttackFinish()
     {
-        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_NONE)
+        if (m_eCurSpecialType == eSpawnPatternSpecialType.TYPE_ATTACK_0)
         {
             collider_LHand.enabled = false;
             collider_RHand.enabled = false;
