@@ -121,16 +121,16 @@ public class MapObjSpawnerMgr
         if (0 == this.m_Queue.Count)
             return false;
 
-        this.m_WorkingSpawner = this.m_Queue.Peek();
+        // 큐에서 작동중인 스포너 제거
+        this.m_WorkingSpawner = this.m_Queue.Dequeue();
         // 작동중인 스포너를 다음 프랍 생성을 시작시킨다
         if (this.m_WorkingSpawner)
         {
-            // 큐에서 작동중인 스포너 제거
-            m_Queue.Dequeue();   
-
             this.m_WorkingSpawner.enabled = true;
             this.m_WorkingSpawner.CheckHealingItem();
         }
+        else
+            return PlayNextSpawner();
 
         return true;
     }
