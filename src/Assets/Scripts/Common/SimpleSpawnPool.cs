@@ -310,10 +310,11 @@ public class SimpleSpawnPool : MonoBehaviour
     //
     public Transform Spawn(string prefabName)
     {
-        if (prefabName == null)
+        SimplePrefabPool pool;
+        if (prefabName == null || !prefabPools.TryGetValue(prefabName, out pool))
             return null;
 
-        return SpawnTransform(prefabPools[prefabName]);
+        return SpawnTransform(pool);
     }
 
 
