@@ -268,8 +268,10 @@ public class MagnetSkill : SkillBase
                 {
                     SetMagnetSize(new Vector3(0f, 0f, pars[1].fval)/3);
                 }
-                
-                SetRadius(magnetSize);
+                else
+                {
+                    SetRadius(magnetSize);
+                }
 
                 SkillEnable(defaultTime);
     
@@ -434,8 +436,10 @@ public class MagnetSkill : SkillBase
                 {
                     SetMagnetSize(new Vector3(0f, 0f, pars[1].fval)/3);
                 }
-                
-                SetRadius(magnetSize);
+                else
+                {
+                    SetRadius(magnetSize);
+                }
 
                 SkillEnable(defaultTime);
 
