@@ -17,6 +17,7 @@ public class CoinPlusSkill : SkillBase {
 		listItemEventType.Add(SkillEventManager.SkillEventType.CharKidLeonard);
 		listItemEventType.Add(SkillEventManager.SkillEventType.CharBandanaBrown);
 		listItemEventType.Add(SkillEventManager.SkillEventType.CharLittleLeonard);
+		listItemEventType.Add(SkillEventManager.SkillEventType.CharFlamencoJessica);
 	}
 	
 	public override void Initialize(){
