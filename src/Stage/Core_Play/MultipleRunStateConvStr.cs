@@ -14,8 +14,8 @@ public static class MultipleRunStateConvStr
 	}
 	
 	//-----------------------------------------------------------
-	public static string Get(eMultipleAnimState eAS)
+	public static string Get(eMultipleRunState eRS)
 	{
-		return m_MultipleRunState[(int)eAS];
+		return m_MultipleRunState[(int)eRS];
 	}
 }
